@@ -1,0 +1,102 @@
+using UnityEngine;
+
+public class DHStoreKit_PowerUps : MonoBehaviour
+{
+    string preciotext;
+
+    public GameObject precioobj;
+    public GameObject master;
+    bool canMakePayments;
+    public tk2dTextMesh precioenpantalla;
+
+    public GameObject banner;
+    private int ga_amount;
+    private string ga_currency = "USD";
+    private string ga_signature = "YOUR_GOOGLE_PLAY_LICENSE_KEY";
+    private string productidentifier = "com.landeria.fpssnipergame.editorpack";
+
+    // Use this for initialization
+    void Start()
+    {
+        this.precioobj.SetActive(false);
+        string desbloquear = PlayerPrefs.GetString("editorplus", "A");
+        if (desbloquear == "Z")
+        {
+            gameObject.SetActive(false);
+        }
+        else
+        {
+            if (!IAPManager.IAPlist_PRE_loaded)
+                IAPManager.Load_IAPs();
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    void open_purchasepack()
+    {
+        DeadHunter.is_ui_window_opened = true;
+        master.SetActive(true);
+    }
+
+    void close_purchasepack()
+    {
+        DeadHunter.is_ui_window_opened = false;
+        master.SetActive(false);
+    }
+
+    void purchase_pack()
+    {
+    }
+
+    void OnEnable()
+    {
+    }
+
+    void OnDisable()
+    {
+    }
+
+    void billingSupportedEvent()
+    {
+        Debug.Log("billingSupportedEvent");
+        canMakePayments = true;
+
+        string[] skus = new string[IAPManager.NumPacks];
+        for (int i = 0; i < IAPManager.NumPacks; i++)
+        {
+            skus[i] = IAPManager.GetId(i);
+            Debug.Log("GoogleIAB SKU:" + skus[i]);
+        }
+    }
+
+    void billingNotSupportedEvent(string error)
+    {
+        canMakePayments = false;
+        Debug.Log("billingNotSupportedEvent: " + error);
+    }
+
+    void queryInventoryFailedEvent(string error)
+    {
+        Debug.Log("queryInventoryFailedEvent: " + error);
+    }
+
+
+    void purchaseCompleteAwaitingVerificationEvent(string purchaseData, string signature)
+    {
+    }
+
+    void purchaseFailedEvent(string error, int response)
+    {
+        Debug.Log("purchaseFailedEvent: " + error + ", response: " + response);
+
+    }
+
+    void consumePurchaseFailedEvent(string error)
+    {
+        Debug.Log("consumePurchaseFailedEvent: " + error);
+    }
+}

@@ -1,0 +1,88 @@
+public class INITIAL_CONTENT
+{
+	public static int N_ARM;
+
+	public static int N_REV;
+
+	public static int N_PACK;
+
+	public static int N_IAP;
+
+	public static int N_FLURRY;
+
+	public static int REWARD_SYSTEM;
+
+	public static int REWARD_SYSTEM_USED;
+
+	public static string[] REWARD_SYSTEMS;
+
+	public static int N_ARMAS;
+
+	public static int GIFT_M16;
+
+	public static int MONEY;
+
+	public static int GOLD;
+
+	public static float RANK;
+
+	public static int SELECTED_WEAPON_ID;
+
+	public static int PRIMARY_WEAPON_ID;
+
+	public static int SECONDARY_WEAPON_ID;
+
+	public static int WEAPON_0_UNLOCKED;
+
+	public static int WEAPON_1_UNLOCKED;
+
+	public static int TUTORIAL_STATUS;
+
+	public static int IMPROVE_TUTORIAL;
+
+	public static int STATUS_WEAPON_0_ZOOM;
+
+	public static int LAST_SCROLL_ZOOM;
+
+	public static int LAST_SCROLLZOOM;
+
+	public static int ACTUAL_HEARTS;
+
+	public static int LASTDAY_REWARD;
+
+	public static bool EXPLORER_AVAILABLE;
+
+	static INITIAL_CONTENT()
+	{
+		INITIAL_CONTENT.N_ARM = 1;
+		INITIAL_CONTENT.N_REV = 1;
+		INITIAL_CONTENT.N_PACK = 1;
+		INITIAL_CONTENT.N_IAP = 1;
+		INITIAL_CONTENT.N_FLURRY = 1;
+		INITIAL_CONTENT.REWARD_SYSTEM = 1;
+		INITIAL_CONTENT.REWARD_SYSTEM_USED = 0;
+		INITIAL_CONTENT.REWARD_SYSTEMS = new string[] { "nuevoRewards", "newnewRewards" };
+		INITIAL_CONTENT.N_ARMAS = 1;
+		INITIAL_CONTENT.GIFT_M16 = 1;
+		INITIAL_CONTENT.MONEY = 150;
+		INITIAL_CONTENT.GOLD = 10;
+		INITIAL_CONTENT.RANK = 1.001f;
+		INITIAL_CONTENT.SELECTED_WEAPON_ID = 0;
+		INITIAL_CONTENT.PRIMARY_WEAPON_ID = 0;
+		INITIAL_CONTENT.SECONDARY_WEAPON_ID = 1;
+		INITIAL_CONTENT.WEAPON_0_UNLOCKED = 1;
+		INITIAL_CONTENT.WEAPON_1_UNLOCKED = 1;
+		INITIAL_CONTENT.TUTORIAL_STATUS = 0;
+		INITIAL_CONTENT.IMPROVE_TUTORIAL = 1;
+		INITIAL_CONTENT.STATUS_WEAPON_0_ZOOM = 2;
+		INITIAL_CONTENT.LAST_SCROLL_ZOOM = 0;
+		INITIAL_CONTENT.LAST_SCROLLZOOM = 0;
+		INITIAL_CONTENT.ACTUAL_HEARTS = 10;
+		INITIAL_CONTENT.LASTDAY_REWARD = 0;
+		INITIAL_CONTENT.EXPLORER_AVAILABLE = false;
+	}
+
+	public INITIAL_CONTENT()
+	{
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; Start and Update do nothing.
+/// </summary>
+public class InMobi : MonoBehaviour {
+
+
+	// Use this for initialization
+	void Start () {
+
+    }
+
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Specializes Upgrade with int for all three type arguments.
+/// </summary>
+public class WeaponUpgrade : Upgrade<int, int, int>
+{
+	public WeaponUpgrade()
+	{
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class push_sample : MonoBehaviour {
+	public tk2dTextMesh mytext;
+	public GameObject obj;
+
+	// Use this for initialization
+	void Start () {
+		mytext.text="PUSH RECEIVED!!";
+		mytext.Commit();
+		// The panel stays visible only when a push id longer than two characters exists or push is
+		// active.
+		if(DeadHunter.push_message_id.Length<=2&&!DeadHunter.PUSH_active) obj.SetActive(false);
+
+	}
+	
+	public void RecuperaMensaje(){
+		// Overwrites the placeholder text set in Start with the push gift, message and opened
+		// state.
+		mytext.text="PUSH RECEIVED!!! TODO A MITAD DE PRECIO?:"+DeadHunter.PUSH_GIFT+"(Mensaje:"+DeadHunter.push_message_description+") ( Abierto?:"+DeadHunter.push_message_opened+" ) ";
+		mytext.Commit();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}
