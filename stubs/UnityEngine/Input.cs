@@ -1,0 +1,55 @@
+// Stand-in for Unity's Input: what the host presses (mouse buttons, keys, touches), held for one frame.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public TouchPhase phase { get; set; }
+		public int tapCount { get; set; }
+	}
+
+	public static class Input
+	{
+		static readonly HashSet<int> s_buttonsDown = new HashSet<int>(), s_buttonsHeld = new HashSet<int>(), s_buttonsUp = new HashSet<int>();
+		static readonly HashSet<KeyCode> s_keysDown = new HashSet<KeyCode>(), s_keysHeld = new HashSet<KeyCode>(), s_keysUp = new HashSet<KeyCode>();
+		static readonly List<Touch> s_touches = new List<Touch>();
+
+		public static Vector3 mousePosition { get; set; } = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+		public static Touch[] touches { get { return s_touches.ToArray(); } }
+		public static int touchCount { get { return s_touches.Count; } }
+		public static Touch GetTouch(int index) { return s_touches[index]; }
+		public static bool multiTouchEnabled { get; set; } = true;
+
+		public static bool GetMouseButton(int button) { return s_buttonsHeld.Contains(button); }
+		public static bool GetMouseButtonDown(int button) { return s_buttonsDown.Contains(button); }
+		public static bool GetMouseButtonUp(int button) { return s_buttonsUp.Contains(button); }
+		public static bool GetKey(KeyCode key) { return s_keysHeld.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return s_keysDown.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return s_keysUp.Contains(key); }
+		public static bool anyKeyDown { get { return s_keysDown.Count > 0 || s_buttonsDown.Count > 0; } }
+
+		// ---- the host's side ----
+		/// <summary>Presses a mouse button for the next frame; it is released the frame after.</summary>
+		public static void PressMouseButton(int button) { s_buttonsDown.Add(button); s_buttonsHeld.Add(button); }
+		/// <summary>Presses a key for the next frame; it is released the frame after.</summary>
+		public static void PressKey(KeyCode key) { s_keysDown.Add(key); s_keysHeld.Add(key); }
+		/// <summary>Adds a touch for the next frame.</summary>
+		public static void AddTouch(Touch touch) { s_touches.Add(touch); }
+
+		internal static void EndFrame()
+		{
+			s_buttonsUp.Clear(); s_keysUp.Clear();
+			foreach (int b in s_buttonsHeld) s_buttonsUp.Add(b);
+			foreach (KeyCode k in s_keysHeld) s_keysUp.Add(k);
+			s_buttonsHeld.Clear(); s_buttonsDown.Clear(); s_keysHeld.Clear(); s_keysDown.Clear();
+			s_touches.Clear();
+		}
+		internal static void Reset() { EndFrame(); s_buttonsUp.Clear(); s_keysUp.Clear(); }
+	}
+}

@@ -1,0 +1,27 @@
+// Stand-ins for Unity's particles and trails: holders that record what is set and draw nothing.
+namespace UnityEngine
+{
+	public class ParticleSystem : Component
+	{
+		public bool isPlaying { get; private set; }
+		public bool playOnAwake { get; set; } = true;
+		public bool loop { get; set; }
+		public float startSpeed { get; set; }
+		public float startSize { get; set; }
+		public float startLifetime { get; set; }
+		public float emissionRate { get; set; }
+		public int maxParticles { get; set; } = 1000;
+		public bool enableEmission { get; set; } = true;
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+		public void Emit(int count) { }
+	}
+
+	public class TrailRenderer : Renderer
+	{
+		public float time { get; set; } = 5f;
+		public float startWidth { get; set; } = 1f;
+		public float endWidth { get; set; } = 1f;
+	}
+}

@@ -1,0 +1,132 @@
+// Stand-ins for Unity's rendering, animation and art: plain holders that record what is set and draw nothing.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+		public int width { get; set; }
+		public int height { get; set; }
+	}
+	public class Texture2D : Texture
+	{
+		public Texture2D() { }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+	}
+	public class Shader : Object
+	{
+		public bool isSupported { get { return true; } }
+		public static Shader Find(string name) { return new Shader { name = name }; }
+		public static void SetGlobalColor(string name, Color color) { }
+		public static void SetGlobalFloat(string name, float value) { }
+	}
+	public static class RenderSettings
+	{
+		public static Color fogColor { get; set; }
+	}
+	public class Material : Object
+	{
+		readonly Dictionary<string, object> m_values = new Dictionary<string, object>();
+		public Material() { }
+		public Material(Material source) { if (source != null) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; } }
+		public Material(Shader shader) { this.shader = shader; }
+		public Shader shader { get; set; }
+		public Color color { get; set; } = Color.white;
+		public Texture mainTexture { get; set; }
+		public Vector2 mainTextureOffset { get; set; }
+		public Vector2 mainTextureScale { get; set; } = Vector2.one;
+		public void SetColor(string name, Color value) { m_values[name] = value; if (name == "_Color") color = value; }
+		public Color GetColor(string name) { return m_values.TryGetValue(name, out object v) ? (Color)v : name == "_Color" ? color : Color.white; }
+		public void SetFloat(string name, float value) { m_values[name] = value; }
+		public float GetFloat(string name) { return m_values.TryGetValue(name, out object v) ? (float)v : 0f; }
+		public void SetTexture(string name, Texture value) { m_values[name] = value; if (name == "_MainTex") mainTexture = value; }
+		public bool HasProperty(string name) { return true; }
+	}
+
+	public class Mesh : Object
+	{
+		public Vector3[] vertices { get; set; } = new Vector3[0];
+		public Vector3[] normals { get; set; } = new Vector3[0];
+		public Vector2[] uv { get; set; } = new Vector2[0];
+		public Color[] colors { get; set; } = new Color[0];
+		public int[] triangles { get; set; } = new int[0];
+		public Bounds bounds { get; set; }
+		public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
+		public void RecalculateNormals() { }
+		public void RecalculateBounds()
+		{
+			if (vertices.Length == 0) { bounds = new Bounds(); return; }
+			var b = new Bounds(vertices[0], Vector3.zero);
+			foreach (Vector3 v in vertices) b.Encapsulate(v);
+			bounds = b;
+		}
+	}
+	public class MeshFilter : Component
+	{
+		public Mesh mesh { get; set; }
+		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
+	}
+
+	public class Renderer : Component
+	{
+		Material[] m_materials = { new Material() };
+		public bool enabled { get; set; } = true;
+		public Material material { get { return m_materials.Length > 0 ? m_materials[0] : null; } set { m_materials = new[] { value }; } }
+		public Material sharedMaterial { get { return material; } set { material = value; } }
+		public Material[] materials { get { return m_materials; } set { m_materials = value ?? new Material[0]; } }
+		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
+		public bool castShadows { get; set; }
+		public bool receiveShadows { get; set; }
+		public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
+		public bool isVisible { get { return enabled; } }
+	}
+	public class MeshRenderer : Renderer { }
+	public class SkinnedMeshRenderer : Renderer
+	{
+		public Mesh sharedMesh { get; set; }
+	}
+
+	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+	public class AnimationClip : Object
+	{
+		public float length { get; set; } = 1f;
+	}
+	public class AnimationState
+	{
+		public string name { get; set; }
+		public float speed { get; set; } = 1f;
+		public float time { get; set; }
+		public float length { get; set; } = 1f;
+		public float normalizedTime { get; set; }
+		public float weight { get; set; }
+		public bool enabled { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public AnimationClip clip { get; set; }
+	}
+	public class Animation : Behaviour, IEnumerable
+	{
+		readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
+		string m_playing;
+		public AnimationClip clip { get; set; }
+		public bool playAutomatically { get; set; } = true;
+		public WrapMode wrapMode { get; set; }
+		public AnimationState this[string name]
+		{
+			get
+			{
+				if (!m_states.TryGetValue(name, out AnimationState s)) m_states[name] = s = new AnimationState { name = name };
+				return s;
+			}
+		}
+		public bool isPlaying { get { return m_playing != null; } }
+		public bool IsPlaying(string name) { return m_playing == name; }
+		public bool Play() { return Play(clip != null ? clip.name : "default"); }
+		public bool Play(string name) { m_playing = name; this[name].enabled = true; return true; }
+		public void CrossFade(string name) { Play(name); }
+		public void CrossFade(string name, float fadeLength) { Play(name); }
+		public void Stop() { m_playing = null; }
+		public void Stop(string name) { if (m_playing == name) m_playing = null; }
+		public IEnumerator GetEnumerator() { return m_states.Values.GetEnumerator(); }
+	}
+}

@@ -1,0 +1,29 @@
+// Stand-ins for Unity's uGUI: holders that record what is set and draw nothing.
+namespace UnityEngine.EventSystems
+{
+	public abstract class UIBehaviour : MonoBehaviour
+	{
+		public virtual bool IsActive() { return isActiveAndEnabled; }
+	}
+}
+
+namespace UnityEngine.UI
+{
+	public abstract class Graphic : EventSystems.UIBehaviour
+	{
+		public Color color { get; set; } = Color.white;
+	}
+
+	public class Text : Graphic
+	{
+		public string text { get; set; } = "";
+		public int fontSize { get; set; } = 14;
+	}
+
+	public class Shadow : EventSystems.UIBehaviour
+	{
+		public Color effectColor { get; set; } = Color.black;
+	}
+
+	public class Outline : Shadow { }
+}
