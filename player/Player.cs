@@ -37,9 +37,9 @@ public sealed class Player
 			case "tap": Input.PressMouseButton(0); Engine.Step(); break;
 			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Engine.Step(); break;
 			case "send":
-				GameObject target = GameObject.Find(words[1]);
+				GameObject target = GameObject.Find(words[1]) ?? Engine.FindAny(words[1]);
 				if (target == null) m_out.WriteLine("no object " + words[1]);
-				else target.SendMessage(words[2], words.Length > 3 ? words[3] : null);
+				else target.SendMessage(words[2], words.Length > 3 ? (object)Engine.FindAny(words[3]) ?? words[3] : null);
 				Engine.Step();
 				break;
 			case "quit": Application.Quit(); break;

@@ -11,16 +11,23 @@ public static class SceneBuilder
 {
 	const int MaxDepth = 3;
 
-	public static GameObject Build<T>() where T : Component { return Build(typeof(T).Name, typeof(T)); }
-
-	/// <summary>A root object named <paramref name="name"/> holding <paramref name="components"/>, woken once its references are filled.</summary>
-	public static GameObject Build(string name, params Type[] components)
+	/// <summary>A root object named after <typeparamref name="T"/> holding it; <paramref name="setup"/> runs on the component before it wakes.</summary>
+	public static T Build<T>(Action<T> setup = null) where T : Component
 	{
-		var go = new GameObject(name);
+		var go = new GameObject(typeof(T).Name);
 		go.SetActive(false);
-		foreach (Type t in components) Fill(go.AddComponent(t), 0, new HashSet<Type>(components));
+		T component = Add<T>(go);
+		setup?.Invoke(component);
 		go.SetActive(true);
-		return go;
+		return component;
+	}
+
+	/// <summary>Adds <typeparamref name="T"/> to <paramref name="holder"/> with its null references filled.</summary>
+	public static T Add<T>(GameObject holder) where T : Component
+	{
+		Component c = holder.AddComponent(typeof(T));
+		Fill(c, 0, new HashSet<Type> { typeof(T) });
+		return (T)c;
 	}
 
 	static void Fill(Component component, int depth, HashSet<Type> path)

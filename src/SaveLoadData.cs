@@ -63,7 +63,7 @@ public class SaveLoadData : MonoBehaviour {
             return count;
         }
     }
-	public static float loadFloat(string key, float defaultvalue){
+	public static float loadFloat(string key, float defaultvalue = 0f){
 		if (PlayerPrefs.HasKey (key)) {
 			float thevalue = defaultvalue;
 			// TryParse sets thevalue to 0 on failure, so an unparsable stored value returns 0, not
@@ -74,7 +74,7 @@ public class SaveLoadData : MonoBehaviour {
 		else
 			return defaultvalue; 
 	}
-	public static void saveFloat(string key, float value, bool savingtofile){
+	public static void saveFloat(string key, float value, bool savingtofile = false){
 		// Stored with three decimals: 1.23456 becomes "1.235".
 		string valorslocal = value.ToString("0.000");
 		
@@ -90,7 +90,7 @@ public class SaveLoadData : MonoBehaviour {
 		EncryptedPlayerPrefs.SetString(key, value);		
 	}
 
-	public static void saveInt(string key, int value, bool savingtofile){
+	public static void saveInt(string key, int value, bool savingtofile = false){
 		string valorslocal=value+string.Empty;
 		EncryptedPlayerPrefs.SetString(key, valorslocal);
     }
@@ -146,7 +146,7 @@ public class SaveLoadData : MonoBehaviour {
         int valorActual = 1 + loadInt(key, 0);
         saveInt(key, valorActual,false);
     }
-    public static int loadInt(string key, int defaultvalue)
+    public static int loadInt(string key, int defaultvalue = 0)
     {
         if (PlayerPrefs.HasKey(key))
         {
@@ -254,7 +254,7 @@ public class SaveLoadData : MonoBehaviour {
     {
     }
     
-    public static void deleteKey(string key, bool savetofile)
+    public static void deleteKey(string key, bool savetofile = false)
     {
 		if (PlayerPrefs.HasKey (key))
 			EncryptedPlayerPrefs.DeleteKey (key);

@@ -46,6 +46,15 @@ namespace UnityEngine
 			finally { s_buildingAssets = was; }
 		}
 
+		/// <summary>The scene object of that name or path, active or not (for the host).</summary>
+		public static GameObject FindAny(string name)
+		{
+			foreach (GameObject go in s_objects)
+				if (!go.m_destroyed && !go.m_isAsset && (go.name == name || Path(go) == name)) return go;
+			return null;
+		}
+		static string Path(GameObject go) { return go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name; }
+
 		/// <summary>Forgets every object and all state, as at a fresh start (for tests).</summary>
 		public static void Reset()
 		{

@@ -99,6 +99,7 @@ namespace UnityEngine
 			{
 				Type pt = ps[0].ParameterType;
 				if (value == null) value = pt.IsValueType ? Activator.CreateInstance(pt) : null;
+				else if (!pt.IsInstanceOfType(value) && value is GameObject go) value = pt == typeof(string) ? go.name : typeof(Component).IsAssignableFrom(pt) ? go.GetComponent(pt) : value;
 				else if (!pt.IsInstanceOfType(value) && value is string text && typeof(IConvertible).IsAssignableFrom(pt))
 					value = pt.IsEnum ? Enum.Parse(pt, text) : Convert.ChangeType(text, pt, System.Globalization.CultureInfo.InvariantCulture);
 				args = new[] { value };

@@ -9,11 +9,22 @@ namespace UnityEngine
 		public int width { get; set; }
 		public int height { get; set; }
 	}
+	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 	public class Texture2D : Texture
 	{
 		public Texture2D() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
+		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
 	}
+	public class Sprite : Object { }
+
+	public enum BlendWeights { OneBone = 1, TwoBones = 2, FourBones = 4 }
+	public static class QualitySettings
+	{
+		public static BlendWeights blendWeights { get; set; } = BlendWeights.FourBones;
+	}
+
 	public class Shader : Object
 	{
 		public bool isSupported { get { return true; } }

@@ -20,6 +20,19 @@ namespace UnityEngine.UI
 		public int fontSize { get; set; } = 14;
 	}
 
+	public class Image : Graphic
+	{
+		public Sprite sprite { get; set; }
+		public float fillAmount { get; set; } = 1f;
+	}
+
+	public class Toggle : EventSystems.UIBehaviour
+	{
+		public bool isOn { get; set; }
+	}
+
+	public class Button : EventSystems.UIBehaviour { }
+
 	public class Shadow : EventSystems.UIBehaviour
 	{
 		public Color effectColor { get; set; } = Color.black;
