@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public static partial class AssetTable
+public static class AssetTable
 {
 	/// <summary>The first scene of the build.</summary>
 	public const string FirstScene = "splash";
@@ -13,6 +13,37 @@ public static partial class AssetTable
 	public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>
 	{
 		["splash"] = () => SceneBuilder.Build<fakeSplashCtrl>(),
+		["fakeLoading"] = () => SceneBuilder.Build<fakeLoadingControl>(c =>
+		{
+			SceneBuilder.Add<SelectNameCtrl>(c.SelectNameUIObj);
+			SceneBuilder.Add<SelectHeadIcon>(c.SelectHeadUIObj);
+			c.SelectNameUIObj.SetActive(false);
+			c.SelectHeadUIObj.SetActive(false);
+			c.TouchStart.SetActive(false);
+		}),
+		["intro0"] = () => SceneBuilder.Build<Intro>(),
+		["intro"] = () =>
+		{
+			SceneBuilder.Build<ServerOffersLoader>();
+			SceneBuilder.Build<ServerWeaponsLoader>();
+			SceneBuilder.Build<IAPsLoader>();
+			SceneBuilder.Build<NewsLoader>();
+			SceneBuilder.Build<IntroControl>();
+		},
+		["Story"] = () => SceneBuilder.Build<StoryControl>(),
+		["room2"] = () =>
+		{
+			new GameObject("CameraBlack");
+			SceneBuilder.Build<SCENEPREVIEW>();
+		},
+		["main"] = () =>
+		{
+			SceneBuilder.Build("moneycontrol", typeof(tk2dTextMesh), typeof(moneycontrol));
+			SceneBuilder.Build("goldcontrol", typeof(tk2dTextMesh), typeof(goldcontrol));
+			SceneBuilder.Build("MusicMenu", typeof(AudioSource), typeof(MusicVolume));
+			SceneBuilder.Build<SceneStatistics>(s => { s.sceneName = "main"; s.nextUIName = "missions"; });
+			SceneBuilder.Build<SetLanguageText>(s => s.textKey = "LOADING");
+		},
 	};
 
 	/// <summary>Resources path of a prefab → the prefab's root, built as an asset.</summary>

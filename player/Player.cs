@@ -16,6 +16,7 @@ public sealed class Player
 	/// <summary>Hooks the asset table into the engine and loads the first scene.</summary>
 	public void Start()
 	{
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		Engine.Scenes.AddRange(AssetTable.Scenes.Keys);
 		Engine.PrefabLoader = path => AssetTable.Prefabs.TryGetValue(path, out Func<GameObject> build) ? Engine.BuildAsset(build) : null;
 		SceneManager.sceneLoaded += (scene, mode) =>

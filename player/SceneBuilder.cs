@@ -22,6 +22,16 @@ public static class SceneBuilder
 		return component;
 	}
 
+	/// <summary>A root object named <paramref name="name"/> holding <paramref name="components"/>, woken once its references are filled.</summary>
+	public static GameObject Build(string name, params Type[] components)
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		foreach (Type t in components) Fill(go.AddComponent(t), 0, new HashSet<Type>(components));
+		go.SetActive(true);
+		return go;
+	}
+
 	/// <summary>Adds <typeparamref name="T"/> to <paramref name="holder"/> with its null references filled.</summary>
 	public static T Add<T>(GameObject holder) where T : Component
 	{

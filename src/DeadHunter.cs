@@ -10,7 +10,7 @@ public static class DeadHunter
 	public static string ZHunterEditorURL = ReadEditorURL();
 	public static int ZHunterAssetBundleVersion = 1;
 	// missions come from Resources (and a downloaded bundle first), not copies in the data folder
-	public static bool MODE_LEVEL_LOADFROMRESOURCES = true;
+	public static bool MODE_LEVEL_LOADFROMRESOURCES = false;
 	public static bool FirstLoadFromAssetBundle = true;
 	public static bool SAVEDATA_ENCRYPTED = false;
 	public static bool doBackup = false;

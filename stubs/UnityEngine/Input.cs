@@ -31,9 +31,11 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return s_buttonsHeld.Contains(button); }
 		public static bool GetMouseButtonDown(int button) { return s_buttonsDown.Contains(button); }
 		public static bool GetMouseButtonUp(int button) { return s_buttonsUp.Contains(button); }
-		public static bool GetKey(KeyCode key) { return s_keysHeld.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return s_keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return s_keysUp.Contains(key); }
+		// the mouse buttons are keys too (KeyCode.Mouse0…)
+		static int MouseButton(KeyCode key) { return key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2 ? key - KeyCode.Mouse0 : -1; }
+		public static bool GetKey(KeyCode key) { return s_keysHeld.Contains(key) || s_buttonsHeld.Contains(MouseButton(key)); }
+		public static bool GetKeyDown(KeyCode key) { return s_keysDown.Contains(key) || s_buttonsDown.Contains(MouseButton(key)); }
+		public static bool GetKeyUp(KeyCode key) { return s_keysUp.Contains(key) || s_buttonsUp.Contains(MouseButton(key)); }
 		public static bool anyKeyDown { get { return s_keysDown.Count > 0 || s_buttonsDown.Count > 0; } }
 
 		// ---- the host's side ----

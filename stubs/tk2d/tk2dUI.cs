@@ -2,7 +2,6 @@
 // scrollable area, text input and the UI manager. No touch input reaches them here: the host or a
 // test presses a button with tk2dUIItem.SimulateClick().
 using System;
-using System.Reflection;
 using UnityEngine;
 
 public class tk2dUIItem : MonoBehaviour
@@ -21,15 +20,12 @@ public class tk2dUIItem : MonoBehaviour
 	public event Action OnRelease;
 	public event Action<tk2dUIItem> OnClickUIItem;
 
-	// read by name: DeadHunter is a game class
-	static readonly FieldInfo s_windowOpened = Type.GetType("DeadHunter")?.GetField("is_ui_window_opened", BindingFlags.Public | BindingFlags.Static);
-
 	// A press and release on the button: OnDown, OnUp, OnClick (and OnClickUIItem), OnRelease, each
 	// with its message to sendMessageTarget. An inactive, disabled or blocked button takes no press.
 	public void SimulateClick()
 	{
 		if (!isActiveAndEnabled) return;
-		if (dont_work_if_ui_window_opened && s_windowOpened != null && (bool)s_windowOpened.GetValue(null)) return;
+		if (dont_work_if_ui_window_opened && DeadHunter.is_ui_window_opened) return;
 		if (OnDown != null) OnDown();
 		Send(SendMessageOnDownMethodName);
 		if (OnUp != null) OnUp();

@@ -1,9 +1,11 @@
 // Starts the game the way the program does, on a fresh data folder, with the engine and the game's
-// static state as at a process start.
+// static state as at a process start; optionally with the server stand-in on 127.0.0.1.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -13,43 +15,86 @@ public sealed class GameRun : IDisposable
 	public readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 	public readonly StringWriter Output = new StringWriter();
 	public readonly Player Player;
+	public readonly List<string> Loaded = new List<string>();
 	readonly TextWriter m_console = Console.Out;
+	GameServer m_server;
 
-	public GameRun()
+	public GameRun(string language = "English")
 	{
 		Directory.CreateDirectory(DataPath);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
+		Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", language);
 		ResetStatics(typeof(fakeSplashCtrl).Assembly);
 		Engine.Reset();
 		Console.SetOut(Output);
 		Player = new Player(Output);
 	}
 
+	/// <summary>Serves a copy of the server stand-in's files on 127.0.0.1 while the run lasts.</summary>
+	public GameRun WithServer()
+	{
+		string root = Path.Combine(DataPath, "www");
+		CopyDirectory(Path.Combine(AppContext.BaseDirectory, "www"), root);
+		m_server = new GameServer();
+		m_server.Start(root, 80);
+		return this;
+	}
+
 	/// <summary>Loads the first scene after <paramref name="prepare"/> has set what a returning player has saved.</summary>
 	public GameRun Start(Action prepare = null)
 	{
 		prepare?.Invoke();
+		SceneManager.sceneLoaded += (scene, mode) => Loaded.Add(scene.name);
 		Player.Start();
 		return this;
 	}
 
+	/// <summary>A new start of the program on the same data folder, as after the game was closed.</summary>
+	public GameRun Restart()
+	{
+		Application.Quit();
+		ResetStatics(typeof(fakeSplashCtrl).Assembly);
+		Engine.Reset();
+		Loaded.Clear();
+		return Start();
+	}
+
 	public void Play(params string[] commands) { foreach (string c in commands) Player.Command(c); }
+
+	/// <summary>Runs frames until <paramref name="scene"/> is loaded, at most <paramref name="seconds"/> of game time.</summary>
+	public void RunUntilLoaded(string scene, float seconds = 30f)
+	{
+		for (int i = 0; i < seconds * 60 && !Loaded.Contains(scene); i++) Engine.Step();
+		Assert.True(Loaded.Contains(scene), scene + " not loaded; output:\n" + Output);
+	}
 
 	public string Scene { get { return Application.loadedLevelName; } }
 
-	static void ResetStatics(Assembly assembly)
+	static unsafe void ResetStatics(Assembly assembly)
 	{
 		foreach (Type t in assembly.GetTypes())
 		{
 			if (t.IsGenericTypeDefinition) continue;
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			t.TypeInitializer?.Invoke(null, null);
+				if (!f.IsLiteral && !f.IsInitOnly)
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			// reflection will not run a static constructor twice; a call through its pointer does
+			if (t.TypeInitializer != null) ((delegate*<void>)t.TypeInitializer.MethodHandle.GetFunctionPointer())();
 		}
+	}
+
+	static void CopyDirectory(string from, string to)
+	{
+		Directory.CreateDirectory(to);
+		foreach (string dir in Directory.GetDirectories(from, "*", SearchOption.AllDirectories))
+			Directory.CreateDirectory(dir.Replace(from, to));
+		foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+			File.Copy(file, file.Replace(from, to), true);
 	}
 
 	public void Dispose()
 	{
+		m_server?.Dispose();
 		Engine.Reset();
 		Console.SetOut(m_console);
 		try { Directory.Delete(DataPath, true); } catch (IOException) { }

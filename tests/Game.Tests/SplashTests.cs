@@ -24,8 +24,10 @@ public class SplashTests
 	{
 		using (var run = new GameRun().Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1)))
 		{
-			run.Play("wait 3.1");
-			Assert.Equal("intro0", run.Scene);
+			run.Play("wait 2.9");
+			Assert.Equal("splash", run.Scene);
+			run.Play("wait 0.2");
+			Assert.Equal(new[] { "splash", "intro0" }, run.Loaded.GetRange(0, 2));
 		}
 	}
 }
