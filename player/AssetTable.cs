@@ -4,13 +4,29 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public static class AssetTable
+public static partial class AssetTable
 {
 	/// <summary>The first scene of the build.</summary>
 	public const string FirstScene = "splash";
 
+	static Dictionary<string, Action> s_scenes;
+	static Dictionary<string, Func<GameObject>> s_prefabs;
+
 	/// <summary>Scene name → what the scene holds, built by <see cref="SceneBuilder"/>.</summary>
-	public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>
+	public static Dictionary<string, Action> Scenes { get { return s_scenes ?? (s_scenes = Merge(BootScenes, MissionScenes, WeaponScenes, EditorScenes, MenuScenes, StoreScenes)); } }
+
+	/// <summary>Resources path of a prefab → the prefab's root, built as an asset.</summary>
+	public static Dictionary<string, Func<GameObject>> Prefabs { get { return s_prefabs ?? (s_prefabs = Merge(MissionPrefabs, WeaponPrefabs, EditorPrefabs, MenuPrefabs, StorePrefabs)); } }
+
+	static Dictionary<string, T> Merge<T>(params Dictionary<string, T>[] parts)
+	{
+		var all = new Dictionary<string, T>();
+		foreach (var part in parts)
+			foreach (var pair in part) all.Add(pair.Key, pair.Value);
+		return all;
+	}
+
+	static readonly Dictionary<string, Action> BootScenes = new Dictionary<string, Action>
 	{
 		["splash"] = () => SceneBuilder.Build<fakeSplashCtrl>(),
 		["fakeLoading"] = () => SceneBuilder.Build<fakeLoadingControl>(c =>
@@ -45,7 +61,4 @@ public static class AssetTable
 			SceneBuilder.Build<SetLanguageText>(s => s.textKey = "LOADING");
 		},
 	};
-
-	/// <summary>Resources path of a prefab → the prefab's root, built as an asset.</summary>
-	public static readonly Dictionary<string, Func<GameObject>> Prefabs = new Dictionary<string, Func<GameObject>>();
 }

@@ -18,6 +18,7 @@ public sealed class GameRun : IDisposable
 	public readonly List<string> Loaded = new List<string>();
 	readonly TextWriter m_console = Console.Out;
 	GameServer m_server;
+	FileStream m_portLock;
 
 	public GameRun(string language = "English")
 	{
@@ -33,6 +34,11 @@ public sealed class GameRun : IDisposable
 	/// <summary>Serves a copy of the server stand-in's files on 127.0.0.1 while the run lasts.</summary>
 	public GameRun WithServer()
 	{
+		// port 80 is the game's: one run at a time on this machine holds it
+		string lockFile = Path.Combine(Path.GetTempPath(), "game-server-port80.lock");
+		while (m_portLock == null)
+			try { m_portLock = new FileStream(lockFile, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None); }
+			catch (IOException) { System.Threading.Thread.Sleep(100); }
 		string root = Path.Combine(DataPath, "www");
 		CopyDirectory(Path.Combine(AppContext.BaseDirectory, "www"), root);
 		m_server = new GameServer();
@@ -95,6 +101,7 @@ public sealed class GameRun : IDisposable
 	public void Dispose()
 	{
 		m_server?.Dispose();
+		m_portLock?.Dispose();
 		Engine.Reset();
 		Console.SetOut(m_console);
 		try { Directory.Delete(DataPath, true); } catch (IOException) { }
