@@ -7,9 +7,149 @@ public static partial class AssetTable
 {
 	static readonly Dictionary<string, Action> MenuScenes = new Dictionary<string, Action>
 	{
+		["main"] = () =>
+		{
+			SceneBuilder.Build("moneycontrol", typeof(tk2dTextMesh), typeof(moneycontrol));
+			SceneBuilder.Build("goldcontrol", typeof(tk2dTextMesh), typeof(goldcontrol));
+			SceneBuilder.Build("MusicMenu", typeof(AudioSource), typeof(MusicVolume));
+			SceneBuilder.Build<SceneStatistics>(s => { s.sceneName = "main"; s.nextUIName = "missions"; });
+			SceneBuilder.Build<SetLanguageText>(s => s.textKey = "LOADING");
+			SceneBuilder.Build<rankcontrol>(r => r.panel_levelup_template = MenuParts.LevelUpPanel());
+			SceneBuilder.Build<HeartsControl>(h => h.btn_more_energy.SetActive(false));
+			SceneBuilder.Build<AppExitCreator>(a => a.AppExitPrefab = Engine.BuildAsset(() => SceneBuilder.Build<AppExit>().gameObject));
+			SceneBuilder.Build<generatorCoins>();
+			SceneBuilder.Build<eventoBeZombieUI>();
+			MenuParts.Panel<ReviewUI>();
+			MenuParts.Panel<newsletterUI>();
+			SceneBuilder.Build<push_sample>();
+			// the Back key's handler lives on across scenes: one for the game
+			if (UnityEngine.Object.FindObjectOfType<AndroidTouchButtons>() == null) SceneBuilder.Build<AndroidTouchButtons>();
+			SceneBuilder.Build<DHFacebook>();
+			SceneBuilder.Build<FBPanelUI>();
+			// the avatar is a root of its own: the menu keeps it across loads and destroys it with itself
+			GameObject avatar = SceneBuilder.Build("MainMenuAvatar", typeof(Animator), typeof(MainMenuAvatar));
+			SceneBuilder.Build<MenuControl>(m =>
+			{
+				MenuParts.Drop(ref m.arma_primaria);
+				MenuParts.Drop(ref m.arma_secundaria);
+				UnityEngine.Object.DestroyImmediate(m.avatar.gameObject);
+				m.avatar = avatar.GetComponent<MainMenuAvatar>();
+				UnityEngine.Object.DestroyImmediate(m.moneycontroller.gameObject);
+				m.moneycontroller = UnityEngine.Object.FindObjectOfType<moneycontrol>();
+				options o = SceneBuilder.Add<options>(m.ui_options);
+				for (int i = 0; i < 10; i++)
+					new GameObject("bar" + i, typeof(MeshRenderer)).transform.SetParent(o.sensibilidad_container, false);
+				foreach (string flag in new[] { "invertireje", "music", "soundfx", "notifications", "shadows", "fov", "blood" })
+				{
+					var toggle = new GameObject("btn_" + flag);
+					toggle.transform.SetParent(m.ui_options.transform, false);
+					typeof(button_onoff).GetField(flag).SetValue(SceneBuilder.Add<button_onoff>(toggle), true);
+				}
+				UICONFIGURATOR hud = SceneBuilder.Add<UICONFIGURATOR>(o.uiconfigurator);
+				hud.uis = Array.ConvertAll(new[] { "btn_fire", "btn_zoom" }, name =>
+				{
+					var control = new GameObject(name);
+					control.transform.SetParent(hud.transform, false);
+					UIDragPosition drag = SceneBuilder.Add<UIDragPosition>(control);
+					drag.ui_name = name;
+					return drag;
+				});
+				o.uiconfigurator.SetActive(false);
+				m.ui_options.SetActive(false);
+				m.gameObject.AddComponent<SwipeRecognizer>();
+			});
+		},
 	};
 
 	static readonly Dictionary<string, Func<GameObject>> MenuPrefabs = new Dictionary<string, Func<GameObject>>
 	{
+		["Prefabs/ui_welcomeGift"] = () => SceneBuilder.Build<welcomegift>().gameObject,
+		["Prefabs/ui_appoxee_reward"] = () => SceneBuilder.Build<AppoxeeRewardUI>(a =>
+		{
+			foreach (GameObject go in new[] { a.premio_type3, a.premio_type4 }) go.SetActive(false);
+		}).gameObject,
+		["Prefabs/ui_appoxee_doblerewardui"] = () => SceneBuilder.Build<appoxee_doblerewardcountdown>().gameObject,
+		["Prefabs/ui_appoxee_firestormgif"] = () => SceneBuilder.Build<appoxee_doblerewardcountdown>(c => c.isfirestormgif = true).gameObject,
+		["Prefabs/ui_dailyreward"] = () => SceneBuilder.Build<dailyreward>(d =>
+		{
+			d.reward_values = MenuParts.Many<tk2dTextMesh>(d, "reward_value", 4);
+			d.money_icons = MenuParts.Many(d, "money_icon", 4);
+			d.gold_icons = MenuParts.Many(d, "gold_icon", 4);
+			d.spanky_icons = MenuParts.Many(d, "spanky_icon", 4);
+			d.hollowbullet_icons = MenuParts.Many(d, "hollowbullet_icon", 4);
+			d.radar_icons = MenuParts.Many(d, "radar_icon", 4);
+			d.dogs_icons = MenuParts.Many(d, "dogs_icon", 4);
+		}).gameObject,
+		["Prefabs/ui_ticketsdaily5days"] = () => SceneBuilder.Build<ticketsdaily>(t =>
+		{
+			SceneBuilder.Add<diasmarcados>(t.template_diasmarcados);
+			t.checkdays = MenuParts.Many(t, "checkday", 5);
+			foreach (GameObject go in t.checkdays) go.SetActive(false);
+			t.rewardtext_obj.SetActive(false);
+		}).gameObject,
+		["Prefabs/ui_ticketsdailyExplorer"] = () => SceneBuilder.Build<ticketsdailyExplorer>(t =>
+		{
+			t.checkdays = MenuParts.Many(t, "checkday", 6);
+			foreach (GameObject go in t.checkdays) go.SetActive(false);
+		}).gameObject,
+		["Prefabs/ui_explorer"] = () => SceneBuilder.Build<ExploradorScript>(e =>
+		{
+			e.human_renderer.materials = new[] { new Material(), new Material() };
+			e.human_textures = new Texture[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+			e.zombie_textures = new Texture[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+			e.mainWindow.SetActive(false);
+			e.btn_recoger.SetActive(false);
+			e.btn_regresar.SetActive(false);
+		}).gameObject,
+		["Prefabs/ui_developerUI"] = () => SceneBuilder.Build<developerUI>().gameObject,
 	};
+
+	static class MenuParts
+	{
+		// the level-up box: its button's target is set to the rank bar when it opens
+		public static GameObject LevelUpPanel()
+		{
+			return Engine.BuildAsset(() =>
+			{
+				GameObject panel = SceneBuilder.Build<tk2dAssignTargetToButton>().gameObject;
+				panel.name = "panel_levelup";
+				var ok = new GameObject("btn_ok");
+				ok.transform.SetParent(panel.transform, false);
+				ok.AddComponent<tk2dUIItem>().SendMessageOnClickMethodName = "hide_nivel";
+				return panel;
+			});
+		}
+
+		// a popup of the menu that the scene holds closed
+		public static T Panel<T>() where T : Component
+		{
+			var holder = new GameObject(typeof(T).Name);
+			holder.SetActive(false);
+			return SceneBuilder.Add<T>(holder);
+		}
+
+		// a reference the scene leaves unset
+		public static void Drop(ref GameObject field)
+		{
+			UnityEngine.Object.DestroyImmediate(field);
+			field = null;
+		}
+
+		// a row of children named name0, name1, ...
+		public static GameObject[] Many(Component parent, string name, int count)
+		{
+			var all = new GameObject[count];
+			for (int i = 0; i < count; i++)
+			{
+				all[i] = new GameObject(name + i);
+				all[i].transform.SetParent(parent.transform, false);
+			}
+			return all;
+		}
+
+		public static T[] Many<T>(Component parent, string name, int count) where T : Component
+		{
+			return Array.ConvertAll(Many(parent, name, count), go => go.AddComponent<T>());
+		}
+	}
 }

@@ -1,15 +1,284 @@
 // The player's table: missions, the mission scenes and their modes (issues: missions, modes).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class AssetTable
 {
 	static readonly Dictionary<string, Action> MissionScenes = new Dictionary<string, Action>
 	{
+		["missions"] = MissionParts.Missions,
+		["room"] = MissionParts.Room,
+		["ZombieRoom"] = () => SceneBuilder.Build<ZombieScene>(z => z.BlackMaterial = new Material()),
 	};
 
-	static readonly Dictionary<string, Func<GameObject>> MissionPrefabs = new Dictionary<string, Func<GameObject>>
+	static readonly Dictionary<string, Func<GameObject>> MissionPrefabs = MissionParts.Characters(new Dictionary<string, Func<GameObject>>
 	{
-	};
+		["Prefabs/PlayerAndCamerasPrefab"] = MissionParts.Player,
+		["Prefabs/character01v2"] = MissionParts.Character,
+		["Prefabs/character07"] = MissionParts.Character,
+		["Prefabs/ui_resultado"] = MissionParts.Results,
+		["Prefabs/ui_pause"] = () => SceneBuilder.Build<ControlPause>(p =>
+		{
+			MissionParts.Unset(p, "uicamera");
+			p.uiuppermenu_prefab = MissionParts.UpperMenu();
+			MissionParts.Button(p.gameObject, "btn_reanudar", "reanudar");
+			MissionParts.Button(p.gameObject, "btn_menuprincipal", "menuprincipal");
+		}).gameObject,
+		["Prefabs/UI_LOADING_SCENE"] = () => SceneBuilder.Build<ui_loading_scene>().gameObject,
+		["Prefabs/ui_box_aceptarmision"] = () => SceneBuilder.Build<ui_box_aceptarmision>(b =>
+		{
+			MissionParts.Button(b.gameObject, "btn_accept", "press_accept");
+			MissionParts.Button(b.gameObject, "btn_close", "press_close");
+		}).gameObject,
+		["Prefabs/ui_box_sms"] = () => SceneBuilder.Build<ui_box_sms>(b => MissionParts.Button(b.gameObject, "btn_close", "press_close")).gameObject,
+	});
+
+	static class MissionParts
+	{
+		// the special zombies' bodies (ids 21..38), built as the others
+		public static Dictionary<string, Func<GameObject>> Characters(Dictionary<string, Func<GameObject>> table)
+		{
+			for (int id = 21; id <= 38; id++) table["Prefabs/characterSp" + id] = Character;
+			return table;
+		}
+
+		// the missions map of a region: a tile for each type of mission, play and back
+		public static void Missions()
+		{
+			SceneBuilder.Build<HeartsControl>(h => h.btn_more_energy.SetActive(false));
+			MissionControl control = SceneBuilder.Build<MissionControl>(m =>
+			{
+				foreach (GameObject icon in new[] { m.icon_power, m.icon_stability, m.icon_zoom, m.icon_capacity }) icon.SetActive(false);
+				m.heartscontrol = null;
+			});
+			for (int type = 1; type <= 4; type++)
+			{
+				int t = type;
+				GameObject tile = SceneBuilder.Build("btn_mission_" + t, typeof(btn_missionbox));
+				btn_missionbox box = tile.GetComponent<btn_missionbox>();
+				box.type_mission = t;
+				box.change_sprite_zombie = t == 2;
+				Button(tile, null, "select_mission", control.gameObject);
+			}
+			Button(control.gameObject, "btn_play", "play");
+			Button(control.gameObject, "btn_back", "atras");
+		}
+
+		// a mission's scene: the route points, the sniper's spawn and the controller that builds the
+		// mission from LoadMission (the player and cameras come from their prefab)
+		public static void Room()
+		{
+			var spawns = new GameObject("spawns");
+			Vector3[] points = {
+				new Vector3(0, 0, 40), new Vector3(0, 0, 0), new Vector3(-10, 0, 15), new Vector3(-20, 0, 30), new Vector3(-30, 0, 20),
+				new Vector3(10, 0, 15), new Vector3(20, 0, 30), new Vector3(30, 0, 20), new Vector3(-5, 0, 45), new Vector3(5, 0, 45) };
+			// the level editor reads a spawn's index from its name; the example levels (ServerMaps) and
+			// the editor's tutorial use spawns up to 261: a grid behind the first ten
+			for (int i = 0; i < 262; i++)
+			{
+				var point = new GameObject(i.ToString());
+				point.transform.SetParent(spawns.transform, false);
+				point.transform.position = i < points.Length ? points[i] : new Vector3((i % 20) * 4f - 40f, 0f, (i / 20) * 4f + 50f);
+			}
+			var spawnsPlayer = new GameObject("SpawnsPlayer");
+			var spawn = new GameObject("spawnplayer0");
+			spawn.transform.SetParent(spawnsPlayer.transform, false);
+			spawn.transform.position = new Vector3(0, 3, -30);
+			SpawnPlayerValues values = spawn.AddComponent<SpawnPlayerValues>();
+			values.offsetX_min = -5f;
+			values.offsetX_max = 10f;
+
+			AudioSource music = SceneBuilder.Build("music", typeof(AudioSource)).GetComponent<AudioSource>();
+			AudioSource ambient = SceneBuilder.Build("ambientfx", typeof(AudioSource)).GetComponent<AudioSource>();
+			SceneBuilder.Build<createmutantes>(c =>
+			{
+				Unset(c, "autofirecs", "CameraGUIinicial", "CameraBlackPrefab", "camara_ui_initial_action_prefab", "camara_ui_initial_action_obj",
+					"warnings_template", "warning_orientation", "warning_dog_template", "dog_warning_orientation", "boxhelp_prefab", "myaudio", "ambientfxsounds");
+				c.CameraGUIinicial = Briefing();
+				c.CameraBlackPrefab = Engine.BuildAsset(() => new GameObject("CameraBlack"));
+				c.warnings_template = Warning("warning");
+				c.warning_orientation = Warning("warning_orientation");
+				c.warning_dog_template = Warning("dog_warning");
+				c.dog_warning_orientation = Warning("dog_warning_orientation");
+				c.myaudio = music;
+				c.ambientfxsounds = ambient;
+				c.clips_normal = new[] { new AudioClip() };
+				c.clips_action = new[] { new AudioClip() };
+				c.clips_mistery = new[] { new AudioClip() };
+				// one lighting for each weather: sunny, night, rain
+				c.updateLightMap = true;
+				c.lightmaptexture = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+				c.lightprobes = new[] { new LightProbes(), new LightProbes(), new LightProbes() };
+				c.lightBGMaterial = new Material();
+				c.lightBGColor = new[] { Color.white, Color.gray, Color.gray };
+				c.lightSkyMaterial = new Material();
+				c.lightSkytexture = new Texture[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+				c.rain.AddComponent<ParticleSystem>();
+				c.rain.SetActive(false);
+				SceneBuilder.Add<HelicopterController>(c.HelicopterMaster);
+				c.HelicopterMaster.SetActive(false);
+				c.CarControllerMaster.SetActive(false);
+			});
+		}
+
+		// the briefing before a mission starts (its start button begins the round)
+		static GameObject Briefing()
+		{
+			return Engine.BuildAsset(() => SceneBuilder.Build<UIGameInitialControl>(b =>
+			{
+				Unset(b, "autofire", "CameraPlayer", "CameraUI");
+				b.BrokenScreen.SetActive(false);
+				Button(b.button_start.gameObject, null, "startGame", b.gameObject);
+			}).gameObject);
+		}
+
+		static GameObject Warning(string name)
+		{
+			return Engine.BuildAsset(() =>
+			{
+				GameObject go = SceneBuilder.Build<warning>().gameObject;
+				go.name = name;
+				go.AddComponent<MeshRenderer>();
+				return go;
+			});
+		}
+
+		// the sniper: the turning rig with the player camera, the game's UI camera, the buttons
+		// (fire, zoom, reload, swap, pause) and the finger-drag aim
+		public static GameObject Player()
+		{
+			AutoFireCS fire = SceneBuilder.Build<AutoFireCS>(a =>
+			{
+				a.gameObject.name = "PlayerAndCamerasPrefab";
+				Unset(a, "mytransform");
+				a.camaraplayer.gameObject.name = "CameraPlayer";
+				a.camaraplayer.gameObject.tag = "MainCamera";
+				a.camaraplayer.transform.SetParent(a.player, false);
+				a.camaraUI.gameObject.name = "CameraGUI";
+				a.camaraUI.orthographic = true;
+				Button(a.btn_fire, null, "fire", a.gameObject);
+				Button(a.btn_zoom, null, "zoom", a.gameObject);
+				Button(a.btn_recargarmanual, null, "recargar", a.gameObject);
+				Button(a.btn_cambiarweapon, null, "cambiar_arma", a.gameObject);
+				Button(a.btn_pausa, null, "pause", a.gameObject);
+				var fingers = new GameObject("FingerManager");
+				fingers.transform.SetParent(a.transform, false);
+				fingers.AddComponent<FingerMotionDetector>();
+				fingers.AddComponent<FingerManager>().myautofire = a;
+			});
+			return fire.gameObject;
+		}
+
+		// a person of a mission (human or zombie, as createmutantes sets it): body parts with colliders
+		// by zone (1 head, 2 arms, 3 trunk, 4 legs), the health bar and the bite trigger
+		public static GameObject Character()
+		{
+			var go = new GameObject("character");
+			go.SetActive(false);
+			go.AddComponent<Animator>();
+			go.AddComponent<AudioSource>();
+			PersonControl2 pc = go.AddComponent<PersonControl2>();
+			Transform Part(string name, float x, float y, Vector3 size, int zone)
+			{
+				var part = new GameObject(name);
+				part.transform.SetParent(go.transform, false);
+				part.transform.localPosition = new Vector3(x, y, 0f);
+				part.AddComponent<BoxCollider>().size = size;
+				part.AddComponent<ZombieBodyParameter>().zone_body = zone;
+				part.layer = 13;
+				return part.transform;
+			}
+			pc.cuello = Part("cuello", 0f, 1.65f, new Vector3(0.3f, 0.3f, 0.3f), 1);
+			pc.pecho = Part("pecho", 0f, 1.3f, new Vector3(0.45f, 0.4f, 0.3f), 3);
+			pc.centro = Part("centro", 0f, 0.95f, new Vector3(0.4f, 0.3f, 0.3f), 3);
+			pc.hombro1 = Part("hombro1", -0.3f, 1.4f, new Vector3(0.15f, 0.25f, 0.15f), 2);
+			pc.hombro2 = Part("hombro2", 0.3f, 1.4f, new Vector3(0.15f, 0.25f, 0.15f), 2);
+			pc.brazo1 = Part("brazo1", -0.35f, 1.1f, new Vector3(0.12f, 0.3f, 0.12f), 2);
+			pc.brazo2 = Part("brazo2", 0.35f, 1.1f, new Vector3(0.12f, 0.3f, 0.12f), 2);
+			pc.cadera1 = Part("cadera1", -0.12f, 0.7f, new Vector3(0.18f, 0.3f, 0.18f), 4);
+			pc.cadera2 = Part("cadera2", 0.12f, 0.7f, new Vector3(0.18f, 0.3f, 0.18f), 4);
+			pc.pierna1 = Part("pierna1", -0.12f, 0.3f, new Vector3(0.15f, 0.5f, 0.15f), 4);
+			pc.pierna2 = Part("pierna2", 0.12f, 0.3f, new Vector3(0.15f, 0.5f, 0.15f), 4);
+			pc.bodyrenderer = Child<SkinnedMeshRenderer>(go, "body");
+			pc.meshrenderer = (SkinnedMeshRenderer)pc.bodyrenderer;
+			pc.progressBar = Child<tk2dUIProgressBar>(go, "progressBar");
+			pc.bloodbiter = new GameObject("bloodbiter");
+			pc.bloodbiter.transform.SetParent(go.transform, false);
+			pc.DecalMaterial = new Material();
+			pc.human_maintextures = new Texture[10];
+			pc.zombie_maintextures = new Texture[10];
+			for (int i = 0; i < 10; i++) { pc.human_maintextures[i] = new Texture2D(1, 1); pc.zombie_maintextures[i] = new Texture2D(1, 1); }
+			triggerdetectperson trigger = Child<triggerdetectperson>(go, "trigger");
+			SphereCollider sphere = trigger.gameObject.AddComponent<SphereCollider>();
+			sphere.isTrigger = true;
+			trigger.personcontrol = pc;
+			trigger.positionref = pc.centro;
+			return go;
+		}
+
+		static T Child<T>(GameObject parent, string name) where T : Component
+		{
+			var child = new GameObject(name);
+			child.transform.SetParent(parent.transform, false);
+			return child.AddComponent<T>();
+		}
+
+		// the results after a mission, over the upper menu (coins, gold, rank, hearts)
+		public static GameObject Results()
+		{
+			return SceneBuilder.Build<ui_resultado>(r =>
+			{
+				Unset(r, "mymoneycontrol", "heartscontrol");
+				r.uiuppermenu_prefab = UpperMenu();
+				r.ui_arma_cedida_prefab = Engine.BuildAsset(() => SceneBuilder.Build<ui_box_arma>().gameObject);
+				foreach (GameObject panel in new[] { r.uiFINAL, r.ui_resultado_perfect, r.ui_resultado_localmission, r.ui_doble_coins, r.secretbox_obj,
+					r.popupObj, r.blackBack, r.ui_result_main_icon_ok, r.ui_result_main_icon_nook }) panel.SetActive(false);
+				Button(r.btn_reiniciar.gameObject, null, "reiniciar", r.gameObject);
+				Button(r.btn_siguiente.gameObject, null, "go_to_main_menu", r.gameObject);
+			}).gameObject;
+		}
+
+		public static GameObject UpperMenu()
+		{
+			return Engine.BuildAsset(() =>
+			{
+				var menu = new GameObject("UIUpperMenu");
+				SceneBuilder.Build("moneycontrol", typeof(tk2dTextMesh), typeof(moneycontrol)).transform.SetParent(menu.transform, false);
+				SceneBuilder.Build("goldcontrol", typeof(tk2dTextMesh), typeof(goldcontrol)).transform.SetParent(menu.transform, false);
+				SceneBuilder.Build<HeartsControl>(h => h.btn_more_energy.SetActive(false)).transform.SetParent(menu.transform, false);
+				SceneBuilder.Build<rankcontrol>(k => k.panel_levelup_template = Engine.BuildAsset(() => SceneBuilder.Build<tk2dAssignTargetToButton>().gameObject))
+					.transform.SetParent(menu.transform, false);
+				return menu;
+			});
+		}
+
+		// a tk2d button on (a child named name of) holder that sends method to target (holder's root by default)
+		public static void Button(GameObject holder, string name, string method, GameObject target = null)
+		{
+			GameObject button = holder;
+			if (name != null)
+			{
+				button = new GameObject(name);
+				button.transform.SetParent(holder.transform, false);
+			}
+			tk2dUIItem item = button.AddComponent<tk2dUIItem>();
+			item.sendMessageTarget = target ?? holder.transform.root.gameObject;
+			item.SendMessageOnClickMethodName = method;
+		}
+
+		// references the scene leaves unset (filled ones are dropped with their objects)
+		public static void Unset(Component c, params string[] fields)
+		{
+			foreach (string name in fields)
+			{
+				FieldInfo f = c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				UnityEngine.Object value = f.GetValue(c) as UnityEngine.Object;
+				if (value is Component part) UnityEngine.Object.DestroyImmediate(part.gameObject);
+				else if (value is GameObject go) UnityEngine.Object.DestroyImmediate(go);
+				f.SetValue(c, null);
+			}
+		}
+	}
 }

@@ -52,13 +52,5 @@ public static partial class AssetTable
 			new GameObject("CameraBlack");
 			SceneBuilder.Build<SCENEPREVIEW>();
 		},
-		["main"] = () =>
-		{
-			SceneBuilder.Build("moneycontrol", typeof(tk2dTextMesh), typeof(moneycontrol));
-			SceneBuilder.Build("goldcontrol", typeof(tk2dTextMesh), typeof(goldcontrol));
-			SceneBuilder.Build("MusicMenu", typeof(AudioSource), typeof(MusicVolume));
-			SceneBuilder.Build<SceneStatistics>(s => { s.sceneName = "main"; s.nextUIName = "missions"; });
-			SceneBuilder.Build<SetLanguageText>(s => s.textKey = "LOADING");
-		},
 	};
 }

@@ -89,7 +89,7 @@ public class AdjustPos : MonoBehaviour {
 			desiredPos=desiredPos+ new Vector3(offsetX,offsetY,0f);
 	
 		// None skips repositioning, though the camera distance is still computed.
-		if(align != AlignPos.None)
+		if(align != AlignPos.none)
 			tr.position=CameraUI.ViewportToWorldPoint(desiredPos);
 	}
 	

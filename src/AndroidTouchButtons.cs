@@ -60,7 +60,6 @@ public class AndroidTouchButtons : MonoBehaviour {
 			// press act.
 			if(Input.GetKey(KeyCode.Escape))
 			{ 
-				question_kill=false;
 				cancel_execute();
 				if(!execute_action)
 				{

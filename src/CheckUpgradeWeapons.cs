@@ -183,6 +183,7 @@ public class CheckUpgradeWeapons : MonoBehaviour {
 			btn_ok.SetActive(true);
 		}
 		DeadHunter.is_ui_window_opened=true;
+		ui_open=true;
 		
 		if(DeadHunter.effects_volumen>0){
 			sonido.volume=DeadHunter.effects_volumen;

@@ -14,7 +14,7 @@ public class DHStoreKit_pack4 : MonoBehaviour
     private int ga_amount;
     private string ga_currency = "USD";
     private string ga_signature = "YOUR_GOOGLE_PLAY_LICENSE_KEY";
-    private string productidentifier = "com.landeria.fpssnipergame.editorpack";
+    private string productidentifier = "com.zombiesurvival.fpssnipergame.editorpack";
 
     // Use this for initialization
     void Start()
@@ -61,7 +61,7 @@ public class DHStoreKit_pack4 : MonoBehaviour
 
     public void pack4PayCallback(String payString)
     {
-        PlayerPrefs.SetString("editorpurchased", "Z");
+        PlayerPrefs.SetString("editorplus", "Z");
         // De momento solo corazones extras
         PlayerPrefs.SetInt("extraHearts", 1);
         // Salva la informacion del jugador

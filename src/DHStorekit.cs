@@ -55,7 +55,7 @@ public class DHStorekit : MonoBehaviour {
 	public GameObject ItemsAnchorPoint;
 
 
-	public void pre_load_store(int tipo, GameObject obj)
+	public void pre_load_store(int tipo, GameObject obj = null)
 	{
 		DeadHunter.is_ui_window_opened = true;
 		preload = true;
@@ -752,7 +752,7 @@ public class DHStorekit : MonoBehaviour {
 
 			default:
 			{
-				PackBundle pkb = IAPManager.ObtainPackById(identificador);
+				Pack pkb = IAPManager.ObtainPackById(identificador);
 				if (pkb != null)
 				{
 					if (pkb.WeaponId >= 0)

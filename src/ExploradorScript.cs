@@ -76,7 +76,7 @@ public class ExploradorScript : MonoBehaviour {
         if(!temp_disable && !errorTime)
         {
             Debug.Log("disable Explorador");
-            datetime_ultimo_login = ConvertTime.convert_seconds(System.DateTime.Now);
+            datetime_ultimo_login = (int)ConvertTime.convert_seconds(System.DateTime.Now);
             PlayerPrefs.SetInt("boy_lastlogintime" + ExplorerID, datetime_ultimo_login);
         }
     }
@@ -104,7 +104,7 @@ public class ExploradorScript : MonoBehaviour {
             else
             {
                 Debug.LogWarning("EXPLORADOR SE VA A PAUSA");
-                datetime_ultimo_login = ConvertTime.convert_seconds(System.DateTime.Now);
+                datetime_ultimo_login = (int)ConvertTime.convert_seconds(System.DateTime.Now);
                 PlayerPrefs.SetInt("boy_lastlogintime" + ExplorerID, datetime_ultimo_login);
             }
         }
@@ -238,7 +238,7 @@ public class ExploradorScript : MonoBehaviour {
     {
         if (!errorTime)
         {
-            datetime_ultimo_login = ConvertTime.convert_seconds(System.DateTime.Now);
+            datetime_ultimo_login = (int)ConvertTime.convert_seconds(System.DateTime.Now);
             PlayerPrefs.SetInt("boy_lastlogintime" + ExplorerID, datetime_ultimo_login);
             ExplorerID++;
             if (ExplorerID > 3)
@@ -253,7 +253,7 @@ public class ExploradorScript : MonoBehaviour {
     {
         if (!errorTime)
         {
-            datetime_ultimo_login = ConvertTime.convert_seconds(System.DateTime.Now);
+            datetime_ultimo_login = (int)ConvertTime.convert_seconds(System.DateTime.Now);
             PlayerPrefs.SetInt("boy_lastlogintime" + ExplorerID, datetime_ultimo_login);
             ExplorerID--;
             if (ExplorerID < 1)
@@ -338,7 +338,7 @@ public class ExploradorScript : MonoBehaviour {
         resetOnStart = false;
         
         reset_datos_explorador();
-        datetime_empezo_explorar = ConvertTime.convert_seconds(System.DateTime.Now);
+        datetime_empezo_explorar = (int)ConvertTime.convert_seconds(System.DateTime.Now);
         PlayerPrefs.SetInt("boy_starttime" + ExplorerID, datetime_empezo_explorar);
      
         esta_explorando = true;
@@ -458,7 +458,7 @@ public class ExploradorScript : MonoBehaviour {
         datetime_decidio_regresar = PlayerPrefs.GetInt("boy_returntime" + ExplorerID, 0);
         datetime_ultimo_login = PlayerPrefs.GetInt("boy_lastlogintime" + ExplorerID, 0);
 
-        int currenttime = ConvertTime.convert_seconds(System.DateTime.Now);
+        int currenttime = (int)ConvertTime.convert_seconds(System.DateTime.Now);
         // A saved last login that is later than the current clock means the device clock was moved
         // back. errorTime then freezes this scout, and Starting hides every action button.
         if (datetime_ultimo_login > 0 && datetime_empezo_explorar > 0 && datetime_ultimo_login > currenttime)
@@ -526,7 +526,7 @@ public class ExploradorScript : MonoBehaviour {
         // invokerandom is set, the next event is scheduled 4 to 8 seconds later.
         if (!is_recogerpremio && !is_dead && !esta_volviendo)
         {
-            int currenttime = ConvertTime.convert_seconds(System.DateTime.Now);
+            int currenttime = (int)ConvertTime.convert_seconds(System.DateTime.Now);
             int momento_determinado = (currenttime - datetime_empezo_explorar);
             // With no start time, events are stamped at 0:00:00.
             if (datetime_empezo_explorar == 0)
@@ -581,7 +581,7 @@ public class ExploradorScript : MonoBehaviour {
     {
         if (!is_recogerpremio && !is_dead && !esta_volviendo)
         {
-            int currenttime = ConvertTime.convert_seconds(System.DateTime.Now);
+            int currenttime = (int)ConvertTime.convert_seconds(System.DateTime.Now);
             int segundos_por_evento = 10;// 1 evento cada los segundos especificados aqui
             int eventos_border_1 = 80; //evento donde los mensajes sobre duracion y progreso de exploracion se detendran
             int eventos_maximo_posible = 3200;//numero maximo de eventos
@@ -679,7 +679,7 @@ public class ExploradorScript : MonoBehaviour {
         if (ExplorerActions.myLastAction.radar > 0 && !esta_volviendo)
         {
             int amount = ExplorerActions.myLastAction.radar;
-            evento += ".^5" + LoadLanguage.gettext("He encontrado Hollow Bullets") + " " + amount + "^2";
+            evento += ".^5" + LoadLanguage.gettext("He encontrado Celulas de Radar") + " " + amount + "^2";
             boy_radar += amount;
             PlayerPrefs.SetInt("boy_radar" + ExplorerID, boy_radar);
         }
@@ -750,7 +750,7 @@ public class ExploradorScript : MonoBehaviour {
 
     void update_main()
     {
-        int currenttime = ConvertTime.convert_seconds(System.DateTime.Now);
+        int currenttime = (int)ConvertTime.convert_seconds(System.DateTime.Now);
         int input_time = currenttime - datetime_empezo_explorar;
 
         if (esta_explorando && !esta_volviendo)
@@ -866,7 +866,7 @@ public class ExploradorScript : MonoBehaviour {
                 is_recogerpremio = false;
                 PlayerPrefs.SetInt("boy_recogerpremio" + ExplorerID, 0);
 
-                int tiempo = ConvertTime.convert_seconds(System.DateTime.Now.AddSeconds(30));
+                int tiempo = (int)ConvertTime.convert_seconds(System.DateTime.Now.AddSeconds(30));
                 PlayerPrefs.SetInt("boy_resucita" + ExplorerID, tiempo);
             }
 
@@ -1094,7 +1094,7 @@ public class ExploradorScript : MonoBehaviour {
                 // energy gives 2 added to heartGift.
                 if (heart.actual_hearts + boy_energy <= heart.maxHearts)
                 {
-                    heart.update_hearts(boy_energy);
+                    heart.update_hearts(heart.actual_hearts + boy_energy);
                 }
                 else
                 {
@@ -1102,7 +1102,7 @@ public class ExploradorScript : MonoBehaviour {
                     // A negative saved heartGift is treated as 0 before the overflow is added.
                     int guardadaheartGift = Mathf.Max(0, PlayerPrefs.GetInt("heartGift", 0));
                     guardadaheartGift += repairs;
-                    heart.update_hearts(boy_energy);
+                    heart.update_hearts(heart.maxHearts);
                     PlayerPrefs.SetInt("heartGift", guardadaheartGift);
                 }
 
@@ -1127,7 +1127,7 @@ public class ExploradorScript : MonoBehaviour {
         {
             addevent("^5" + LoadLanguage.gettext("Vuelvo a casa!") + "^2", -1);
             esta_volviendo = true;
-            datetime_decidio_regresar = ConvertTime.convert_seconds(System.DateTime.Now);
+            datetime_decidio_regresar = (int)ConvertTime.convert_seconds(System.DateTime.Now);
             PlayerPrefs.SetInt("boy_returntime" + ExplorerID, datetime_decidio_regresar);
 
             update_human_body();

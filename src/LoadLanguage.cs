@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The game's texts by language. Each language has a table in Resources/languages/&lt;id&gt;
+/// The game's texts by language. Each language has a table in Resources/language_&lt;id&gt;
 /// (lines "KEY=text"); a key that its table lacks reads as the key itself.
 /// </summary>
 public static class LoadLanguage
@@ -61,7 +61,7 @@ public static class LoadLanguage
 	{
 		language = id;
 		texts = new Dictionary<string, string>();
-		TextAsset table = Resources.Load("languages/" + id, typeof(TextAsset)) as TextAsset;
+		TextAsset table = Resources.Load("language_" + id, typeof(TextAsset)) as TextAsset;
 		if (table == null)
 			return;
 		foreach (string line in table.text.Split('\n'))

@@ -1054,7 +1054,7 @@ public class WeaponShopControl : MonoBehaviour {
             zoom_value.Commit();
             stability_value.Commit();
             capacity_value.Commit();
-            zoom_value.Commit();
+            power_value.Commit();
 
             // A region of "0" means the weapon has no region tie.
             if (WeaponsManager.region_asociada[ID_WEAPON]!="0")
@@ -1230,7 +1230,8 @@ public class WeaponShopControl : MonoBehaviour {
     /// </summary>
     public void giftWeapon(int weaponID)
     {
-        atras();
+        if (!ui_select_category.activeSelf)
+            atras();
 
         int isAlreadyOwned = SaveLoadData.loadInt("weapon_" + weaponID + "_unlocked", 0);
 
@@ -1250,9 +1251,8 @@ public class WeaponShopControl : MonoBehaviour {
 
             Vector3 posfireexplosion = fireexplosion_weaponpoint.position;
 
-            // The category branch follows isselectprimary, which atras does not change, so it
-            // reflects the category last opened.
-            if (isselectprimary == 1)
+            // The branch follows the gifted weapon's own category.
+            if (WeaponsManager.is_primary[weaponID] == 1)
             {
                 WeaponsManager.id_arma_primaria = weaponID;
                 SaveLoadData.saveInt("id_arma_primaria", weaponID, false);
@@ -1261,7 +1261,7 @@ public class WeaponShopControl : MonoBehaviour {
                 int unlocked = 1;
                 SaveLoadData.saveInt("weapon_" + weaponID + "_unlocked", unlocked, false);                
             }
-            else if (isselectprimary == 0)
+            else if (WeaponsManager.is_primary[weaponID] == 0)
             {
                 WeaponsManager.id_arma_secundaria = weaponID;
                 SaveLoadData.saveInt("id_arma_secundaria", weaponID, false);
@@ -1269,7 +1269,7 @@ public class WeaponShopControl : MonoBehaviour {
                 int unlocked = 1;
                 SaveLoadData.saveInt("weapon_" + weaponID + "_unlocked", unlocked, false);
             }
-            else if (isselectprimary == 2)
+            else if (WeaponsManager.is_primary[weaponID] == 2)
             {
                 int poselements = SaveLoadData.loadInt(WeaponsManager.arma_prefab_name[weaponID]);
 

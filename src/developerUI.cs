@@ -64,17 +64,17 @@ public class developerUI : MonoBehaviour {
 	void add10minutes_explorer()
 	{
 	    //cambiamos el tiempo al reloj de exploradore
-	    int startTime = PlayerPrefs.GetInt("boy_starttime",(int)ConvertTime.convert_seconds(DateTime.Now));
+	    int startTime = PlayerPrefs.GetInt("boy_starttime1",(int)ConvertTime.convert_seconds(DateTime.Now));
 	    // Moving the stored start time back by 600 seconds makes the timer look 10 minutes older.
 	    // For example, a start of 1,000,000 becomes 999,400. If the key is missing, the base is
 	    // the current time in seconds, so the timer still advances.
 	    startTime -= 600;
-	    PlayerPrefs.SetInt("boy_starttime",startTime);
+	    PlayerPrefs.SetInt("boy_starttime1",startTime);
 	    // The last-login time is shifted too, so that the elapsed time since the last login grows
 	    // in step with the timer.
-	    int lastlogintime = PlayerPrefs.GetInt("boy_lastlogintime",(int)ConvertTime.convert_seconds(DateTime.Now));
+	    int lastlogintime = PlayerPrefs.GetInt("boy_lastlogintime1",(int)ConvertTime.convert_seconds(DateTime.Now));
 	    lastlogintime -= 600;
-	    PlayerPrefs.SetInt("boy_lastlogintime",lastlogintime);
+	    PlayerPrefs.SetInt("boy_lastlogintime1",lastlogintime);
 	    //forzamos que llame a exploradorscript para que ajuste a la actualidad el tiempo de los relojes
 	    ExploradorScript explorer = FindObjectOfType<ExploradorScript>();
 		// hack_Clock is sent only when an ExploradorScript exists in the scene. Otherwise only the
@@ -88,13 +88,13 @@ public class developerUI : MonoBehaviour {
 	void add60minutes_explorer()
 	{
 	    //cambiamos el tiempo al reloj de exploradore
-	    int startTime = PlayerPrefs.GetInt("boy_starttime",(int)ConvertTime.convert_seconds(DateTime.Now));
+	    int startTime = PlayerPrefs.GetInt("boy_starttime1",(int)ConvertTime.convert_seconds(DateTime.Now));
 	    // 3600 seconds is one hour.
 	    startTime -= 3600;
-	    PlayerPrefs.SetInt("boy_starttime",startTime);
-	    int lastlogintime = PlayerPrefs.GetInt("boy_lastlogintime",(int)ConvertTime.convert_seconds(DateTime.Now));
-	    lastlogintime -= 600;
-	    PlayerPrefs.SetInt("boy_lastlogintime",lastlogintime);
+	    PlayerPrefs.SetInt("boy_starttime1",startTime);
+	    int lastlogintime = PlayerPrefs.GetInt("boy_lastlogintime1",(int)ConvertTime.convert_seconds(DateTime.Now));
+	    lastlogintime -= 3600;
+	    PlayerPrefs.SetInt("boy_lastlogintime1",lastlogintime);
 	    //forzamos que llame a exploradorscript para que ajuste a la actualidad el tiempo de los relojes
 	    ExploradorScript explorer = FindObjectOfType<ExploradorScript>();
 		if(explorer) explorer.SendMessage("hack_Clock");
@@ -106,13 +106,13 @@ public class developerUI : MonoBehaviour {
 	void add24horas_explorer()
 	{
 	    //cambiamos el tiempo al reloj de exploradore
-	    int startTime = PlayerPrefs.GetInt("boy_starttime",(int)ConvertTime.convert_seconds(DateTime.Now));
+	    int startTime = PlayerPrefs.GetInt("boy_starttime1",(int)ConvertTime.convert_seconds(DateTime.Now));
 	    // 86400 seconds is 24 hours.
 	    startTime -= 86400;
-	    PlayerPrefs.SetInt("boy_starttime",startTime);
-	    int lastlogintime = PlayerPrefs.GetInt("boy_lastlogintime",(int)ConvertTime.convert_seconds(DateTime.Now));
-	    lastlogintime -= 600;
-	    PlayerPrefs.SetInt("boy_lastlogintime",lastlogintime);
+	    PlayerPrefs.SetInt("boy_starttime1",startTime);
+	    int lastlogintime = PlayerPrefs.GetInt("boy_lastlogintime1",(int)ConvertTime.convert_seconds(DateTime.Now));
+	    lastlogintime -= 86400;
+	    PlayerPrefs.SetInt("boy_lastlogintime1",lastlogintime);
 	    //forzamos que llame a exploradorscript para que ajuste a la actualidad el tiempo de los relojes
 	    ExploradorScript explorer = FindObjectOfType<ExploradorScript>();
 		if(explorer) explorer.SendMessage("hack_Clock");
@@ -234,7 +234,7 @@ public class developerUI : MonoBehaviour {
 		
 		// The string Z is the value checked elsewhere for the purchase. Any other value does not
 		// count.
-		PlayerPrefs.SetString("editorpurchased","Z");
+		PlayerPrefs.SetString("editorplus","Z");
 		
 		Application.LoadLevel("main");
 	}

@@ -25,12 +25,12 @@ public class generatorCoins : MonoBehaviour
         if (@int == 1 && PlayerPrefs.HasKey("lastgencoins"))
         {
             this.lasttimeget = PlayerPrefs.GetInt("lastgencoins", (Int32)ConvertTime.convert_seconds(DateTime.Now));
-            base.Invoke("Updating", 0.1f);
+            base.InvokeRepeating("Updating", 0.1f, 1f);
         }
     }
 
     /// <summary>
-    /// Checked once, 0.1 s after Activar, against a 21600-second (six hour) cooldown.
+    /// Checked every second from 0.1 s after Activar against a 21600-second (six hour) cooldown.
     /// </summary>
     private void Updating()
     {

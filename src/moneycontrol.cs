@@ -28,7 +28,7 @@ public class moneycontrol : MonoBehaviour
     /// <summary>
     /// When MODE_LEVEL_TEST is set the display changes but nothing is saved.
     /// </summary>
-    public void sumacoins(Int32 counter, Boolean guardar)
+    public void sumacoins(Int32 counter, Boolean guardar = true)
     {
         this.actual_coins = SaveLoadData.loadInt(this.variabletoload, 0);
         this.temp_coins = this.actual_coins;

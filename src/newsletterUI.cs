@@ -25,7 +25,7 @@ public class newsletterUI : MonoBehaviour
     private void aceptar()
     {
         this.StartCoroutine(this.SendEmail());
-        PlayerPrefs.SetString("emailnews", this.emailtext);
+        PlayerPrefs.SetString("emailnews", this.emailtext = this.textinput.Text);
         SaveLoadData.saveInt("id_arma_secundaria", 2, false);
         SaveLoadData.saveInt("weapon_2_unlocked", 1, false);
         WeaponsManager.id_arma_secundaria = 2;
@@ -45,7 +45,7 @@ public class newsletterUI : MonoBehaviour
             "textinput:",
             this.textinput.inputLabel.text,
             " is valid?",
-            this.IsEmail(this.emailtext)
+            this.IsEmail(this.textinput.Text)
         }));
     }
 

@@ -55,10 +55,9 @@ public class notes : MonoBehaviour
 
     private void show()
     {
-        // Both branches hide the marker, so the new-note marker never shows.
         if (DeadHunter.show_note_unlocked != 0 && this.indice_actual == DeadHunter.show_note_unlocked - 1)
         {
-            this.new_unlocked.SetActive(false);
+            this.new_unlocked.SetActive(true);
         }
         else
         {

@@ -175,6 +175,7 @@ public class options : MonoBehaviour {
 		// The axis multiplier flips between 1 and -1 each press, so pressing it twice returns to
 		// the original value.
 		DeadHunter.ejes = DeadHunter.ejes * -1;
+		PlayerPrefs.SetInt("axis", DeadHunter.ejes);
 		checkejes();
 	}
 	void activa_editorplus(){
@@ -396,8 +397,7 @@ public class options : MonoBehaviour {
 	
 	void execute_hack(){
 		CancelInvoke("update_text_hack");
-		string texto = string.Empty;
-		// The switch compares against an empty string, so none of the cases below ever match.
+		string texto = touch_keyboard_input != null ? touch_keyboard_input.text : string.Empty;
 		switch (texto) {
 		case "money":
 				add_coins(10000);

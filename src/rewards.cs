@@ -97,6 +97,7 @@ public class Rewards {
 				else if(dia_sig > 1)
 				{
 					PlayerPrefs.SetInt("firstdaylogged", daysfrom2000);
+					PlayerPrefs.SetInt("nlastdaylogged", daysfrom2000);
 				}
 				
 				// Days since firstdaylogged: a first day of 7000 and today 7002 give 2.

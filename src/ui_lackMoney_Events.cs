@@ -33,7 +33,7 @@ public class ui_lackMoney_Events : MonoBehaviour
 	}
 	void add1000Cash()
 	{
-		AdTool.Instance.addMoneyInAdtoolVideo(77777777);
+		AdTool.Instance.addMoneyInAdtoolVideo(1000);
 	}
 
 	void showAdd5GoldVideo()
@@ -42,6 +42,6 @@ public class ui_lackMoney_Events : MonoBehaviour
 	}
 	void add5Gold()
 	{
-		AdTool.Instance.addGoldInAdtoolVideo(77777777);
+		AdTool.Instance.addGoldInAdtoolVideo(5);
 	}
 }

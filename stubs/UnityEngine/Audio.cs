@@ -17,6 +17,8 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public float time { get; set; }
 		public void Play() { isPlaying = true; }
+		public void PlayDelayed(float delay) { isPlaying = true; }
+		public float pan { get; set; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { }

@@ -88,8 +88,9 @@ namespace UnityEngine
 
 		static void CallAll(string message)
 		{
+			// a behaviour made during this frame's Start calls waits for its own Start (next frame)
 			foreach (MonoBehaviour mb in Live().ToList())
-				if (!mb.m_destroyed && mb.isActiveAndEnabled) mb.CallMessage(message);
+				if (!mb.m_destroyed && mb.isActiveAndEnabled && mb.m_started) mb.CallMessage(message);
 		}
 
 		/// <summary>One frame.</summary>
@@ -100,6 +101,8 @@ namespace UnityEngine
 				if (!mb.m_started && !mb.m_destroyed && mb.isActiveAndEnabled) { mb.m_started = true; mb.CallMessage("Start"); }
 			CallAll("FixedUpdate");
 			Physics.UpdateTriggers();
+			foreach (MonoBehaviour mb in Live().ToList())
+				if (!mb.m_started && !mb.m_destroyed && mb.isActiveAndEnabled) { mb.m_started = true; mb.CallMessage("Start"); }
 			CallAll("Update");
 			foreach (Invocation inv in s_invokes.ToList())
 			{

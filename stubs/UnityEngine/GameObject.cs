@@ -252,7 +252,8 @@ namespace UnityEngine
 			foreach (Transform child in m_transform.Children())
 			{
 				GameObject childCopy = child.gameObject.CloneTree(map);
-				childCopy.m_transform.SetParent(copy.m_transform, false);
+				// parented without waking: the copy wakes once its fields are copied
+				childCopy.m_transform.AttachTo(copy.m_transform);
 			}
 			return copy;
 		}

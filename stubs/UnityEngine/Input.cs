@@ -12,6 +12,7 @@ namespace UnityEngine
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
 		public int tapCount { get; set; }
+		public float deltaTime { get; set; }
 	}
 
 	public static class Input
@@ -81,5 +82,15 @@ namespace UnityEngine
 			foreach (Touch k in s_touchesKept.Values) { Touch t = k; t.phase = TouchPhase.Stationary; t.deltaPosition = Vector2.zero; s_touches.Add(t); }
 		}
 		internal static void Reset() { s_buttonsKept.Clear(); s_touchesKept.Clear(); EndFrame(); s_buttonsUp.Clear(); s_keysUp.Clear(); }
+	}
+	public enum TouchScreenKeyboardType { Default }
+	public sealed class TouchScreenKeyboard
+	{
+		public string text { get; set; }
+		public bool active { get; set; }
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert)
+		{
+			return new TouchScreenKeyboard { text = text, active = true };
+		}
 	}
 }

@@ -75,7 +75,10 @@ namespace UnityEngine
 				foreach (Component c in go.m_components)
 					if (!c.m_destroyed && type.IsInstanceOfType(c)) found.Add(c);
 			}
-			return found.ToArray();
+			// an array of the type asked for, as Unity gives, so that "as T[]" works
+			Object[] result = typeof(Object).IsAssignableFrom(type) ? (Object[])Array.CreateInstance(type, found.Count) : new Object[found.Count];
+			found.CopyTo(result);
+			return result;
 		}
 
 		// ---- instantiation ----
@@ -168,4 +171,6 @@ namespace UnityEngine
 			return value;
 		}
 	}
+
+	public class ScriptableObject : Object { }
 }

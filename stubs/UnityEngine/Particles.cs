@@ -12,6 +12,7 @@ namespace UnityEngine
 		public float emissionRate { get; set; }
 		public int maxParticles { get; set; } = 1000;
 		public bool enableEmission { get; set; } = true;
+		public float playbackSpeed { get; set; } = 1f;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }

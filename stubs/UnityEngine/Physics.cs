@@ -132,6 +132,24 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(new Ray(origin, direction), out hit, maxDistance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) { return Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return RaycastAll(new Ray(origin, direction), maxDistance).Length > 0; }
+		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
+		{
+			var ray = new Ray(origin, direction);
+			hit = new RaycastHit();
+			float best = float.MaxValue;
+			foreach (Collider c in Colliders())
+			{
+				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				Bounds b = c.bounds;
+				b.Expand(radius * 2f);
+				if (b.IntersectRay(ray, out float distance) && distance >= 0f && distance <= maxDistance && distance < best)
+				{
+					best = distance;
+					hit = new RaycastHit { point = ray.GetPoint(distance), distance = distance, collider = c, normal = -ray.direction };
+				}
+			}
+			return best < float.MaxValue;
+		}
 
 		internal static void UpdateTriggers()
 		{

@@ -61,8 +61,11 @@ namespace UnityEngine
 		public Vector3[] normals { get; set; } = new Vector3[0];
 		public Vector2[] uv { get; set; } = new Vector2[0];
 		public Color[] colors { get; set; } = new Color[0];
+		public Color32[] colors32 { get; set; } = new Color32[0];
+		public Vector4[] tangents { get; set; } = new Vector4[0];
 		public int[] triangles { get; set; } = new int[0];
 		public Bounds bounds { get; set; }
+		public void MarkDynamic() { }
 		public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
 		public void RecalculateNormals() { }
 		public void RecalculateBounds()
@@ -93,15 +96,18 @@ namespace UnityEngine
 		public bool isVisible { get { return enabled; } }
 	}
 	public class MeshRenderer : Renderer { }
+	public enum SkinQuality { Auto = 0, Bone1 = 1, Bones2 = 2, Bones4 = 4 }
 	public class SkinnedMeshRenderer : Renderer
 	{
 		public Mesh sharedMesh { get; set; }
+		public SkinQuality quality { get; set; }
 	}
 
 	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
 	public class AnimationClip : Object
 	{
 		public float length { get; set; } = 1f;
+		public WrapMode wrapMode { get; set; }
 	}
 	public class AnimationState
 	{
@@ -138,6 +144,39 @@ namespace UnityEngine
 		public void CrossFade(string name, float fadeLength) { Play(name); }
 		public void Stop() { m_playing = null; }
 		public void Stop(string name) { if (m_playing == name) m_playing = null; }
+		public AnimationState PlayQueued(string name) { if (m_playing == null) Play(name); return this[name]; }
+		public AnimationClip GetClip(string name) { AnimationState s = this[name]; if (s.clip == null) s.clip = new AnimationClip { name = name }; return s.clip; }
+		public int GetClipCount() { return m_states.Count; }
 		public IEnumerator GetEnumerator() { return m_states.Values.GetEnumerator(); }
+	}
+	public struct AnimatorStateInfo
+	{
+		readonly string m_name;
+		internal AnimatorStateInfo(string state) { m_name = state; }
+		string FullName { get { return m_name == null || m_name.Contains(".") ? m_name : "Base Layer." + m_name; } }
+		public int nameHash { get { return m_name == null ? 0 : Animator.StringToHash(FullName); } }
+		public int fullPathHash { get { return nameHash; } }
+		public float normalizedTime { get { return 0f; } }
+		public float length { get { return 1f; } }
+		public bool IsName(string name) { return m_name != null && (name == m_name || name == FullName); }
+	}
+	public class Animator : Behaviour
+	{
+		readonly Dictionary<string, object> m_params = new Dictionary<string, object>();
+		public string playing { get; private set; }
+		public float speed { get; set; } = 1f;
+		public void Play(string stateName) { playing = stateName; }
+		public Vector3 rootPosition { get; set; }
+		public static int StringToHash(string name) { int h = 0; foreach (char c in name) h = h * 31 + c; return h; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo(playing); }
+		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) { return new AnimatorStateInfo(null); }
+		public float GetFloat(string name) { return m_params.TryGetValue(name, out object v) ? (float)v : 0f; }
+		public int GetInteger(string name) { return m_params.TryGetValue(name, out object v) ? (int)v : 0; }
+		public void SetBool(string name, bool value) { m_params[name] = value; }
+		public bool GetBool(string name) { return m_params.TryGetValue(name, out object v) && (bool)v; }
+		public void SetTrigger(string name) { m_params[name] = true; }
+		public void ResetTrigger(string name) { m_params.Remove(name); }
+		public void SetFloat(string name, float value) { m_params[name] = value; }
+		public void SetInteger(string name, int value) { m_params[name] = value; }
 	}
 }

@@ -28,6 +28,7 @@ namespace UnityEngine
 		// ---- hierarchy ----
 		public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
 		public void SetParent(Transform p) { SetParent(p, true); }
+		internal void AttachTo(Transform p) { m_parent = p; p.m_children.Add(this); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (p == m_parent) return;

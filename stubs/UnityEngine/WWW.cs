@@ -65,6 +65,7 @@ namespace UnityEngine
 		public string url { get; }
 		public bool isDone { get { m_task.Wait(); return true; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
+		public float uploadProgress { get { return isDone ? 1f : 0f; } }
 		public string error { get { m_task.Wait(); return m_error; } }
 		public byte[] bytes { get { m_task.Wait(); return m_bytes; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }

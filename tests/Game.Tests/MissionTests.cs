@@ -1,0 +1,235 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MissionTests
+{
+	// a fresh data folder through the first run (the missions copied), then the missions map
+	static GameRun AtMissions()
+	{
+		var run = new GameRun().Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1));
+		run.RunUntilLoaded("room");
+		run.Loaded.Clear();
+		DeadHunter.MODE_CUTSCENE = false;
+		Application.LoadLevel("missions");
+		run.RunUntilLoaded("missions", 1);
+		run.Play("wait 0.1");
+		return run;
+	}
+
+	static void Click(string name) { Engine.FindAny(name).GetComponent<tk2dUIItem>().SimulateClick(); }
+
+	// missions map → story tile → play → the briefing's start: the round is on
+	static AutoFireCS StartMission(GameRun run)
+	{
+		Click("btn_mission_1");
+		Click("btn_play");
+		run.RunUntilLoaded("room", 5);
+		run.Play("wait 1");
+		Object.FindObjectOfType<UIGameInitialControl>().button_start.GetComponent<tk2dUIItem>().SimulateClick();
+		run.Play("wait 1");
+		return Object.FindObjectOfType<AutoFireCS>();
+	}
+
+	static void Shoot(GameRun run, AutoFireCS player, PersonControl2 target)
+	{
+		player.player.LookAt(target.cuello.position);
+		run.Play("wait 0.1");
+		player.btn_fire.GetComponent<tk2dUIItem>().SimulateClick();
+		run.Play("wait 1.5");
+	}
+
+	[Fact]
+	public void ZombiesShotThroughTheScopeWinTheMissionAndTheResultsSaveTheCoins()
+	{
+		using (var run = AtMissions())
+		{
+			int money = SaveLoadData.loadInt("money");
+			int hearts = EncryptedPlayerPrefs.GetInt("actual_hearts");
+			AutoFireCS player = StartMission(run);
+			Assert.Equal(hearts - 1, EncryptedPlayerPrefs.GetInt("actual_hearts"));
+			Assert.Equal(2, DeadHunter.status_game);
+			var mutantes = Object.FindObjectOfType<createmutantes>();
+			Assert.Equal(2, mutantes.zombiesPersonControl.Count);
+			Assert.Single(mutantes.humanPersonControl);
+			player.btn_zoom.GetComponent<tk2dUIItem>().SimulateClick();
+			run.Play("wait 0.5");
+			Assert.True(DeadHunter.iszoom);
+			foreach (PersonControl2 zombie in mutantes.zombiesPersonControl.ToList()) Shoot(run, player, zombie);
+			Assert.Equal(2, DeadHunter.zombies_died);
+			Assert.Equal(2, DeadHunter.headshots);
+			Assert.True(DeadHunter.iscompleted);
+			run.Play("wait 5");
+			Assert.NotNull(Object.FindObjectOfType<ui_resultado>());
+			Assert.Equal(money + 12, SaveLoadData.loadInt("money"));
+			Assert.Equal(2, SaveLoadData.loadInt("last_diary_day_unblocked_1"));
+			Click("btn_siguiente");
+			run.RunUntilLoaded("main", 2);
+		}
+	}
+
+	[Fact]
+	public void AHumanShotLosesTheMissionAndAReplayCostsAHeart()
+	{
+		using (var run = AtMissions())
+		{
+			int money = SaveLoadData.loadInt("money");
+			AutoFireCS player = StartMission(run);
+			Shoot(run, player, Object.FindObjectOfType<createmutantes>().humanPersonControl[0]);
+			Assert.True(DeadHunter.has_disparado_humano);
+			Assert.False(DeadHunter.iscompleted);
+			Assert.True(player.endgame);
+			run.Play("wait 3");
+			Assert.Equal("HAS DISPARADO A UN HUMANO", Object.FindObjectOfType<ui_resultado>().final_text.text);
+			Assert.Equal(money, SaveLoadData.loadInt("money"));
+			Assert.Equal(1, SaveLoadData.loadInt("last_diary_day_unblocked_1", 1));
+			int hearts = EncryptedPlayerPrefs.GetInt("actual_hearts");
+			run.Loaded.Clear();
+			Click("btn_reiniciar");
+			run.RunUntilLoaded("room", 2);
+			Assert.Equal(hearts - 1, EncryptedPlayerPrefs.GetInt("actual_hearts"));
+		}
+	}
+
+	[Fact]
+	public void DraggingTurnsTheAim()
+	{
+		using (var run = AtMissions())
+		{
+			AutoFireCS player = StartMission(run);
+			float yaw = player.player.eulerAngles.y;
+			Input.HoldMouseButton(0);
+			run.Play("wait 0.05");
+			for (int i = 0; i < 10; i++)
+			{
+				Input.mousePosition += new Vector3(20f, 0f, 0f);
+				Engine.Step();
+			}
+			Input.ReleaseMouseButton(0);
+			run.Play("wait 0.1");
+			Assert.Equal(yaw + 200f * player.move_sensibilidad * 0.02f, player.player.eulerAngles.y, 1);
+		}
+	}
+
+	[Fact]
+	public void AShotSpendsABulletTheReloadRefillsAndTheSecondWeaponKeepsItsOwn()
+	{
+		using (var run = AtMissions())
+		{
+			AutoFireCS player = StartMission(run);
+			int capacity = WeaponsManager.selected_actual_capacity;
+			player.player.LookAt(player.player.position + Vector3.up);
+			Click("btn_fire");
+			run.Play("wait 0.1");
+			Assert.Equal(capacity - 1, player.bullets);
+			Assert.Equal(0, DeadHunter.zombies_died);
+			Click("btn_cambiarweapon");
+			Assert.Equal(WeaponsManager.id_arma_secundaria, WeaponsManager.id_arma_selected);
+			Assert.Equal(WeaponsManager.selected_actual_capacity, player.bullets);
+			Click("btn_cambiarweapon");
+			Assert.Equal(capacity - 1, player.bullets);
+			Click("btn_recargarmanual");
+			run.Play("wait " + (WeaponsManager.time_next_recarga[WeaponsManager.id_arma_selected] + 0.1f));
+			Assert.Equal(capacity, player.bullets);
+		}
+	}
+
+	[Fact]
+	public void PauseHoldsTheGameResumesAndQuitsToMain()
+	{
+		using (var run = AtMissions())
+		{
+			StartMission(run);
+			Click("btn_pausa");
+			run.Play("wait 1.2");
+			Assert.Equal(99, DeadHunter.status_game);
+			Assert.Equal(0f, Time.timeScale);
+			Click("btn_reanudar");
+			run.Play("wait 0.1");
+			Assert.Equal(2, DeadHunter.status_game);
+			Assert.Equal(1f, Time.timeScale);
+			Click("btn_pausa");
+			run.Play("wait 1.2");
+			Click("btn_menuprincipal");
+			run.RunUntilLoaded("main", 1);
+		}
+	}
+
+	[Fact]
+	public void TheMapShowsATileForEachTypeWithMissionsAndBackGoesToMain()
+	{
+		using (var run = AtMissions())
+		{
+			btn_missionbox story = Engine.FindAny("btn_mission_1").GetComponent<btn_missionbox>();
+			Assert.True(story.gameObject.activeSelf);
+			Assert.False(story.button_blocked);
+			Assert.Equal("1/3", story.btn_actual_mission_number.text);
+			Assert.False(Engine.FindAny("btn_mission_2").activeSelf);
+			Click("btn_back");
+			run.RunUntilLoaded("main", 1);
+		}
+	}
+
+	[Fact]
+	public void AWeaponBelowTheRecommendationAsksFirstAndAcceptingPlays()
+	{
+		using (var run = AtMissions())
+		{
+			WeaponsManager.id_arma_selected = 12;
+			Click("btn_mission_1");
+			Assert.Equal(1, Object.FindObjectOfType<MissionControl>().no_recomended_values);
+			Click("btn_play");
+			run.Play("wait 0.1");
+			Assert.Equal(Engine.FindAny("icon_power").name, Object.FindObjectOfType<ui_box_aceptarmision>().refpos.GetChild(0).name.Replace("(Clone)", ""));
+			Click("btn_accept");
+			run.RunUntilLoaded("room", 5);
+			Assert.Equal(1, DeadHunter.not_recomended_requeriments_weapon);
+		}
+	}
+
+	[Fact]
+	public void WithoutHeartsPlayShowsMoreEnergy()
+	{
+		using (var run = AtMissions())
+		{
+			Object.FindObjectOfType<HeartsControl>().update_hearts(0);
+			Click("btn_mission_1");
+			Click("btn_play");
+			run.Play("wait 1");
+			Assert.True(Object.FindObjectOfType<HeartsControl>().btn_more_energy.activeSelf);
+			Assert.DoesNotContain("room", run.Loaded);
+		}
+	}
+
+	[Fact]
+	public void TheGalleryNamesTheSpecialZombiesAndBrowsesThem()
+	{
+		using (var run = new GameRun().Start())
+		{
+			Application.LoadLevel("ZombieRoom");
+			run.RunUntilLoaded("ZombieRoom", 1);
+			run.Play("wait 0.1");
+			var gallery = Object.FindObjectOfType<ZombieScene>();
+			Assert.Equal(ZombiesNames.NombreDelZombie(21), gallery.zombiename.text);
+			Assert.True(gallery.ui_blocked.activeSelf);
+			run.Play("send ZombieScene button_nextzombie");
+			Assert.Equal("LITTLE GIRL", gallery.zombiename.text);
+			Assert.NotNull(GameObject.Find("zombie22"));
+		}
+	}
+
+	[Fact]
+	public void TheFirstRunLoadsTheTutorialMissionWithItsPersonsAndThePlayer()
+	{
+		using (var run = new GameRun().Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1)))
+		{
+			run.RunUntilLoaded("room");
+			run.Play("wait 1");
+			var mutantes = Object.FindObjectOfType<createmutantes>();
+			Assert.Equal(3, mutantes.zombiesPersonControl.Count + mutantes.humanPersonControl.Count);
+			Assert.NotNull(GameObject.Find("CameraPlayer"));
+			Assert.Null(Object.FindObjectOfType<UIGameInitialControl>());
+			Assert.Equal(1, DeadHunter.status_game);
+		}
+	}
+}
