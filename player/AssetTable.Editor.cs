@@ -65,6 +65,7 @@ public static partial class AssetTable
 				EditorParts.Owned(c.mission_template, ref c.mission_template.myserverrequest, c);
 				c.mission_template.ui_sure_delete.SetActive(false);
 				c.ui_selected.SetActive(false);
+				EditorParts.Button(c.btn_edit, "edit_local_mission", c.gameObject);
 			});
 		},
 	};
@@ -159,6 +160,26 @@ public static partial class AssetTable
 			var limits = new GameObject("CameraEditorLimits").AddComponent<BoxCollider>();
 			limits.size = new Vector3(200f, 10f, 200f);
 			limits.enabled = false;
+		}
+
+		// the helicopter's flight paths over the map (a level's helicopter picks one, the editor draws it)
+		public static void HelicopterPaths(HelicopterController helicopter)
+		{
+			helicopter.helicopter_path = new GameObject[3];
+			for (int i = 0; i < helicopter.helicopter_path.Length; i++)
+			{
+				var path = new GameObject("helicopter_path" + (i + 1), typeof(CameraPathBezier), typeof(CameraPathBezierAnimator));
+				path.transform.SetParent(helicopter.transform, false);
+				path.GetComponent<CameraPathBezierAnimator>().playOnStart = false;
+				path.GetComponent<CameraPathBezierAnimator>().pathTime = 30f + 10f * i;
+				for (int k = 0; k < 3; k++)
+				{
+					var point = new GameObject("point" + k, typeof(CameraPathBezierControlPoint));
+					point.transform.SetParent(path.transform, false);
+					point.transform.position = new Vector3(-40f + 40f * k, 25f + 5f * i, -20f + 20f * i);
+				}
+				helicopter.helicopter_path[i] = path;
+			}
 		}
 
 		// a tk2d button on that object: its click sends the method to the target

@@ -28,6 +28,7 @@ public static partial class AssetTable
 			SceneBuilder.Build<FBPanelUI>();
 			// the avatar is a root of its own: the menu keeps it across loads and destroys it with itself
 			GameObject avatar = SceneBuilder.Build("MainMenuAvatar", typeof(Animator), typeof(MainMenuAvatar));
+			StoreParts.MainMenu();
 			SceneBuilder.Build<MenuControl>(m =>
 			{
 				MenuParts.Drop(ref m.arma_primaria);

@@ -82,13 +82,25 @@ public static partial class AssetTable
 				point.transform.SetParent(spawns.transform, false);
 				point.transform.position = i < points.Length ? points[i] : new Vector3((i % 20) * 4f - 40f, 0f, (i / 20) * 4f + 50f);
 			}
+			// the sniper's places: in front of the route points (sliding along x) and on either side (along z)
 			var spawnsPlayer = new GameObject("SpawnsPlayer");
-			var spawn = new GameObject("spawnplayer0");
-			spawn.transform.SetParent(spawnsPlayer.transform, false);
-			spawn.transform.position = new Vector3(0, 3, -30);
-			SpawnPlayerValues values = spawn.AddComponent<SpawnPlayerValues>();
-			values.offsetX_min = -5f;
-			values.offsetX_max = 10f;
+			Vector3[] places = { new Vector3(0, 3, -30), new Vector3(-40, 3, 15), new Vector3(40, 3, 15) };
+			for (int i = 0; i < places.Length; i++)
+			{
+				var spawn = new GameObject("spawnplayer" + i);
+				spawn.transform.SetParent(spawnsPlayer.transform, false);
+				spawn.transform.position = places[i];
+				SpawnPlayerValues values = spawn.AddComponent<SpawnPlayerValues>();
+				// the aim's arcs: yaw 60 either side of ahead (through 0), or clamped around the side; pitch 30 up or down
+				values.pitch_min = 30f;
+				values.pitch_max = 330f;
+				if (i == 0) { values.offsetX_min = -5f; values.offsetX_max = 10f; values.yaw_min = 60f; values.yaw_max = 300f; }
+				else
+				{
+					values.offsetZ_min = -5f; values.offsetZ_max = 5f; values.invertX = i == 1 ? 1f : -1f;
+					values.ladooPuesto = true; values.yaw_min = i == 1 ? 30f : 210f; values.yaw_max = i == 1 ? 150f : 330f;
+				}
+			}
 
 			AudioSource music = SceneBuilder.Build("music", typeof(AudioSource)).GetComponent<AudioSource>();
 			AudioSource ambient = SceneBuilder.Build("ambientfx", typeof(AudioSource)).GetComponent<AudioSource>();
@@ -118,8 +130,18 @@ public static partial class AssetTable
 				c.rain.AddComponent<ParticleSystem>();
 				c.rain.SetActive(false);
 				SceneBuilder.Add<HelicopterController>(c.HelicopterMaster);
+				EditorParts.HelicopterPaths(c.HelicopterMaster.GetComponent<HelicopterController>());
 				c.HelicopterMaster.SetActive(false);
 				c.CarControllerMaster.SetActive(false);
+				ModeParts.Room(c);
+			});
+			// the briefing's fly-over to a zombie of the mission
+			SceneBuilder.Build<ZombieCamPath>(z =>
+			{
+				Unset(z, "mycreatemutantes");
+				z.cameranimator.bezier = z.camerapath;
+				z.cameranimator.playOnStart = false;
+				z.cameranimator.animationTarget = Child<Camera>(z.gameObject, "ZombieCamera").transform;
 			});
 		}
 
@@ -158,7 +180,10 @@ public static partial class AssetTable
 				a.camaraplayer.transform.SetParent(a.player, false);
 				a.camaraUI.gameObject.name = "CameraGUI";
 				a.camaraUI.orthographic = true;
-				Button(a.btn_fire, null, "fire", a.gameObject);
+				// held to fire (an automatic weapon keeps firing until released)
+				Button(a.btn_fire, null, null, a.gameObject);
+				a.btn_fire.GetComponent<tk2dUIItem>().SendMessageOnDownMethodName = "fire";
+				a.btn_fire.GetComponent<tk2dUIItem>().SendMessageOnReleaseMethodName = "fire_release";
 				Button(a.btn_zoom, null, "zoom", a.gameObject);
 				Button(a.btn_recargarmanual, null, "recargar", a.gameObject);
 				Button(a.btn_cambiarweapon, null, "cambiar_arma", a.gameObject);
@@ -167,6 +192,7 @@ public static partial class AssetTable
 				fingers.transform.SetParent(a.transform, false);
 				fingers.AddComponent<FingerMotionDetector>();
 				fingers.AddComponent<FingerManager>().myautofire = a;
+				ModeParts.Player(a);
 			});
 			return fire.gameObject;
 		}
@@ -177,7 +203,10 @@ public static partial class AssetTable
 		{
 			var go = new GameObject("character");
 			go.SetActive(false);
-			go.AddComponent<Animator>();
+			Animator animator = go.AddComponent<Animator>();
+			ModeParts.Controller(animator);
+			// a human bitten (not a zombie) plays its bitten scream
+			animator.triggerStatesIf.Add(new[] { "mordido", "iszombie", "false", "human_mordido" });
 			go.AddComponent<AudioSource>();
 			PersonControl2 pc = go.AddComponent<PersonControl2>();
 			Transform Part(string name, float x, float y, Vector3 size, int zone)
@@ -213,6 +242,7 @@ public static partial class AssetTable
 			triggerdetectperson trigger = Child<triggerdetectperson>(go, "trigger");
 			SphereCollider sphere = trigger.gameObject.AddComponent<SphereCollider>();
 			sphere.isTrigger = true;
+			sphere.radius = 0.6f;
 			trigger.personcontrol = pc;
 			trigger.positionref = pc.centro;
 			return go;
@@ -265,7 +295,7 @@ public static partial class AssetTable
 			}
 			tk2dUIItem item = button.AddComponent<tk2dUIItem>();
 			item.sendMessageTarget = target ?? holder.transform.root.gameObject;
-			item.SendMessageOnClickMethodName = method;
+			item.SendMessageOnClickMethodName = method ?? "";
 		}
 
 		// references the scene leaves unset (filled ones are dropped with their objects)

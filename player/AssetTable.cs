@@ -13,10 +13,10 @@ public static partial class AssetTable
 	static Dictionary<string, Func<GameObject>> s_prefabs;
 
 	/// <summary>Scene name → what the scene holds, built by <see cref="SceneBuilder"/>.</summary>
-	public static Dictionary<string, Action> Scenes { get { return s_scenes ?? (s_scenes = Merge(BootScenes, MissionScenes, WeaponScenes, EditorScenes, MenuScenes, StoreScenes)); } }
+	public static Dictionary<string, Action> Scenes { get { return s_scenes ?? (s_scenes = Merge(BootScenes, MissionScenes, ModeScenes, WeaponScenes, EditorScenes, MenuScenes, StoreScenes)); } }
 
 	/// <summary>Resources path of a prefab → the prefab's root, built as an asset.</summary>
-	public static Dictionary<string, Func<GameObject>> Prefabs { get { return s_prefabs ?? (s_prefabs = Merge(MissionPrefabs, WeaponPrefabs, EditorPrefabs, MenuPrefabs, StorePrefabs)); } }
+	public static Dictionary<string, Func<GameObject>> Prefabs { get { return s_prefabs ?? (s_prefabs = Merge(MissionPrefabs, ModePrefabs, WeaponPrefabs, EditorPrefabs, MenuPrefabs, StorePrefabs)); } }
 
 	static Dictionary<string, T> Merge<T>(params Dictionary<string, T>[] parts)
 	{

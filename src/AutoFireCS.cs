@@ -51,6 +51,13 @@ public class AutoFireCS : MonoBehaviour {
 	public int bullets_hollow;
 	public int radarcells;
 	public int dogs;
+	public int missiles;
+	//power ups: the radar on the GUI camera and the freeze tint over the view
+	public RadarControl radar;
+	public fxfreezeloop fxfreeze;
+	int hollow_loaded;
+	bool spanky_on;
+	bool radar_on;
 
 	//ui
 	public GameObject gui_mirilla;
@@ -90,6 +97,8 @@ public class AutoFireCS : MonoBehaviour {
 
 	void Start () {
 		mycreatemutantes = FindObjectOfType<createmutantes>();
+		if (radar) radar.gameObject.SetActive(false);
+		if (fxfreeze) fxfreeze.gameObject.SetActive(false);
 		// The spawn's values come from the scene's "SpawnsPlayer" children, picked by the mission.
 		GameObject spawnsplayer = GameObject.Find("SpawnsPlayer");
 		if (spawnsplayer) {
@@ -135,6 +144,16 @@ public class AutoFireCS : MonoBehaviour {
 		}
 		DeadHunter.status_game = 2;
 		Metricas.played_tiempo_inicial = Time.time;
+		// After the first run's cutscene (once it has given the buttons back) the tutorial's first
+		// step teaches aim, zoom and fire.
+		if (DeadHunter.MODE_CUTSCENE && !DeadHunter.MODE_BONUS && DeadHunter.tutorial_status != 99) Invoke("start_tutorial", 0.5f);
+	}
+
+	void start_tutorial () {
+		if (endgame || FindObjectOfType<ModeTutorial>() != null) return;
+		GameObject tutorial = (GameObject)Instantiate(Resources.Load("Prefabs/MODE_TUTORIAL"));
+		tutorial.name = "MODE_TUTORIAL";
+		tutorial.GetComponent<ModeTutorial>().ActivarTutorialGame(1);
 	}
 
 	void Update () {
@@ -167,12 +186,10 @@ public class AutoFireCS : MonoBehaviour {
 	//BOTONES
 	void fire () {
 		if (endgame || isfiring || isreloading || DeadHunter.status_game != 2 || Time.time < next_fire_time) return;
-		if (WeaponsManager.selected_actual_automatic == 1) {
-			CancelInvoke("disparar");
-			InvokeRepeating("disparar", 0f, WeaponsManager.time_next_fire[WeaponsManager.id_arma_selected]);
-		} else {
-			disparar();
-		}
+		CancelInvoke("disparar");
+		disparar();
+		float next = WeaponsManager.time_next_fire[WeaponsManager.id_arma_selected];
+		if (WeaponsManager.selected_actual_automatic == 1) InvokeRepeating("disparar", next, next);
 	}
 
 	void fire_release () {
@@ -192,12 +209,22 @@ public class AutoFireCS : MonoBehaviour {
 		update_bullets_text();
 
 		Ray ray = camaraplayer.ScreenPointToRay(new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f));
+		// The missile kit (weapon 5) fires a saved missile: its blast counts what it reaches.
+		if (id == 5) {
+			if (missiles <= 0) { bullets++; if (ui_comprar_mas) ui_comprar_mas.SetActive(true); return; }
+			SaveLoadData.saveInt("missiles", --missiles, false);
+			RaycastHit ground;
+			Vector3 at = Physics.Raycast(ray, out ground, 10000f, HitLayers) ? ground.point : ray.GetPoint(100f);
+			Instantiate(Resources.Load("Prefabs/misil"), at, Quaternion.identity);
+			return;
+		}
 		// The characters' detection triggers are not hit; the first solid collider takes the shot.
 		foreach (RaycastHit hit in Physics.RaycastAll(ray, 10000f, HitLayers)) {
 			if (hit.collider.isTrigger) continue;
 			impacto(hit, ray.direction);
 			break;
 		}
+		if (hollow_loaded > 0) hollow_loaded--;
 		if (bullets <= 0) {
 			CancelInvoke("disparar");
 			Invoke("action_recarga", 0.3f);
@@ -211,6 +238,11 @@ public class AutoFireCS : MonoBehaviour {
 		if (box) {
 			box.oldstatus = DeadHunter.status_game;
 			box.desactivarCaja(fuerza, hit.point, bullets <= 0);
+			return;
+		}
+		bonusbox crate = hit.collider.GetComponentInParent<bonusbox>();
+		if (crate) {
+			crate.activarCaja(fuerza, hit.point);
 			return;
 		}
 		PersonControl2 pc = hit.collider.GetComponentInParent<PersonControl2>();
@@ -228,6 +260,7 @@ public class AutoFireCS : MonoBehaviour {
 
 		// A critical hit doubles the damage; the chance is the weapon's rate.
 		float damage = WeaponsManager.selected_actual_power;
+		if (hollow_loaded > 0) damage *= 1.5f;
 		DeadHunter.CriticalHit = Random.value < WeaponsManager.criticalhit_rate[id];
 		if (DeadHunter.CriticalHit) {
 			damage *= 2f;
@@ -257,6 +290,7 @@ public class AutoFireCS : MonoBehaviour {
 
 	void fin_recarga () {
 		isreloading = false;
+		hollow_loaded = 0;
 		bullets = WeaponsManager.selected_actual_capacity;
 		update_bullets_text();
 	}
@@ -342,6 +376,92 @@ public class AutoFireCS : MonoBehaviour {
 		bullets_hollow = SaveLoadData.loadInt("bullets_hollow", 0);
 		radarcells = SaveLoadData.loadInt("radarcells", 0);
 		dogs = SaveLoadData.loadInt("dogs_received", 0);
+		missiles = SaveLoadData.loadInt("missiles", 0);
+	}
+
+	// POWER UPS (the buttons of btn_extras): each spends one saved charge; without one the offer to
+	// buy more shows.
+	bool power_ready (bool allowed, int count) {
+		if (!allowed || endgame || isfiring || DeadHunter.status_game != 2) return false;
+		if (mycreatemutantes == null) mycreatemutantes = FindObjectOfType<createmutantes>();
+		if (count > 0) return true;
+		if (ui_comprar_mas) ui_comprar_mas.SetActive(true);
+		return false;
+	}
+
+	// The helper dog runs from below the sniper to the zombie nearest to eat a human and bites it.
+	void action_dog () {
+		if (!power_ready(allow_dogs, dogs)) return;
+		PersonControl2 zombie = mycreatemutantes.zombieMasPeligrosoParaPerro();
+		if (zombie == null) return;
+		SaveLoadData.saveInt("dogs_received", --dogs, false);
+		Metricas.played_dogs_consumidos++;
+		Vector3 start = new Vector3(player.position.x, zombie.transform.position.y, player.position.z);
+		GameObject go = (GameObject)Instantiate(Resources.Load("Prefabs/dog"), start, Quaternion.identity);
+		dogControl dog = go.GetComponent<dogControl>();
+		dog.targetOfthePerson = zombie.transform;
+		dog.isActive = true;
+		mycreatemutantes.dogstr.Add(go.transform);
+		mycreatemutantes.dogs_controls.Add(dog);
+		mycreatemutantes.create_dog_warning();
+	}
+
+	// Slow motion for tiempo_para_consumibles seconds: the persons, the scene and the rain slowed.
+	void action_spanky () {
+		if (spanky_on || !power_ready(allow_spankys, spankys)) return;
+		SaveLoadData.saveInt("spankys", --spankys, false);
+		Metricas.played_spankys_consumidos++;
+		spanky_on = true;
+		mycreatemutantes.UpdateSpeedAllanimations(true);
+		mycreatemutantes.activarSpankyMatZombies();
+		mycreatemutantes.freeze_rain();
+		if (fxfreeze) {
+			fxfreeze.gameObject.SetActive(true);
+			fxfreeze.SendMessage("activafreeze");
+		}
+		Invoke("end_spanky", DeadHunter.tiempo_para_consumibles);
+	}
+
+	void end_spanky () {
+		spanky_on = false;
+		mycreatemutantes.UpdateSpeedAllanimations(false);
+		mycreatemutantes.desactivarSpankyMatZombies();
+		mycreatemutantes.UNfreeze_rain();
+	}
+
+	// A magazine of hollow points: half as many again as the weapon holds, each hit half as strong again.
+	void action_hollow () {
+		if (!power_ready(allow_hollows, bullets_hollow)) return;
+		SaveLoadData.saveInt("bullets_hollow", --bullets_hollow, false);
+		Metricas.played_bulletshollows_consumidos++;
+		CancelInvoke("fin_recarga");
+		isreloading = false;
+		bullets = Mathf.CeilToInt(WeaponsManager.selected_actual_capacity * 1.5f);
+		hollow_loaded = bullets;
+		update_bullets_text();
+	}
+
+	// The radar shows the persons and the boxes on the map and outlines the persons.
+	void action_radar () {
+		if (radar_on || !power_ready(allow_radar, radarcells)) return;
+		SaveLoadData.saveInt("radarcells", --radarcells, false);
+		Metricas.played_radar_consumidos++;
+		radar_on = true;
+		if (radar) {
+			radar.gameObject.SetActive(true);
+			radar.activarRadar();
+		}
+		mycreatemutantes.activarRadarMatPersons();
+		Invoke("end_radar", DeadHunter.tiempo_para_consumibles);
+	}
+
+	void end_radar () {
+		radar_on = false;
+		if (radar) {
+			radar.desactivarRadar();
+			radar.gameObject.SetActive(false);
+		}
+		mycreatemutantes.desactivarRadarMatPersons();
 	}
 
 	public void add_dogs_from_fb () {

@@ -90,7 +90,7 @@ public static class DeadHunter
 	// shop and purchases
 	public static int shop_show_id_weapon = 0;
 	public static bool shop_show_best_weapon = false;
-	public static int shop_pack_consumibles_count = 0;
+	public static int shop_pack_consumibles_count = 10;	// items a consumable pack adds (the dogs pack adds 20)
 	public static bool openIAPforOffer = false;
 	public static string lastIAPPurchased = string.Empty;
 	public static bool hasupdateeweapon = false;
@@ -123,8 +123,9 @@ public static class DeadHunter
 	public static int secondsNextDaily = 86400;
 	public static int zombie_permitted_inRoom = 0;
 	public static bool es_arma_cedida = false;
-	public static float action_dog_time = 0f;
-	public static float tiempo_para_consumibles = 0f;
+	// how long a dog holds the zombie it bites, and a spanky or a radar cell lasts (seconds)
+	public static float action_dog_time = 5f;
+	public static float tiempo_para_consumibles = 10f;
 	public static float time_to_destroy_zombies_fired = 0f;
 
 	// match state, cleared by resetgamevalues (1 set up, 2 running, 99 paused)
@@ -146,9 +147,11 @@ public static class DeadHunter
 	// match rewards
 	public static int money_for_each_extra = 0;
 	public static int money_for_headshot = 0;
-	public static int[] secretbox_master_types_series = new int[0];
-	public static int[] secretbox_money_values = new int[0];
-	public static int[] secretbox_max_other = new int[0];
+	// the secret box's draws: reward types (0 money, 1 gold, 2 spankys, 3 hollow, 4 radar, 5 dog; the
+	// last entry is never drawn), money (some negative; the last never drawn) and the other amounts
+	public static int[] secretbox_master_types_series = new int[] { 0, 0, 0, 0, 1, 2, 3, 4, 5, 0 };
+	public static int[] secretbox_money_values = new int[] { 25, 50, 50, 75, 100, -25, -50, 150 };
+	public static int[] secretbox_max_other = new int[] { 1, 1, 2, 3 };
 
 	// daily rewards; the day turns at hour_daily:minutes_daily
 	public static int actualday = 0;

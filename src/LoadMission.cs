@@ -692,6 +692,12 @@ public class LoadMission : MonoBehaviour
 					Stream TextStream = new MemoryStream(momsTextFile.bytes);
 					sr= new StreamReader(TextStream);
 				}
+				else if (DeadHunter.MODE_MULTIPLAYER && DeadHunter.MODE_MULTIPLAYER_ISZOMBIE)
+				{
+					// the be-a-zombie maps are not copied to the data folder: read as above
+					TextAsset beZombieFile = (TextAsset) Resources.Load("scenes/beZombie/"+ region+"/"+"mission_"+ numberofmision.ToString(), typeof(TextAsset));
+					sr = new StreamReader(new MemoryStream(beZombieFile.bytes));
+				}
 				else
 				{
 					string localpath = SaveMissions.filepath + scene_string+ ".txt";

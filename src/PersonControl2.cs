@@ -949,9 +949,8 @@ public class PersonControl2 : MonoBehaviour {
 					
 					if(start_to_up_done == false && ishuman == false){
 						float new_time_to_up = start_to_up-(timeStartSpanky-timeStartScript);
-						// The rise is scheduled with the walk delay rather than new_time_to_up,
-						// which is only logged.
-						Invoke("upzombie_action", new_time_to_walk);
+						CancelInvoke("upzombie_action");
+						Invoke("upzombie_action", new_time_to_up);
 						Debug.Log(transform.name+" empezara a levantarse en:"+new_time_to_up);
 					}
 					

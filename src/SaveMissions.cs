@@ -27,14 +27,15 @@ public static class SaveMissions
 		return "scenes/" + map + "/" + type + "/mission_" + map + "_" + type + "_" + number;
 	}
 
-	// Every mission LoadMission can find in Resources (maps 0-9, types 1-4, numbers 0-60) is written
-	// to the data folder under the same name with ".txt".
+	// Every mission LoadMission can find in Resources (maps 0-9, types 1-4, numbers 0-60, and the
+	// special missions of type 99: the bonus round 99, the trailer 1) is written to the data folder
+	// under the same name with ".txt".
 	public static void copyResourcesToDocuments()
 	{
 		if (filepath == string.Empty) checkpath();
 		for (int map = 0; map < 10; map++)
-			for (int type = 1; type <= 4; type++)
-				for (int n = 0; n < 61; n++)
+			foreach (int type in new[] { 1, 2, 3, 4, 99 })
+				for (int n = 0; n < (type == 99 ? 100 : 61); n++)
 				{
 					string name = mission_name(map, type, n);
 					TextAsset asset = Resources.Load(name, typeof(TextAsset)) as TextAsset;

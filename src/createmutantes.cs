@@ -665,9 +665,8 @@ public class createmutantes : MonoBehaviour {
 		// Every route index in LoadMission must be below spawns.Length.
 		Quaternion fullangle = spawns[LoadMission.person_initial_position[id]].transform.rotation;
 		if(LoadMission.person_initial_rotation[id]!=0){
-			// This passes the quaternion's raw x and z components as Euler degrees, and only the
-			// yaw comes from the mission data.
-			fullangle = Quaternion.Euler(fullangle.x,LoadMission.person_initial_rotation[id],fullangle.z);
+			// Only the yaw comes from the mission data.
+			fullangle = Quaternion.Euler(fullangle.eulerAngles.x,LoadMission.person_initial_rotation[id],fullangle.eulerAngles.z);
 		}
 		
 		//personajes humanos

@@ -103,7 +103,7 @@ public class ui_download_level : MonoBehaviour
 				if (!ServerMaps.superzombies_permitted.Contains(id))
 				{
 					int sindice=ServerMaps.list_zombies_id.IndexOf(id);
-					if (sindice!=0)
+					if (sindice!=-1)
 					{
 						string name=ServerMaps.list_zombies_names[sindice];
 						listanombres+=name+" ";
@@ -357,7 +357,7 @@ public class ui_download_level : MonoBehaviour
 		string myurl=DeadHunter.ZHunterEditorURL+"levels/"+filename+".txt";
 		Debug.Log("Downloading Top Levels: "+myurl);
 
-		w=new WWW(myurl);
+		WWW w=new WWW(myurl);
 			yield return w;
 			
 			if (w.error != null) 

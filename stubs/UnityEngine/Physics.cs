@@ -154,10 +154,13 @@ namespace UnityEngine
 		internal static void UpdateTriggers()
 		{
 			List<Collider> all = Colliders().ToList();
+			// each collider's world bounds once a frame
+			var bounds = new Dictionary<Collider, Bounds>();
+			foreach (Collider c in all) bounds[c] = c.bounds;
 			var now = new HashSet<(Collider, Collider)>();
 			foreach (Collider trigger in all.Where(c => c.isTrigger))
 				foreach (Collider other in all)
-					if (other != trigger && other.gameObject != trigger.gameObject && trigger.bounds.Intersects(other.bounds)) now.Add((trigger, other));
+					if (other != trigger && other.gameObject != trigger.gameObject && bounds[trigger].Intersects(bounds[other])) now.Add((trigger, other));
 			foreach (var pair in now.Where(p => !s_touching.Contains(p)).ToList()) Send(pair, "OnTriggerEnter");
 			foreach (var pair in s_touching.Where(p => !now.Contains(p)).ToList()) Send(pair, "OnTriggerExit");
 			s_touching.Clear();

@@ -168,13 +168,22 @@ namespace UnityEngine
 		public void Play(string stateName) { playing = stateName; }
 		public Vector3 rootPosition { get; set; }
 		public static int StringToHash(string name) { int h = 0; foreach (char c in name) h = h * 31 + c; return h; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo(playing); }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { Transit(); return new AnimatorStateInfo(playing); }
+		// transitions taken on the controller's next update: { trigger, bool, "true" or "false", state }
+		public List<string[]> triggerStatesIf = new List<string[]>();
+		void Transit()
+		{
+			foreach (string[] t in triggerStatesIf)
+				if (m_params.TryGetValue(t[0], out object v) && v is bool on && on && GetBool(t[1]) == (t[2] == "true")) { playing = t[3]; m_params.Remove(t[0]); }
+		}
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) { return new AnimatorStateInfo(null); }
 		public float GetFloat(string name) { return m_params.TryGetValue(name, out object v) ? (float)v : 0f; }
 		public int GetInteger(string name) { return m_params.TryGetValue(name, out object v) ? (int)v : 0; }
 		public void SetBool(string name, bool value) { m_params[name] = value; }
 		public bool GetBool(string name) { return m_params.TryGetValue(name, out object v) && (bool)v; }
-		public void SetTrigger(string name) { m_params[name] = true; }
+		// the controller asset's transitions that a trigger starts (trigger → state), as the host builds it
+		public Dictionary<string, string> triggerStates = new Dictionary<string, string>();
+		public void SetTrigger(string name) { m_params[name] = true; if (triggerStates.TryGetValue(name, out string state)) playing = state; }
 		public void ResetTrigger(string name) { m_params.Remove(name); }
 		public void SetFloat(string name, float value) { m_params[name] = value; }
 		public void SetInteger(string name, int value) { m_params[name] = value; }

@@ -156,17 +156,11 @@ public class EditorTests
 			Assert.False(share.btn_upload_level.GetComponent<Collider>().enabled);
 			Assert.True(share.icon_level_checked_nook.activeSelf);
 
-			// a test play: the level is played as a mission; a win marks it tested
-			share.SendMessage("test_level");
-			run.RunUntilLoaded("room", 1);
-			Assert.True(DeadHunter.MODE_TEST_LOCALMISSION);
-			Assert.Equal("ztemplate1", DeadHunter.TestScene);
-			Assert.Equal(5, LoadMission.person_initial_position.Count);
-			PlayerPrefs.SetInt("ztemplate1_tested", 1);
+			share.SendMessage("cancel");
+			Assert.False(DeadHunter.is_ui_window_opened);
 
-			c = OpenServerMaps(run);
-			Assert.True(Row(c, "ztemplate1").ui_completed.activeSelf);
-			Row(c, "ztemplate1").SendMessage("select_this_mission");
+			// a won test play marks it tested (TestPlayingALevelAndWinning...)
+			PlayerPrefs.SetInt("ztemplate1_tested", 1);
 			run.Play("send ServerMapsRequest share_level");
 			share = Object.FindObjectOfType<ui_share_level>();
 			Assert.True(share.btn_upload_level.GetComponent<Collider>().enabled);
@@ -180,6 +174,13 @@ public class EditorTests
 				File.ReadAllText(Path.Combine(run.DataPath, "www", "levels", code + ".txt")));
 			share.SendMessage("share_via_mail");
 			Assert.Contains("showEmailComposer", run.Output.ToString());
+
+			// an uploaded level shows its code at once
+			share.SendMessage("cancel");
+			run.Play("send ServerMapsRequest share_level");
+			share = Object.FindObjectOfType<ui_share_level>();
+			Assert.Equal(code, share.code_uploaded_level_text.text);
+			Assert.False(share.btn_upload_level.activeSelf);
 		}
 	}
 
@@ -207,7 +208,7 @@ public class EditorTests
 			Assert.Equal(new[] { 1, 2 }, editor.uniqueIDs);
 			Assert.Equal(2, editor.ui_characters_created.Count);
 
-			run.Play("send MODE_EDITOR change_posID_up", "send MODE_EDITOR change_Offset_up", "send MODE_EDITOR change_weather");
+			run.Play("send MODE_EDITOR change_posID_up", "send MODE_EDITOR change_posID_down", "send MODE_EDITOR change_Offset_up", "send MODE_EDITOR change_weather");
 			Assert.Equal("night", editor.weather_text.text);
 			run.Play("send MODE_EDITOR create_mission_file");
 			run.RunUntilLoaded("ServerMaps", 1);
@@ -268,7 +269,7 @@ public class EditorTests
 	{
 		using (var first = new GameRun().WithServer().Start())
 		{
-			string[] codes = { Upload(first, "ztemplate1"), Upload(first, "ztemplate2") };
+			string[] codes = { Upload(first, "ztemplate3"), Upload(first, "ztemplate2") };
 			// the studio's list of the best levels, sent with the popup's own upload
 			File.WriteAllText(Path.Combine(first.DataPath, "topbest_upload.txt"), codes[0] + ";\n" + codes[1] + ";\n");
 			ui_download_level admin = OpenDownload(first);
@@ -387,6 +388,140 @@ public class EditorTests
 			Assert.True(DeadHunter.MODE_LEVEL_TEST);
 			Assert.False(DeadHunter.MODE_LEVEL_EDITOR);
 			Application.LoadLevel("ServerMaps");
+		}
+	}
+
+	[Fact]
+	public void ADownloadedLevelWithALockedSuperZombieIsNotPlayedAndNamesIt()
+	{
+		using (var first = new GameRun().WithServer().Start())
+		{
+			string code = Upload(first, "ztemplate1");
+			using (var run = new GameRun().Start())
+			{
+				ui_download_level download = OpenDownload(run);
+				download.textinput.Text = code;
+				download.SendMessage("update_codename");
+				download.SendMessage("press_download");
+				run.Play("wait 1");
+				string name = ServerMaps.list_zombies_names[ServerMaps.list_zombies_id.IndexOf(21)];
+				Assert.Equal("CONTAINS A SUPERZOMBIE LOCKED:" + name + " ", download.ui_downloading_text.text);
+				Assert.Equal(10, EncryptedPlayerPrefs.GetInt("actual_hearts", 10));
+				download.SendMessage("cancel");
+				run.RunUntilLoaded("ServerMaps", 1);
+				Assert.DoesNotContain("room", run.Loaded);
+			}
+		}
+	}
+
+	[Fact]
+	public void TestPlayingALevelAndWinningMarksItTestedAndOpensItsUpload()
+	{
+		using (var run = new GameRun().Start())
+		{
+			// a level of this player's, as the editor saves it: a zombie walking from spawn 1 to 5, a human at 8
+			ServerMaps.checkLocalPath();
+			ServerMaps.getFilesfromLocalFolder();
+			ServerMaps.reset_local_lines();
+			ServerMaps.local_add_line_1("001stand", "stand", "Mine", 1, 50, 1, 1, "sunny", "0", 1);
+			ServerMaps.local_add_line_2(0f, new Vector3(10f, 0f, 0f), 0, 0, 0);
+			ServerMaps.local_add_line_zombie(1, 5, 0, 0, 0, 34f, 2, 1, 0, 4, 0.5f, 0f, 0.1f, 0f, 0f, 0f);
+			ServerMaps.local_add_line_zombie(8, 0, 0, 0, 0, 180f, 0, 0, 0, 3, 0f, 0f, 0f, 0f, 0f, 0f);
+			ServerMaps.save_local_mission("001stand");
+			Row(OpenServerMaps(run), "001stand").SendMessage("select_this_mission");
+			run.Play("send ServerMapsRequest share_level");
+			Object.FindObjectOfType<ui_share_level>().SendMessage("test_level");
+			run.RunUntilLoaded("room", 2);
+			run.Play("wait 1");
+			Object.FindObjectOfType<UIGameInitialControl>().button_start.GetComponent<tk2dUIItem>().SimulateClick();
+			run.Play("wait 1");
+			AutoFireCS player = Object.FindObjectOfType<AutoFireCS>();
+			PersonControl2 zombie = Object.FindObjectOfType<createmutantes>().zombiesPersonControl[0];
+			for (int shot = 0; shot < 6 && !DeadHunter.iscompleted; shot++)
+			{
+				player.player.LookAt(zombie.cuello.position);
+				run.Play("wait 0.1");
+				player.btn_fire.GetComponent<tk2dUIItem>().SimulateClick();
+				run.Play("wait 1.5");
+			}
+			run.Play("wait 5");
+			var results = Object.FindObjectOfType<ui_resultado>();
+			Assert.True(results.ui_resultado_localmission.activeSelf);
+			Assert.Equal("Mine", results.ui_levelname_txt.text);
+			Assert.Equal(1, PlayerPrefs.GetInt("001stand_tested"));
+			results.btn_siguiente.GetComponent<tk2dUIItem>().SimulateClick();
+			run.RunUntilLoaded("ServerMaps", 1);
+			run.Play("wait 0.1");
+			Row(Object.FindObjectOfType<ServerMapsRequest>(), "001stand").SendMessage("select_this_mission");
+			run.Play("send ServerMapsRequest share_level");
+			Assert.True(Object.FindObjectOfType<ui_share_level>().btn_upload_level.GetComponent<Collider>().enabled);
+		}
+	}
+
+	[Fact]
+	public void EditAnExampleLevelDeleteAZombieAndSaveItUntested()
+	{
+		using (var run = new GameRun().Start())
+		{
+			ServerMapsRequest c = OpenServerMaps(run);
+			PlayerPrefs.SetInt("ztemplate3_tested", 1);
+			Row(c, "ztemplate3").SendMessage("select_this_mission");
+			c.btn_edit.GetComponent<tk2dUIItem>().SimulateClick();
+			run.RunUntilLoaded("editorLocal", 2);
+			run.Play("wait 1");
+			var editor = Object.FindObjectOfType<ModeEditorLocal>();
+			Assert.Equal(new[] { 1, 2, 3, 4 }, editor.uniqueIDs);
+			Assert.Equal(ModeEditorLocal.type_status.inicio, editor.status);
+			Assert.Equal("Example 1", editor.textinput.Text);
+			editor.ui_characters_created[2].SendMessage("delete_this_character");
+			run.Play("send MODE_EDITOR create_mission_file");
+			run.RunUntilLoaded("ServerMaps", 1);
+			Assert.False(PlayerPrefs.HasKey("ztemplate3_tested"));
+			ServerMaps.carga_local_mision_inLoadMission("ztemplate3", 1);
+			Assert.Equal(new[] { 178, 95, 41 }, LoadMission.person_initial_position);
+		}
+	}
+
+	[Fact]
+	public void ALevelStartingInTheHelicopterShowsItsPathAndSavesTheChosenPathAndTime()
+	{
+		using (var run = new GameRun().Start())
+		{
+			ServerMapsRequest c = OpenServerMaps(run);
+			Row(c, "ztemplate2").SendMessage("select_this_mission");
+			c.btn_edit.GetComponent<tk2dUIItem>().SimulateClick();
+			run.RunUntilLoaded("editorLocal", 2);
+			run.Play("wait 1");
+			var editor = Object.FindObjectOfType<ModeEditorLocal>();
+			Assert.Equal(7, editor.uniqueIDs.Count);
+			Assert.False(editor.boxPlayerEditor.gameObject.activeSelf);
+			Assert.True(editor.ui_player_helicopter_subpanel.activeSelf);
+			Assert.Equal(50, editor.lineRendererHelicoptero.vertexCount);
+			Assert.Equal("30s", editor.helicopterTime_text.text);
+			run.Play("send MODE_EDITOR change_helicopter_minus", "send MODE_EDITOR change_helicopter_time_add", "send MODE_EDITOR create_mission_file");
+			run.RunUntilLoaded("ServerMaps", 1);
+			ServerMaps.carga_local_mision_inLoadMission("ztemplate2", 1);
+			Assert.Equal(2, LoadMission.helicopter);
+			Assert.Equal(40, LoadMission.helicopterTime);
+		}
+	}
+
+	[Fact]
+	public void AGameOpenedFromALevelLinkDownloadsThatLevel()
+	{
+		using (var first = new GameRun().WithServer().Start())
+		{
+			string code = Upload(first, "ztemplate3");
+			using (var run = new GameRun().Start())
+			{
+				DeadHunter.downloadFromURL = true;
+				DeadHunter.URLLevel = code;
+				OpenServerMaps(run);
+				run.RunUntilLoaded("room", 3);
+				Assert.Equal(File.ReadAllText(Path.Combine(first.DataPath, "www", "levels", code + ".txt")),
+					File.ReadAllText(Path.Combine(run.DataPath, "myLocalScenes", code + ".txt")));
+				Assert.Equal("Example 1", LoadMission.mission_description);
+			}
 		}
 	}
 }

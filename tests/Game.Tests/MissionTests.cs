@@ -5,10 +5,11 @@ using Xunit;
 public class MissionTests
 {
 	// a fresh data folder through the first run (the missions copied), then the missions map
-	static GameRun AtMissions()
+	static GameRun AtMissions(System.Action saved = null)
 	{
 		var run = new GameRun().Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1));
 		run.RunUntilLoaded("room");
+		saved?.Invoke();
 		run.Loaded.Clear();
 		DeadHunter.MODE_CUTSCENE = false;
 		Application.LoadLevel("missions");
@@ -45,6 +46,7 @@ public class MissionTests
 		using (var run = AtMissions())
 		{
 			int money = SaveLoadData.loadInt("money");
+			float rank = SaveLoadData.loadFloat("rank");
 			int hearts = EncryptedPlayerPrefs.GetInt("actual_hearts");
 			AutoFireCS player = StartMission(run);
 			Assert.Equal(hearts - 1, EncryptedPlayerPrefs.GetInt("actual_hearts"));
@@ -62,9 +64,47 @@ public class MissionTests
 			run.Play("wait 5");
 			Assert.NotNull(Object.FindObjectOfType<ui_resultado>());
 			Assert.Equal(money + 12, SaveLoadData.loadInt("money"));
+			Assert.Equal(rank + LoadMission.aumento_rank, SaveLoadData.loadFloat("rank"));
 			Assert.Equal(2, SaveLoadData.loadInt("last_diary_day_unblocked_1"));
 			Click("btn_siguiente");
 			run.RunUntilLoaded("main", 2);
+		}
+	}
+
+	[Fact]
+	public void TheDoubleCoinsVideoOfAWonMissionPaysItsExtra()
+	{
+		using (var run = AtMissions())
+		{
+			AutoFireCS player = StartMission(run);
+			foreach (PersonControl2 zombie in Object.FindObjectOfType<createmutantes>().zombiesPersonControl.ToList()) Shoot(run, player, zombie);
+			run.Play("wait 4");
+			var results = Object.FindObjectOfType<ui_resultado>();
+			Assert.True(results.extra_premio_obj.activeSelf);
+			int money = SaveLoadData.loadInt("money");
+			// the rank's level-up panel closes first
+			run.Play("send rankcontrol hide_nivel", "send ui_resultado(Clone) go_video_reward", "wait 2");
+			Assert.Equal(money + results.extra_coins, SaveLoadData.loadInt("money"));
+			Assert.False(results.extra_premio_obj.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void AZombieNearAHumanRaisesItsWarningAndTheBriefingFliesToAZombie()
+	{
+		using (var run = AtMissions())
+		{
+			AutoFireCS player = StartMission(run);
+			var mutantes = Object.FindObjectOfType<createmutantes>();
+			var path = Object.FindObjectOfType<ZombieCamPath>();
+			Assert.Equal(3, path.camerapath.numberOfControlPoints);
+			Assert.True(path.cameranimator.isPlaying || path.cameranimator.percentage > 0f);
+			warning human = mutantes.human_warnings[0];
+			run.Play("wait 3.5");
+			Assert.False(human.isactive);
+			mutantes.zombiesPersonControl[0].transform.position = mutantes.humanstr[0].position + new Vector3(2f, 0f, 0f);
+			run.Play("wait 0.2");
+			Assert.True(human.isactive);
 		}
 	}
 
@@ -92,6 +132,24 @@ public class MissionTests
 	}
 
 	[Fact]
+	public void AZombieThatBitesTheHumanLosesTheMission()
+	{
+		using (var run = AtMissions())
+		{
+			StartMission(run);
+			var mutantes = Object.FindObjectOfType<createmutantes>();
+			PersonControl2 human = mutantes.humanPersonControl[0];
+			mutantes.zombiesPersonControl[0].transform.position = human.transform.position + new Vector3(0.5f, 0f, 0f);
+			run.Play("wait 1.5");
+			Assert.True(human.isdead);
+			Assert.Equal(1, DeadHunter.humanos_alcanzados);
+			Assert.False(DeadHunter.iscompleted);
+			run.Play("wait 3");
+			Assert.Equal("MISION FALLIDA", Object.FindObjectOfType<ui_resultado>().final_text.text);
+		}
+	}
+
+	[Fact]
 	public void DraggingTurnsTheAim()
 	{
 		using (var run = AtMissions())
@@ -108,6 +166,16 @@ public class MissionTests
 			Input.ReleaseMouseButton(0);
 			run.Play("wait 0.1");
 			Assert.Equal(yaw + 200f * player.move_sensibilidad * 0.02f, player.player.eulerAngles.y, 1);
+			// the spawn's arc stops the aim at its edge
+			Input.HoldMouseButton(0);
+			for (int i = 0; i < 40; i++)
+			{
+				Input.mousePosition += new Vector3(60f, 0f, 0f);
+				Engine.Step();
+			}
+			Input.ReleaseMouseButton(0);
+			run.Play("wait 0.1");
+			Assert.Equal(60f, player.player.eulerAngles.y, 1);
 		}
 	}
 
@@ -156,17 +224,40 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void TheMapShowsATileForEachTypeWithMissionsAndBackGoesToMain()
+	public void TheMapShowsATileForEachTypeWithMissionsOnTheNewestUnlockedAndBackGoesToMain()
 	{
-		using (var run = AtMissions())
+		using (var run = AtMissions(() => SaveLoadData.saveInt("last_diary_day_unblocked_1", 2)))
 		{
 			btn_missionbox story = Engine.FindAny("btn_mission_1").GetComponent<btn_missionbox>();
 			Assert.True(story.gameObject.activeSelf);
 			Assert.False(story.button_blocked);
-			Assert.Equal("1/3", story.btn_actual_mission_number.text);
-			Assert.False(Engine.FindAny("btn_mission_2").activeSelf);
+			Assert.True(story.button_selected);
+			Assert.Equal("2/3", story.btn_actual_mission_number.text);
+			Assert.Equal(2, LoadMission.number_mission);
+			Assert.False(Engine.FindAny("btn_mission_4").activeSelf);
+			btn_missionbox superzombie = Engine.FindAny("btn_mission_2").GetComponent<btn_missionbox>();
+			Assert.True(superzombie.button_blocked);
+			Assert.True(superzombie.blocked_object.activeSelf);
+			Assert.Equal("RUNNER", superzombie.zombienametext.text);
+			Click("btn_mission_2");
+			Assert.Equal(1, LoadMission.last_type_mission_selected);
 			Click("btn_back");
 			run.RunUntilLoaded("main", 1);
+		}
+	}
+
+	[Fact]
+	public void AnUnlockedSuperzombieDayBriefsItsZombieByName()
+	{
+		using (var run = AtMissions(() => SaveLoadData.saveInt("last_zombie_day_unblocked_1", 1)))
+		{
+			Click("btn_mission_2");
+			Click("btn_play");
+			run.RunUntilLoaded("room", 5);
+			run.Play("wait 1");
+			Assert.Equal("SUPERZOMBIE'S DAY: RUNNER", Object.FindObjectOfType<UIGameInitialControl>().description_mission_text.text);
+			Assert.Equal(21, LoadMission.mission_id_superzombie);
+			Assert.Single(Object.FindObjectOfType<createmutantes>().zombiesPersonControl);
 		}
 	}
 
@@ -184,6 +275,24 @@ public class MissionTests
 			Click("btn_accept");
 			run.RunUntilLoaded("room", 5);
 			Assert.Equal(1, DeadHunter.not_recomended_requeriments_weapon);
+		}
+	}
+
+	[Fact]
+	public void AnObligatoryRecommendationSendsToImproveTheWeaponInsteadOfPlaying()
+	{
+		using (var run = AtMissions())
+		{
+			WeaponsManager.id_arma_selected = 12;
+			Click("btn_mission_1");
+			LoadMission.mission_recomended_obligatorio = 1;
+			Click("btn_play");
+			run.Play("wait 0.1");
+			Assert.Null(Object.FindObjectOfType<ui_box_aceptarmision>());
+			Assert.NotNull(Object.FindObjectOfType<ui_box_sms>());
+			run.Play("send ui_box_sms(Clone) press_gotoweaponimprove");
+			run.RunUntilLoaded("improveweapon", 1);
+			Assert.DoesNotContain("room", run.Loaded);
 		}
 	}
 

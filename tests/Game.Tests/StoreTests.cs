@@ -21,8 +21,6 @@ public class StoreTests
 		prepare?.Invoke();
 		Application.LoadLevel("intro0");
 		run.RunUntilLoaded("main");
-		// the store's part of the menu, until the main scene's entry builds it
-		if (UnityEngine.Object.FindObjectOfType<NewsUI>() == null) AssetTable.StoreParts.MainMenu();
 		run.Play("wait 0.5");
 		return run;
 	}

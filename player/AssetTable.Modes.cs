@@ -1,0 +1,277 @@
+// The player's table: the mission modes (bonus, cutscene, trailer, tutorial), the power-ups and "be a zombie".
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class AssetTable
+{
+	static readonly Dictionary<string, Action> ModeScenes = new Dictionary<string, Action>
+	{
+	};
+
+	static readonly Dictionary<string, Func<GameObject>> ModePrefabs = new Dictionary<string, Func<GameObject>>
+	{
+		["Prefabs/MODEINTRO"] = ModeParts.Intro,
+		["Prefabs/MODEBONUS"] = ModeParts.Bonus,
+		["Prefabs/MODETRAILER"] = () => SceneBuilder.Build<MODETRAILER>(t => t.finalscreen_material = new Material()).gameObject,
+		["Prefabs/MODE_TUTORIAL"] = ModeParts.Tutorial,
+		["Prefabs/dog"] = ModeParts.Dog,
+		["Prefabs/misil"] = ModeParts.Missile,
+		["Prefabs/beZombie"] = ModeParts.Zombie,
+		["Prefabs/beZombieDetectorHuman"] = ModeParts.HumanDetector,
+		["Prefabs/beZombieBooster"] = () => ModeParts.Booster(b => b.booster_speed = true),
+		["Prefabs/beZombieBoosterLife"] = () => ModeParts.Booster(b => b.booster_life = true),
+		["Prefabs/beZombieBoosterTime"] = () => ModeParts.Booster(b => b.booster_time = true),
+		["Prefabs/beZombieMap1"] = () => new GameObject("beZombieMap1"),
+		["Prefabs/beZombieMap2"] = () => new GameObject("beZombieMap2"),
+		["Prefabs/UIFinalGameBeZombie"] = ModeParts.ZombieResults,
+	};
+
+	static class ModeParts
+	{
+		static T Child<T>(GameObject parent, string name) where T : Component
+		{
+			var child = new GameObject(name);
+			child.transform.SetParent(parent.transform, false);
+			return child.AddComponent<T>();
+		}
+
+		static GameObject[] Hidden(GameObject parent, string name, int count)
+		{
+			var all = new GameObject[count];
+			for (int i = 0; i < count; i++)
+			{
+				all[i] = new GameObject(name + i);
+				all[i].transform.SetParent(parent.transform, false);
+				all[i].SetActive(false);
+			}
+			return all;
+		}
+
+		// The sniper's GUI camera as the tutorial finds it (CameraGUI/btn_fire, btn_pause, btn_swap, ...),
+		// the power-up buttons (btn_extras), the radar and the freeze tint. Called by the player prefab.
+		public static void Player(AutoFireCS a)
+		{
+			Transform gui = a.camaraUI.transform;
+			GameObject Wrap(string name, GameObject inner)
+			{
+				var holder = new GameObject(name);
+				holder.transform.SetParent(gui, false);
+				if (inner) inner.transform.SetParent(holder.transform, false);
+				return holder;
+			}
+			foreach (GameObject go in new[] { a.btn_fire, a.btn_zoom, a.gui_mirilla, a.radar.gameObject, a.fxfreeze.gameObject }) go.transform.SetParent(gui, false);
+			Wrap("btn_pause", a.btn_pausa);
+			Wrap("btn_swap", a.btn_cambiarweapon);
+			Wrap("btn_slider", a.scrollzoombar.gameObject);
+			Wrap("ui_panelbalas", a.bullets_text.gameObject);
+			Wrap("ui_rightup", a.zombies_uipanel_obj);
+			MissionParts.Button(Wrap("btn_left", null), null, "mover_izquierda", a.gameObject);
+			MissionParts.Button(Wrap("btn_right", null), null, "mover_derecha", a.gameObject);
+			GameObject extras = Wrap("btn_extras", null);
+			MissionParts.Button(extras, "btn_slowmotion", "action_spanky", a.gameObject);
+			MissionParts.Button(extras, "btn_bullethollow", "action_hollow", a.gameObject);
+			MissionParts.Button(extras, "btn_dogs", "action_dog", a.gameObject);
+			MissionParts.Button(extras, "btn_radar", "action_radar", a.gameObject);
+			a.ui_comprar_mas.SetActive(false);
+			a.fxfreeze.mymaterial = new Material();
+			RadarControl r = a.radar;
+			foreach (GameObject mark in new[] { r.zombie_mark_template, r.human_mark_template, r.caja_mark_template })
+			{
+				mark.AddComponent<tk2dSprite>();
+				mark.AddComponent<tk2dRadar>();
+			}
+			foreach (GameObject map in new[] { r.map1, r.map2, r.map3, r.map4 }) map.SetActive(false);
+		}
+
+		// A person's animator controller: the transitions that the code's triggers start and that it reads back.
+		public static void Controller(Animator animator)
+		{
+			animator.triggerStates["mordido"] = "Base Layer.human_mordido";
+		}
+
+		// What the mission room holds for the modes: the secret box that may drop above a spawn.
+		public static void Room(createmutantes c)
+		{
+			c.boxhelp_prefab = Engine.BuildAsset(() =>
+			{
+				var go = new GameObject("boxhelp");
+				go.AddComponent<BoxCollider>();
+				go.AddComponent<Rigidbody>();
+				boxhelp box = go.AddComponent<boxhelp>();
+				box.mymaterial = new Material();
+				box.particles = new GameObject("particles");
+				box.particles.transform.SetParent(go.transform, false);
+				box.boxhelp_ui_prefab = Engine.BuildAsset(() => SceneBuilder.Build<boxhelp_ui>(b =>
+				{
+					MissionParts.Button(b.btn_open, null, "open_box", b.gameObject);
+					MissionParts.Button(b.btn_close, null, "close_box", b.gameObject);
+					MissionParts.Button(b.btn_ok, null, "close_box", b.gameObject);
+				}).gameObject);
+				return go;
+			});
+		}
+
+		// the first run's cutscene: continue starts one camera path; at 75% of it the play begins
+		public static GameObject Intro()
+		{
+			return SceneBuilder.Build<MODEINTRO>(m =>
+			{
+				MissionParts.Unset(m, "ultimaanimation");
+				m.primeraanimationcam.playOnStart = false;
+				m.primeraanimationcam.pathTime = 8f;
+				m.ultimaanimation = m.primeraanimationcam;
+				m.humo.SetActive(false);
+				m.boton_continua.SetActive(false);
+				m.boton_saltar.SetActive(false);
+				MissionParts.Button(m.boton_continua, null, "Comienza", m.gameObject);
+				MissionParts.Button(m.boton_saltar, null, "saltar_intro", m.gameObject);
+			}).gameObject;
+		}
+
+		// the bonus round: the clock, the prizes panel, start and exit, and the crate it throws in
+		public static GameObject Bonus()
+		{
+			return SceneBuilder.Build<MODEBONUS>(m =>
+			{
+				m.obj_finish.SetActive(false);
+				MissionParts.Button(m.obj_start, null, "startbonus", m.gameObject);
+				MissionParts.Button(m.obj_finish, "btn_salir", "salir", m.gameObject);
+				GameObject crate = m.secretbox_template;
+				crate.SetActive(false);
+				crate.AddComponent<Rigidbody>();
+				bonusbox box = crate.AddComponent<bonusbox>();
+				box.mymodebonus = m;
+				box.cajaobj = new GameObject("caja");
+				box.cajaobj.transform.SetParent(crate.transform, false);
+				box.cajaobj.AddComponent<MeshRenderer>();
+				box.cajaobj.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1.5f, 1.5f);
+				box.resultobj = new GameObject("cartel");
+				box.resultobj.transform.SetParent(crate.transform, false);
+				box.resultobj.SetActive(false);
+				box.value_text = Child<tk2dTextMesh>(box.resultobj, "value_text");
+				box.icon_sprite = Child<tk2dSprite>(box.resultobj, "icon_sprite");
+			}).gameObject;
+		}
+
+		// the tutorial's hints (hidden until a step shows them)
+		public static GameObject Tutorial()
+		{
+			return SceneBuilder.Build<ModeTutorial>(t =>
+			{
+				foreach (GameObject hint in new[] { t.ishuman, t.remember_zoom, t.cam_tut_spankys, t.leftmovemark, t.rightmovemark }) hint.SetActive(false);
+				t.steps_games = Hidden(t.gameObject, "step_game_", 10);
+				t.steps_menu_main = Hidden(t.gameObject, "step_main_", 3);
+				t.steps_menu_improve = Hidden(t.gameObject, "step_improve_", 4);
+				t.steps_menu_missions = Hidden(t.gameObject, "step_missions_", 2);
+				t.HitLayers = 1 << 8;
+			}).gameObject;
+		}
+
+		// the helper dog: its bite collider at the height of a person's trigger
+		public static GameObject Dog()
+		{
+			return SceneBuilder.Build<dogControl>(d =>
+			{
+				MissionParts.Unset(d, "dogcollider", "doganimation");
+				d.dogcollider = d.gameObject.AddComponent<SphereCollider>();
+				d.dogcollider.isTrigger = true;
+				d.dogcollider.center = new Vector3(0f, 0.5f, 0f);
+				d.doganimation = d.gameObject.AddComponent<Animation>();
+			}).gameObject;
+		}
+
+		// the missile's blast: a sphere growing to the weapon's reach
+		public static GameObject Missile()
+		{
+			return SceneBuilder.Build<MisilTrigger>(m =>
+			{
+				MissionParts.Unset(m, "col", "myautofire");
+				m.col = m.gameObject.AddComponent<SphereCollider>();
+				m.col.isTrigger = true;
+				m.col.radius = 0.5f;
+				m.ondasystem = new[] { Child<ParticleSystem>(m.gameObject, "onda") };
+			}).gameObject;
+		}
+
+		// the player as a zombie: body parts the sniper can hit, the bite trigger, the joystick and the UI
+		public static GameObject Zombie()
+		{
+			return SceneBuilder.Build<ZombieMultiplayerControl>(z =>
+			{
+				z.gameObject.AddComponent<Animator>();
+				MissionParts.Unset(z, "tr", "mycreatemutantes", "alert_sniper_sprite", "centro", "cadera1", "cadera2", "pierna1", "pierna2", "pecho", "cuello", "hombro1", "hombro2", "brazo1", "brazo2");
+				z.tr = z.transform;
+				Transform Part(string name, float x, float y, Vector3 size, int zone)
+				{
+					var part = new GameObject(name);
+					part.transform.SetParent(z.transform, false);
+					part.transform.localPosition = new Vector3(x, y, 0f);
+					part.AddComponent<BoxCollider>().size = size;
+					part.AddComponent<BeZombieBodyParameter>().zone_body = zone;
+					part.layer = 13;
+					return part.transform;
+				}
+				z.cuello = Part("cuello", 0f, 1.65f, new Vector3(0.3f, 0.3f, 0.3f), 1);
+				z.pecho = Part("pecho", 0f, 1.3f, new Vector3(0.45f, 0.4f, 0.3f), 2);
+				z.centro = Part("centro", 0f, 0.95f, new Vector3(0.4f, 0.3f, 0.3f), 4);
+				z.hombro1 = Part("hombro1", -0.3f, 1.4f, new Vector3(0.15f, 0.25f, 0.15f), 3);
+				z.hombro2 = Part("hombro2", 0.3f, 1.4f, new Vector3(0.15f, 0.25f, 0.15f), 3);
+				z.brazo1 = Part("brazo1", -0.35f, 1.1f, new Vector3(0.12f, 0.3f, 0.12f), 3);
+				z.brazo2 = Part("brazo2", 0.35f, 1.1f, new Vector3(0.12f, 0.3f, 0.12f), 3);
+				z.cadera1 = Part("cadera1", -0.12f, 0.7f, new Vector3(0.18f, 0.3f, 0.18f), 4);
+				z.cadera2 = Part("cadera2", 0.12f, 0.7f, new Vector3(0.18f, 0.3f, 0.18f), 4);
+				z.pierna1 = Part("pierna1", -0.12f, 0.3f, new Vector3(0.15f, 0.5f, 0.15f), 4);
+				z.pierna2 = Part("pierna2", 0.12f, 0.3f, new Vector3(0.15f, 0.5f, 0.15f), 4);
+				z.francotiradorRaycast = 1 << 13;
+				z.alert_sniper_sprite = z.alert_sniper_obj.AddComponent<tk2dSprite>();
+				z.alert_sniper_obj.SetActive(false);
+				z.human_bodies = new Mesh[40];
+				z.zombie_maintextures = new Texture[40];
+				for (int i = 0; i < 40; i++) { z.human_bodies[i] = new Mesh(); z.zombie_maintextures[i] = new Texture2D(1, 1); }
+				foreach (GameObject panel in new[] { z.humano_mordido_signalUI, z.timeextraSMS, z.PreEndGame, z.concreteSplatter, z.bloodSplatter }) panel.SetActive(false);
+				MissionParts.Button(z.beZombieUI_initial, "btn_play", "Comenzar", z.gameObject);
+				triggerMultiplayerZombie bite = Child<triggerMultiplayerZombie>(z.gameObject, "trigger");
+				bite.gameObject.AddComponent<SphereCollider>().isTrigger = true;
+				bite.personcontrol = z;
+				bite.positionref = z.centro;
+			}).gameObject;
+		}
+
+		// a human's danger marks (four levels), placed on the human by the mission
+		public static GameObject HumanDetector()
+		{
+			return SceneBuilder.Build<BeZombieDetectorHuman>(d =>
+			{
+				MissionParts.Unset(d, "myhumancontrol");
+				d.warnings = Hidden(d.gameObject, "warning", 4);
+			}).gameObject;
+		}
+
+		public static GameObject Booster(Action<beZombieBooster> kind)
+		{
+			return SceneBuilder.Build<beZombieBooster>(b =>
+			{
+				b.gameObject.AddComponent<SphereCollider>().isTrigger = true;
+				kind(b);
+			}).gameObject;
+		}
+
+		// the end of a round as a zombie: bites, total, the video offer and exit
+		public static GameObject ZombieResults()
+		{
+			return SceneBuilder.Build<ui_resultado_beZombie>(r =>
+			{
+				MissionParts.Unset(r, "mymoneycontrol");
+				GameObject money = SceneBuilder.Build("moneycontrol", typeof(tk2dTextMesh), typeof(moneycontrol));
+				money.transform.SetParent(r.transform, false);
+				r.mymoneycontrol = money.GetComponent<moneycontrol>();
+				foreach (GameObject panel in new[] { r.perfect_obj, r.extra_premio_obj, r.blackBack, r.popupObj }) panel.SetActive(false);
+				MissionParts.Button(r.extra_premio_obj, null, "go_video_reward", r.gameObject);
+				MissionParts.Button(r.gameObject, "btn_salir", "salir", r.gameObject);
+				MissionParts.Button(r.popupObj, "btn_video", "watchVideoX5", r.gameObject);
+				MissionParts.Button(r.popupObj, "btn_close", "HideX5PopUp", r.gameObject);
+			}).gameObject;
+		}
+	}
+}
