@@ -445,9 +445,9 @@ public class ServerMaps : MonoBehaviour
         LoadMission.SpawnPlayerID= 0;                                
         LoadMission.aumento_rank = 0;    
         LoadMission.mission_recomended_obligatorio = 0;
-        // The helicopter value passed in is stored as given. helicopterTime is not reset here and
-        // keeps its previous value.
+        // The helicopter value passed in is stored as given.
         LoadMission.helicopter = boolhelicoptero;
+        LoadMission.helicopterTime = 0;
                 
         LoadMission.person_initial_position = new List<int>();
         LoadMission.person_objetive_position = new List<int>();

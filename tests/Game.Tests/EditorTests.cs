@@ -16,7 +16,7 @@ public class EditorTests
 	}
 
 	// a new level on the first map, opened in the editor over the map
-	static ModeEditorLocal CreateLevel(GameRun run, string name, bool tutorial = false)
+	static ModeEditorLocal CreateLevel(GameRun run, string name, bool tutorial = false, bool helicopter = false)
 	{
 		OpenServerMaps(run);
 		run.Play("send ServerMapsRequest create_level");
@@ -26,6 +26,7 @@ public class EditorTests
 		ui.map_toggle.SelectedIndex = 0;
 		ui.SendMessage("update_map");
 		if (!tutorial) ui.SendMessage("update_show_tutorial");
+		if (helicopter) ui.SendMessage("change_helicopter");
 		ui.SendMessage("create_level");
 		run.RunUntilLoaded("editorLocal", 2);
 		run.Play("wait 1");
@@ -503,6 +504,10 @@ public class EditorTests
 			ServerMaps.carga_local_mision_inLoadMission("ztemplate2", 1);
 			Assert.Equal(2, LoadMission.helicopter);
 			Assert.Equal(40, LoadMission.helicopterTime);
+
+			// a new level with the helicopter takes its first path's own time
+			editor = CreateLevel(run, "Flight", false, true);
+			Assert.Equal("30s", editor.helicopterTime_text.text);
 		}
 	}
 
