@@ -28,6 +28,7 @@ public static partial class AssetTable
 			SceneBuilder.Build<FBPanelUI>();
 			// the avatar is a root of its own: the menu keeps it across loads and destroys it with itself
 			GameObject avatar = SceneBuilder.Build("MainMenuAvatar", typeof(Animator), typeof(MainMenuAvatar));
+			MenuParts.ScreenButtons();
 			StoreParts.MainMenu();
 			SceneBuilder.Build<MenuControl>(m =>
 			{
@@ -107,6 +108,23 @@ public static partial class AssetTable
 
 	static class MenuParts
 	{
+		// the menu's bottom bar and weapon panel, as the screen tutorial finds them under "UI"
+		public static void ScreenButtons()
+		{
+			GameObject ui = GameObject.Find("UI") ?? new GameObject("UI");
+			foreach (string path in new[] { "ui_downcenter/button_fire", "ui_downcenter/ui_dogs", "ui_downcenter/ui_spanky", "ui_downcenter/ui_bullethollow", "ui_downcenter/ui_missiles", "ui_downcenter/ui_radar", "ui_weaponna/button_mejorarweapon" })
+			{
+				Transform parent = ui.transform;
+				foreach (string part in path.Split('/'))
+				{
+					Transform child = parent.Find(part) ?? new GameObject(part).transform;
+					child.SetParent(parent, false);
+					parent = child;
+				}
+				if (path.Contains("button_")) parent.gameObject.AddComponent<tk2dUIItem>();
+			}
+		}
+
 		// the level-up box: its button's target is set to the rank bar when it opens
 		public static GameObject LevelUpPanel()
 		{

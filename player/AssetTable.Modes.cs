@@ -22,7 +22,7 @@ public static partial class AssetTable
 		["Prefabs/beZombieBooster"] = () => ModeParts.Booster(b => b.booster_speed = true),
 		["Prefabs/beZombieBoosterLife"] = () => ModeParts.Booster(b => b.booster_life = true),
 		["Prefabs/beZombieBoosterTime"] = () => ModeParts.Booster(b => b.booster_time = true),
-		["Prefabs/beZombieMap1"] = () => new GameObject("beZombieMap1"),
+		["Prefabs/beZombieMap1"] = ModeParts.ZombieMap,
 		["Prefabs/beZombieMap2"] = () => new GameObject("beZombieMap2"),
 		["Prefabs/UIFinalGameBeZombie"] = ModeParts.ZombieResults,
 	};
@@ -90,9 +90,53 @@ public static partial class AssetTable
 			animator.triggerStates["mordido"] = "Base Layer.human_mordido";
 		}
 
-		// What the mission room holds for the modes: the secret box that may drop above a spawn.
+		// What the mission room holds for the modes: the scenery that follows the weather (the sun's
+		// light and shadows, the glow on the camera), a car with its alarm, the start marks, the sirens
+		// far off, and the secret box that may drop above a spawn.
 		public static void Room(createmutantes c)
 		{
+			SceneBuilder.Build<LightVolumeWeather>(l =>
+			{
+				l.weathers_pos = new Transform[3];
+				for (int i = 0; i < 3; i++)
+				{
+					l.weathers_pos[i] = new GameObject("weather" + i).transform;
+					l.weathers_pos[i].SetParent(l.transform, false);
+					l.weathers_pos[i].localPosition = new Vector3(0f, 50f, -20f * i);
+					l.weathers_pos[i].localEulerAngles = new Vector3(50f - 10f * i, 30f * i, 0f);
+				}
+			});
+			SceneBuilder.Build<BloomControl>(b =>
+			{
+				b.gameObject.AddComponent<Camera>();
+				b.myscript.enabled = false;
+			});
+			// a car driving its route off to the side, with its alarm
+			GameObject car = SceneBuilder.Build("car", typeof(AudioSource), typeof(Rigidbody), typeof(BoxCollider));
+			car.SetActive(false);
+			car.transform.position = new Vector3(25f, 0f, -10f);
+			car.GetComponent<BoxCollider>().size = new Vector3(2f, 1.5f, 4f);
+			AICar_Script driver = SceneBuilder.Add<AICar_Script>(car);
+			driver.GearRatio = new[] { 4.3f, 2.7f, 1.9f, 1.4f, 1.1f };
+			driver.arranca = true;
+			driver.waypointContainer.transform.SetParent(null, true);
+			driver.waypointContainer.name = "car_route";
+			for (int i = 0; i < 3; i++)
+			{
+				var point = new GameObject("point" + i);
+				point.transform.SetParent(driver.waypointContainer.transform, false);
+				point.transform.position = new Vector3(25f + 20f * (i + 1), 0f, 40f * (i + 1));
+			}
+			SceneBuilder.Add<car_control>(car);
+			car.SetActive(true);
+			// the marks over the start of the level that fade once the round is on
+			SceneBuilder.Build<initialdetector>(d => d.RadarMaterial = new Material());
+			SceneBuilder.Build<sounds_emergency>(e =>
+			{
+				e.gameObject.AddComponent<AudioSource>();
+				e.main_music = c.myaudio;
+				e.sounds = new[] { new AudioClip { length = 12f }, new AudioClip { length = 9f } };
+			});
 			c.boxhelp_prefab = Engine.BuildAsset(() =>
 			{
 				var go = new GameObject("boxhelp");
@@ -165,6 +209,10 @@ public static partial class AssetTable
 				t.steps_menu_improve = Hidden(t.gameObject, "step_improve_", 4);
 				t.steps_menu_missions = Hidden(t.gameObject, "step_missions_", 2);
 				t.HitLayers = 1 << 8;
+				// each screen hint's button leads to the next hint
+				for (int i = 0; i < 4; i++) MissionParts.Button(t.steps_menu_improve[i], null, "tutorial_improve_screen_1_" + (i + 2), t.gameObject);
+				MissionParts.Button(t.steps_menu_main[0], null, "press_tutorial_main_screen_1_1", t.gameObject);
+				MissionParts.Button(t.steps_menu_missions[0], null, "press_tutorial_missions_screen_1_1", t.gameObject);
 			}).gameObject;
 		}
 
@@ -246,6 +294,24 @@ public static partial class AssetTable
 				MissionParts.Unset(d, "myhumancontrol");
 				d.warnings = Hidden(d.gameObject, "warning", 4);
 			}).gameObject;
+		}
+
+		// the first map's extras for the zombie: springs that throw it and give it time
+		public static GameObject ZombieMap()
+		{
+			var map = new GameObject("beZombieMap1");
+			foreach (Vector3 at in new[] { new Vector3(-10f, 0f, 25f), new Vector3(10f, 0f, 25f), new Vector3(-25f, 0f, 10f), new Vector3(25f, 0f, 10f) })
+			{
+				var spring = new GameObject("muelle");
+				spring.transform.SetParent(map.transform, false);
+				spring.transform.position = at;
+				BoxCollider box = spring.AddComponent<BoxCollider>();
+				box.isTrigger = true;
+				box.size = new Vector3(1.5f, 1.2f, 1.5f);
+				box.center = new Vector3(0f, 0.5f, 0f);
+				spring.AddComponent<beZombieMuelle>().multiplicador = 5f;
+			}
+			return map;
 		}
 
 		public static GameObject Booster(Action<beZombieBooster> kind)

@@ -245,6 +245,12 @@ public class AutoFireCS : MonoBehaviour {
 			crate.activarCaja(fuerza, hit.point);
 			return;
 		}
+		// A shot car sets off its alarm.
+		car_control car = hit.collider.GetComponentInParent<car_control>();
+		if (car) {
+			car.activa_alarma();
+			return;
+		}
 		PersonControl2 pc = hit.collider.GetComponentInParent<PersonControl2>();
 		if (pc == null || pc.isdead) return;
 		ZombieBodyParameter part = hit.collider.GetComponent<ZombieBodyParameter>();
@@ -382,7 +388,7 @@ public class AutoFireCS : MonoBehaviour {
 	// POWER UPS (the buttons of btn_extras): each spends one saved charge; without one the offer to
 	// buy more shows.
 	bool power_ready (bool allowed, int count) {
-		if (!allowed || endgame || isfiring || DeadHunter.status_game != 2) return false;
+		if (!allowed || endgame || DeadHunter.status_game != 2) return false;
 		if (mycreatemutantes == null) mycreatemutantes = FindObjectOfType<createmutantes>();
 		if (count > 0) return true;
 		if (ui_comprar_mas) ui_comprar_mas.SetActive(true);

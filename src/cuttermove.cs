@@ -10,9 +10,8 @@ public class cuttermove : MonoBehaviour {
 		// object, not from the cutter.
 		Vector3 destino = transform.position - transform.forward * 3;
 		iTween.MoveTo(cutter.gameObject, iTween.Hash("position",destino,"time",0.25f,"delay",tiempodelay,"easetype", "linear"));
-		// The cutter is hidden after two seconds by name, so a method called oculta must exist
-		// here.
-		Invoke("oculta", 2);
+		// The cutter is hidden after two seconds.
+		Invoke("avanza", 2);
 
 	}
 	

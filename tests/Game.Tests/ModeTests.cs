@@ -163,6 +163,7 @@ public class ModeTests
 			int[] before = keys.Select(k => SaveLoadData.loadInt(k, 0)).ToArray();
 			run.Play("send generatorCoins GetCoins");
 			run.RunUntilLoaded("room", 5);
+			run.Loaded.Clear();
 			run.Play("wait 1");
 			MODEBONUS bonus = Object.FindObjectOfType<MODEBONUS>();
 			AutoFireCS player = Object.FindObjectOfType<AutoFireCS>();
@@ -186,6 +187,74 @@ public class ModeTests
 			run.RunUntilLoaded("main", 5);
 			for (int i = 0; i < keys.Length; i++) Assert.Equal(before[i] + won[i], SaveLoadData.loadInt(keys[i], 0));
 			Assert.False(DeadHunter.MODE_BONUS);
+		}
+	}
+
+	[Fact]
+	public void TheRoomsLightShadowsAndGlowFollowTheWeatherTheStartMarksFadeAndTheSirensSound()
+	{
+		using (var run = new GameRun())
+		{
+			InMission(run, () => { });
+			Assert.Equal("sunny", LoadMission.weather);
+			LightVolumeWeather light = Object.FindObjectOfType<LightVolumeWeather>();
+			Assert.Equal(light.weathers_pos[0].position, light.trlight.position);
+			Assert.Equal(0.3f, light.shadow_volume.ShadowColor.a, 3);
+			Assert.True(Object.FindObjectOfType<BloomControl>().myscript.enabled);
+			initialdetector marks = Object.FindObjectOfType<initialdetector>();
+			Assert.False(marks.objecttohide.activeSelf);
+			run.Play("wait 4.5");
+			Assert.False(marks.gameObject.activeSelf);
+			Assert.Equal(0f, marks.RadarMaterial.color.a);
+			sounds_emergency sirens = Object.FindObjectOfType<sounds_emergency>();
+			run.Play("wait 32");
+			Assert.True(sirens.GetComponent<AudioSource>().isPlaying);
+			Assert.Contains(sirens.GetComponent<AudioSource>().clip, sirens.sounds);
+		}
+	}
+
+	[Fact]
+	public void TheCarDrivesTowardsItsRouteAndAShotSetsOffItsAlarmForTenSeconds()
+	{
+		using (var run = new GameRun())
+		{
+			AutoFireCS player = InMission(run, () => { });
+			AICar_Script driver = Object.FindObjectOfType<AICar_Script>();
+			car_control car = driver.GetComponent<car_control>();
+			Assert.True(driver.FrontLeftWheel.motorTorque > 0f);
+			Assert.True(driver.FrontLeftWheel.steerAngle > 0f);
+			Assert.False(car.intermitentes.enabled);
+			player.player.LookAt(car.transform.position);
+			run.Play("wait 0.1");
+			Click("btn_fire");
+			Assert.True(car.GetComponent<AudioSource>().isPlaying);
+			Assert.True(car.intermitentes.enabled);
+			run.Play("wait 0.55");
+			Assert.False(car.intermitentes.enabled);
+			Assert.Equal(0, DeadHunter.zombies_died);
+			run.Play("wait 10");
+			Assert.False(car.GetComponent<AudioSource>().isPlaying);
+			Assert.False(car.intermitentes.enabled);
+		}
+	}
+
+	[Fact]
+	public void TheCreditsPlayTheTrailerInTheRoomThenMain()
+	{
+		using (var run = AtMain(() => { }))
+		{
+			run.Play("send ui_options show_credits");
+			run.RunUntilLoaded("room", 1);
+			run.Loaded.Clear();
+			run.Play("wait 1");
+			MODETRAILER trailer = Object.FindObjectOfType<MODETRAILER>();
+			Assert.True(trailer.mymusic.isPlaying);
+			Assert.Null(Object.FindObjectOfType<AutoFireCS>());
+			Assert.Equal(3, Object.FindObjectOfType<createmutantes>().zombiesPersonControl.Count + Object.FindObjectOfType<createmutantes>().humanPersonControl.Count);
+			run.Play("wait 88");
+			Assert.True(trailer.finalscreen.activeSelf);
+			run.RunUntilLoaded("main", 10);
+			Assert.False(DeadHunter.MODE_TRAILER);
 		}
 	}
 
@@ -214,6 +283,82 @@ public class ModeTests
 		}
 	}
 
+	static ModeTutorial TutorialStep(int step)
+	{
+		GameObject tutorial = (GameObject)Object.Instantiate(Resources.Load("Prefabs/MODE_TUTORIAL"));
+		tutorial.GetComponent<ModeTutorial>().ActivarTutorialGame(step);
+		return tutorial.GetComponent<ModeTutorial>();
+	}
+
+	[Fact]
+	public void TheSpankyStepGivesFreeChargesAndPausesUntilTheSpankyThenTheHollowBullets()
+	{
+		using (var run = new GameRun())
+		{
+			AutoFireCS player = InMission(run, () => { });
+			ModeTutorial tutorial = TutorialStep(5);
+			Assert.Equal(1, SaveLoadData.loadInt("spankys"));
+			Assert.Equal(1, SaveLoadData.loadInt("bullets_hollow"));
+			Assert.Equal(1, player.spankys);
+			run.Play("wait 5.1");
+			Assert.Equal(0f, Time.timeScale);
+			Assert.True(tutorial.steps_games[7].activeSelf);
+			Click("btn_slowmotion");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.False(tutorial.steps_games[7].activeSelf);
+			Assert.Equal(0, SaveLoadData.loadInt("spankys"));
+			run.Play("wait 30.5");
+			Assert.True(tutorial.steps_games[8].activeSelf);
+			Assert.True(player.isfiring);
+			Click("btn_bullethollow");
+			Assert.False(player.isfiring);
+			Assert.False(tutorial.steps_games[8].activeSelf);
+			Assert.Equal(0, SaveLoadData.loadInt("bullets_hollow"));
+		}
+	}
+
+	[Fact]
+	public void TheRadarStepGivesAFreeCellAndPausesUntilTheRadarIsOn()
+	{
+		using (var run = new GameRun())
+		{
+			AutoFireCS player = InMission(run, () => { });
+			ModeTutorial tutorial = TutorialStep(8);
+			Assert.Equal(1, player.radarcells);
+			run.Play("wait 1.1");
+			Assert.Equal(0f, Time.timeScale);
+			Assert.True(tutorial.steps_games[9].activeSelf);
+			Click("btn_radar");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.True(player.radar.gameObject.activeSelf);
+			Assert.Equal(0, SaveLoadData.loadInt("radarcells"));
+		}
+	}
+
+	[Fact]
+	public void TheImproveScreenTutorialRunsOnceThroughItsHints()
+	{
+		using (var run = new GameRun().Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1)))
+		{
+			run.RunUntilLoaded("room");
+			run.Play("wait 0.5");
+			DeadHunter.MODE_CUTSCENE = false;
+			Application.LoadLevel("improveweapon");
+			run.RunUntilLoaded("improveweapon", 1);
+			run.Play("wait 0.5");
+			ModeTutorial tutorial = Object.FindObjectOfType<ModeTutorial>();
+			Assert.False(SaveLoadData.exist("show_improve_tutorial"));
+			Assert.True(DeadHunter.is_ui_window_opened);
+			for (int i = 0; i < 4; i++)
+			{
+				Assert.True(tutorial.steps_menu_improve[i].activeSelf);
+				tutorial.steps_menu_improve[i].GetComponent<tk2dUIItem>().SimulateClick();
+				Assert.False(tutorial.steps_menu_improve[i].activeSelf);
+			}
+			Assert.False(DeadHunter.is_ui_window_opened);
+		}
+	}
+
 	[Fact]
 	public void SkippingTheCutsceneHandsOverToPlay()
 	{
@@ -230,26 +375,110 @@ public class ModeTests
 		}
 	}
 
-	[Fact]
-	public void AZombieRoundWithTwoBitesPaysTheBitesThePerfectBonusAndTheVideoExtra()
+	// main → the be-a-zombie event (past the story's first missions, its wait over) → the round begun
+	static ZombieMultiplayerControl AsZombie(GameRun run)
 	{
-		using (var run = AtMain(() =>
+		run.Play("send eventoBeZombieUI PlayEvent");
+		run.RunUntilLoaded("room", 5);
+		run.Loaded.Clear();
+		run.Play("wait 1");
+		Click("btn_play");
+		return Object.FindObjectOfType<ZombieMultiplayerControl>();
+	}
+
+	static GameRun AtZombieEvent()
+	{
+		return AtMain(() =>
 		{
-			// past the story's first missions, the event's wait over
 			LoadMission.last_map_played = 1;
 			LoadMission.last_type_mission_played = 1;
 			LoadMission.last_number_mission_played = 5;
 			PlayerPrefs.SetInt("eventoBeZombie", 1);
 			PlayerPrefs.SetInt("lasteventoBeZombie", HoursAgo(1));
-		}))
+		});
+	}
+
+	// the stick pushed forward, facing the point, until the zombie is within reach of it
+	static void WalkTo(ZombieMultiplayerControl zombie, Vector3 point, float reach)
+	{
+		point.y = zombie.tr.position.y;
+		zombie.tr.LookAt(point);
+		zombie.myjoystick.JoystickPosition = Vector2.up;
+		for (int i = 0; i < 40 * 60 && (zombie.tr.position - point).magnitude > reach; i++) Engine.Step();
+		zombie.myjoystick.JoystickPosition = Vector2.zero;
+	}
+
+	[Fact]
+	public void ASpeedBoxTakenMakesTheZombieRun()
+	{
+		using (var run = AtZombieEvent())
+		{
+			ZombieMultiplayerControl zombie = AsZombie(run);
+			Vector3 humans = Object.FindObjectOfType<createmutantes>().humanPersonControl[0].transform.position;
+			beZombieBooster box = Object.FindObjectsOfType<beZombieBooster>()
+				.Where(b => b.booster_speed && (b.transform.position - humans).magnitude > 10f)
+				.OrderBy(b => (b.transform.position - zombie.tr.position).magnitude).First();
+			WalkTo(zombie, box.transform.position, 0.2f);
+			run.Play("wait 0.1");
+			Assert.False(box.gameObject.activeSelf);
+			zombie.myjoystick.JoystickPosition = Vector2.up;
+			run.Play("wait 0.5");
+			Assert.Equal(4.5f, zombie.actualspeed);
+		}
+	}
+
+	[Fact]
+	public void ASpringThrowsTheZombieAndGivesItTimeThenItStandsAgain()
+	{
+		using (var run = AtZombieEvent())
+		{
+			ZombieMultiplayerControl zombie = AsZombie(run);
+			beZombieMuelle spring = Object.FindObjectsOfType<beZombieMuelle>().OrderBy(m => (m.transform.position - zombie.tr.position).magnitude).First();
+			Vector3 at = new Vector3(spring.transform.position.x, zombie.tr.position.y, spring.transform.position.z);
+			zombie.tr.LookAt(at);
+			zombie.myjoystick.JoystickPosition = Vector2.up;
+			for (int i = 0; i < 40 * 60 && zombie.anim.enabled; i++) Engine.Step();
+			zombie.myjoystick.JoystickPosition = Vector2.zero;
+			Assert.True((zombie.tr.position - at).magnitude < 2.5f);
+			Assert.Equal("+10s", zombie.extraTimeText.text);
+			Assert.True(zombie.timeextraSMS.activeSelf);
+			run.Play("wait 6.1");
+			Assert.True(zombie.anim.enabled);
+			Assert.False(zombie.isDead);
+		}
+	}
+
+	[Fact]
+	public void SeenByAHumanTheZombieIsShotAtAndWithoutBitesTheRoundPaysNothing()
+	{
+		using (var run = AtZombieEvent())
 		{
 			int money = SaveLoadData.loadInt("money");
-			run.Play("send eventoBeZombieUI PlayEvent");
-			run.RunUntilLoaded("room", 5);
-			run.Play("wait 1");
-			ZombieMultiplayerControl zombie = Object.FindObjectOfType<ZombieMultiplayerControl>();
+			ZombieMultiplayerControl zombie = AsZombie(run);
+			run.Play("wait 2.5");
+			Assert.Equal(93, zombie.TimerCounterDown);
+			PersonControl2 human = Object.FindObjectOfType<createmutantes>().humanPersonControl[0];
+			WalkTo(zombie, human.transform.position + human.transform.forward * 6f, 0.5f);
+			run.Play("wait 2");
+			Assert.True(zombie.francotiradorActivado);
+			Assert.True(zombie.alert_sniper_obj.activeSelf);
+			Assert.Equal(0, zombie.humanos_mordidos);
+			for (int i = 0; i < 100 * 60 && Object.FindObjectOfType<ui_resultado_beZombie>() == null; i++) Engine.Step();
+			Assert.True(zombie.life <= 0 || zombie.TimerCounterDown <= 0);
+			run.Play("wait 1.5");
+			Assert.Equal(money, SaveLoadData.loadInt("money"));
+			Assert.False(Object.FindObjectOfType<ui_resultado_beZombie>().extra_premio_obj.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void AZombieRoundWithTwoBitesPaysTheBitesThePerfectBonusAndTheVideoExtra()
+	{
+		using (var run = AtZombieEvent())
+		{
+			int money = SaveLoadData.loadInt("money");
+			ZombieMultiplayerControl zombie = AsZombie(run);
 			Assert.Equal(2, zombie.humanos_maximo);
-			Click("btn_play");
 			PersonControl2 human = Object.FindObjectOfType<createmutantes>().humanPersonControl[0];
 			zombie.tr.LookAt(new Vector3(human.transform.position.x, zombie.tr.position.y, human.transform.position.z));
 			zombie.myjoystick.JoystickPosition = Vector2.up;
@@ -268,6 +497,19 @@ public class ModeTests
 			Click("btn_salir");
 			run.RunUntilLoaded("main", 2);
 			Assert.False(DeadHunter.MODE_MULTIPLAYER);
+		}
+	}
+
+	[Fact]
+	public void AfterTheFirstMissionTheMainMenuPointsAtItsNextButtonAndStartsAsUsual()
+	{
+		using (GameRun run = AtMain(() => SaveLoadData.saveInt("last_mission_number_unblocked", 2)))
+		{
+			ModeTutorial tutorial = Object.FindObjectOfType<ModeTutorial>();
+			Assert.True(tutorial.steps_menu_main[1].activeSelf);
+			Assert.False(Engine.FindAny("UI/ui_downcenter/ui_dogs").activeSelf);
+			Assert.True(DeadHunter.is_ui_window_opened);
+			Assert.DoesNotContain("Exception", run.Output.ToString());
 		}
 	}
 }
