@@ -133,9 +133,10 @@ public static partial class AssetTable
 			SceneBuilder.Build<initialdetector>(d => d.RadarMaterial = new Material());
 			SceneBuilder.Build<sounds_emergency>(e =>
 			{
-				e.gameObject.AddComponent<AudioSource>();
-				e.main_music = c.myaudio;
 				e.sounds = new[] { new AudioClip { length = 12f }, new AudioClip { length = 9f } };
+				// its source starts with a clip set, which play_emergency reads even on a skipped play
+				e.gameObject.AddComponent<AudioSource>().clip = e.sounds[0];
+				e.main_music = c.myaudio;
 			});
 			c.boxhelp_prefab = Engine.BuildAsset(() =>
 			{
