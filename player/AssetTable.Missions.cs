@@ -211,12 +211,8 @@ public static partial class AssetTable
 			PersonControl2 pc = go.AddComponent<PersonControl2>();
 			Transform Part(string name, float x, float y, Vector3 size, int zone)
 			{
-				var part = new GameObject(name);
-				part.transform.SetParent(go.transform, false);
-				part.transform.localPosition = new Vector3(x, y, 0f);
-				part.AddComponent<BoxCollider>().size = size;
-				part.AddComponent<ZombieBodyParameter>().zone_body = zone;
-				part.layer = 13;
+				ZombieBodyParameter part = BodyPart<ZombieBodyParameter>(go, name, x, y, size);
+				part.zone_body = zone;
 				return part.transform;
 			}
 			pc.cuello = Part("cuello", 0f, 1.65f, new Vector3(0.3f, 0.3f, 0.3f), 1);
@@ -246,6 +242,18 @@ public static partial class AssetTable
 			trigger.personcontrol = pc;
 			trigger.positionref = pc.centro;
 			return go;
+		}
+
+		// a part of a character's body: a box on the characters' layer (13), where a shot lands
+		public static T BodyPart<T>(GameObject body, string name, float x, float y, Vector3 size) where T : Component
+		{
+			var part = new GameObject(name);
+			part.transform.SetParent(body.transform, false);
+			part.transform.localPosition = new Vector3(x, y, 0f);
+			part.AddComponent<BoxCollider>().size = size;
+			T component = part.AddComponent<T>();
+			part.layer = 13;
+			return component;
 		}
 
 		static T Child<T>(GameObject parent, string name) where T : Component

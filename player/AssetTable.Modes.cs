@@ -253,12 +253,8 @@ public static partial class AssetTable
 				z.tr = z.transform;
 				Transform Part(string name, float x, float y, Vector3 size, int zone)
 				{
-					var part = new GameObject(name);
-					part.transform.SetParent(z.transform, false);
-					part.transform.localPosition = new Vector3(x, y, 0f);
-					part.AddComponent<BoxCollider>().size = size;
-					part.AddComponent<BeZombieBodyParameter>().zone_body = zone;
-					part.layer = 13;
+					BeZombieBodyParameter part = MissionParts.BodyPart<BeZombieBodyParameter>(z.gameObject, name, x, y, size);
+					part.zone_body = zone;
 					return part.transform;
 				}
 				z.cuello = Part("cuello", 0f, 1.65f, new Vector3(0.3f, 0.3f, 0.3f), 1);
