@@ -18,6 +18,13 @@ public static partial class AssetTable
 			SceneBuilder.Build<HeartsControl>(h => h.btn_more_energy.SetActive(false));
 			SceneBuilder.Build<AppExitCreator>(a => a.AppExitPrefab = Engine.BuildAsset(() => SceneBuilder.Build<AppExit>().gameObject));
 			SceneBuilder.Build<generatorCoins>();
+			// the streak panel: nothing opens it, the menu holds it open and it shows itself at the start
+			SceneBuilder.Build<ui_daily_generator>(g =>
+			{
+				g.rec_verdes = MenuParts.Many(g, "rec_verde", 5);
+				foreach (GameObject go in g.rec_verdes) go.SetActive(false);
+				g.textoscap = MenuParts.Many<tk2dTextMesh>(g, "textocap", 5);
+			});
 			SceneBuilder.Build<eventoBeZombieUI>();
 			MenuParts.Panel<ReviewUI>();
 			MenuParts.Panel<newsletterUI>();

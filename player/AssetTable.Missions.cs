@@ -10,6 +10,7 @@ public static partial class AssetTable
 	{
 		["missions"] = MissionParts.Missions,
 		["room"] = MissionParts.Room,
+		["roomTrialCrossBow"] = MissionParts.TrialRoom,
 		["ZombieRoom"] = () => SceneBuilder.Build<ZombieScene>(z => z.BlackMaterial = new Material()),
 	};
 
@@ -25,6 +26,7 @@ public static partial class AssetTable
 			p.uiuppermenu_prefab = MissionParts.UpperMenu();
 			MissionParts.Button(p.gameObject, "btn_reanudar", "reanudar");
 			MissionParts.Button(p.gameObject, "btn_menuprincipal", "menuprincipal");
+			MissionParts.Sensitivity().transform.SetParent(p.transform, false);
 		}).gameObject,
 		["Prefabs/UI_LOADING_SCENE"] = () => SceneBuilder.Build<ui_loading_scene>().gameObject,
 		["Prefabs/ui_box_aceptarmision"] = () => SceneBuilder.Build<ui_box_aceptarmision>(b =>
@@ -64,11 +66,56 @@ public static partial class AssetTable
 			}
 			Button(control.gameObject, "btn_play", "play");
 			Button(control.gameObject, "btn_back", "atras");
+			ModeParts.MissionsScreen();
+			Notes();
+		}
+
+		// the notes viewer of the missions screen, closed (button_NOTES opens it: no script of the
+		// game does; the screen's button shows it)
+		static void Notes()
+		{
+			var holder = new GameObject("ui_notes");
+			holder.SetActive(false);
+			notes n = SceneBuilder.Add<notes>(holder);
+			Button(n.btn_left, null, "previous_note", holder);
+			Button(n.btn_right, null, "next_note", holder);
+			Button(holder, "btn_close", "close");
+		}
+
+		// the sensitivity bar of the pause menu: ten steps lit up to the chosen one, more and less
+		public static GameObject Sensitivity()
+		{
+			ui_sensiblidad_desp s = SceneBuilder.Build<ui_sensiblidad_desp>();
+			for (int i = 0; i < 10; i++)
+			{
+				var step = new GameObject("step" + i);
+				step.transform.SetParent(s.sensibilidad_container, false);
+				step.AddComponent<MeshRenderer>();
+			}
+			Button(s.gameObject, "btn_mas", "aumenta_sensibilidad", s.gameObject);
+			Button(s.gameObject, "btn_menos", "reduce_sensiblidad", s.gameObject);
+			return s.gameObject;
 		}
 
 		// a mission's scene: the route points, the sniper's spawn and the controller that builds the
 		// mission from LoadMission (the player and cameras come from their prefab)
-		public static void Room()
+		public static void Room() { Room(Briefing()); }
+
+		// the weapon trial (region 2's daily mission 21 with the lent crossbow): its own briefing, and
+		// the trial's end panel (no code of the game opens it: the scene holds it, its button to main)
+		public static void TrialRoom()
+		{
+			Room(Engine.BuildAsset(() => SceneBuilder.Build<TrailCrossBeforeLevelCtrl>(b =>
+			{
+				Unset(b, "autofire", "CameraPlayer", "CameraUI");
+				b.BrokenScreen.SetActive(false);
+				b.recordvideo_ON.SetActive(false);
+				Button(b.button_start.gameObject, null, "startGame", b.gameObject);
+			}).gameObject));
+			Button(SceneBuilder.Build<TrialFinalUI>().gameObject, "btn_trial_main", "go_to_main_menu");
+		}
+
+		static void Room(GameObject briefing)
 		{
 			var spawns = new GameObject("spawns");
 			Vector3[] points = {
@@ -108,7 +155,7 @@ public static partial class AssetTable
 			{
 				Unset(c, "autofirecs", "CameraGUIinicial", "CameraBlackPrefab", "camara_ui_initial_action_prefab", "camara_ui_initial_action_obj",
 					"warnings_template", "warning_orientation", "warning_dog_template", "dog_warning_orientation", "boxhelp_prefab", "myaudio", "ambientfxsounds");
-				c.CameraGUIinicial = Briefing();
+				c.CameraGUIinicial = briefing;
 				c.CameraBlackPrefab = Engine.BuildAsset(() => new GameObject("CameraBlack"));
 				c.warnings_template = Warning("warning");
 				c.warning_orientation = Warning("warning_orientation");
@@ -193,6 +240,10 @@ public static partial class AssetTable
 				fingers.AddComponent<FingerMotionDetector>();
 				fingers.AddComponent<FingerManager>().myautofire = a;
 				ModeParts.Player(a);
+				// the Facebook prompt of the mission (asks for free dogs; pauses until closed), closed
+				DHFacebookInGame fb = SceneBuilder.Build<DHFacebookInGame>(f => Button(f.bnt_close, null, "close", f.gameObject));
+				fb.transform.SetParent(a.transform, false);
+				fb.gameObject.SetActive(false);
 			});
 			return fire.gameObject;
 		}
@@ -241,6 +292,14 @@ public static partial class AssetTable
 			sphere.radius = 0.6f;
 			trigger.personcontrol = pc;
 			trigger.positionref = pc.centro;
+			// the whole person on the persons' layer (8), as the tutorial looks for one; shots pass triggers
+			var person = new GameObject("person");
+			person.transform.SetParent(go.transform, false);
+			person.layer = 8;
+			BoxCollider volume = person.AddComponent<BoxCollider>();
+			volume.isTrigger = true;
+			volume.center = new Vector3(0f, 1f, 0f);
+			volume.size = new Vector3(0.8f, 2f, 0.8f);
 			return go;
 		}
 
@@ -272,10 +331,33 @@ public static partial class AssetTable
 				r.uiuppermenu_prefab = UpperMenu();
 				r.ui_arma_cedida_prefab = Engine.BuildAsset(() => SceneBuilder.Build<ui_box_arma>().gameObject);
 				foreach (GameObject panel in new[] { r.uiFINAL, r.ui_resultado_perfect, r.ui_resultado_localmission, r.ui_doble_coins, r.secretbox_obj,
-					r.popupObj, r.blackBack, r.ui_result_main_icon_ok, r.ui_result_main_icon_nook }) panel.SetActive(false);
+					r.popupObj, r.blackBack, r.ui_result_main_icon_ok, r.ui_result_main_icon_nook, r.promo_doblecoins_obj }) panel.SetActive(false);
+				// the pack offers (the double-coins pack, the region's weapons pack) open the store on its packs
+				Button(r.promo_doblecoins_obj, null, "go_double_pack", r.gameObject);
+				Button(r.ui_weaponspack, null, "go_double_pack", r.gameObject);
+				// the offers on a replay (power-ups; the mission's recommended weapon), closed: no script of
+				// the game opens them (ui_resultado only counts the replays for the first)
+				Popup<ui_offer_powerups>(r.gameObject, "btn_shop", "show_shop", "btn_iap", "show_iap", "btn_no", "rechazar_oferta");
+				// the power-ups the player holds, shown on the offer (the store updates them after a purchase)
+				foreach (string power in new[] { "spankys", "hollow_bullets", "missiles", "dogs", "radarcells" })
+				{
+					ui_consumibles counter = SceneBuilder.Build<ui_consumibles>(c => c.activawarningifzero = true);
+					counter.gameObject.name = "consumibles_" + power;
+					counter.GetType().GetField(power).SetValue(counter, true);
+					counter.transform.SetParent(r.transform.Find("ui_offer_powerups"), false);
+				}
+				Popup<ui_offer_weapon>(r.gameObject, "btn_viewsale", "press_viewsale", "btn_nothanks", "press_nothanks");
 				Button(r.btn_reiniciar.gameObject, null, "reiniciar", r.gameObject);
 				Button(r.btn_siguiente.gameObject, null, "go_to_main_menu", r.gameObject);
 			}).gameObject;
+		}
+
+		static void Popup<T>(GameObject parent, params string[] buttons) where T : Component
+		{
+			T popup = SceneBuilder.Build<T>();
+			popup.transform.SetParent(parent.transform, false);
+			for (int i = 0; i < buttons.Length; i += 2) Button(popup.gameObject, buttons[i], buttons[i + 1], popup.gameObject);
+			popup.gameObject.SetActive(false);
 		}
 
 		public static GameObject UpperMenu()
@@ -286,9 +368,20 @@ public static partial class AssetTable
 				SceneBuilder.Build("moneycontrol", typeof(tk2dTextMesh), typeof(moneycontrol)).transform.SetParent(menu.transform, false);
 				SceneBuilder.Build("goldcontrol", typeof(tk2dTextMesh), typeof(goldcontrol)).transform.SetParent(menu.transform, false);
 				SceneBuilder.Build<HeartsControl>(h => h.btn_more_energy.SetActive(false)).transform.SetParent(menu.transform, false);
-				SceneBuilder.Build<rankcontrol>(k => k.panel_levelup_template = Engine.BuildAsset(() => SceneBuilder.Build<tk2dAssignTargetToButton>().gameObject))
-					.transform.SetParent(menu.transform, false);
+				SceneBuilder.Build<rankcontrol>(k => k.panel_levelup_template = NextRankBox()).transform.SetParent(menu.transform, false);
 				return menu;
+			});
+		}
+
+		// the next-rank box: the hearts of the new rank, ok (its buttons point at the rank control) and
+		// the video for gold (sent to the box itself)
+		static GameObject NextRankBox()
+		{
+			return Engine.BuildAsset(() =>
+			{
+				GameObject box = SceneBuilder.Build("ui_box_nextrank", typeof(tk2dAssignTargetToButton), typeof(ui_box_nextrankscript), typeof(ui_box_nexrank_Events));
+				Button(box, "btn_ok", "hide_nivel");
+				return box;
 			});
 		}
 

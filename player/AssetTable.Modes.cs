@@ -129,6 +129,29 @@ public static partial class AssetTable
 			}
 			SceneBuilder.Add<car_control>(car);
 			car.SetActive(true);
+			// the story's car (off until a mission names its route): two routes, each with its start
+			GameObject story = c.CarControllerMaster;
+			story.AddComponent<Rigidbody>();
+			AudioSource engine = story.AddComponent<AudioSource>();
+			AICar storyCar = SceneBuilder.Add<AICar>(story);
+			storyCar.myaudio = engine;
+			storyCar.GearRatio = new[] { 4.3f, 2.7f, 1.9f, 1.4f, 1.1f };
+			storyCar.posicionesNacimiento = new Transform[2];
+			storyCar.waypointContainers = new GameObject[2];
+			for (int r = 0; r < 2; r++)
+			{
+				float side = r == 0 ? -1f : 1f;
+				storyCar.posicionesNacimiento[r] = new GameObject("car_start" + r).transform;
+				storyCar.posicionesNacimiento[r].position = new Vector3(35f * side, 0f, 60f);
+				storyCar.posicionesNacimiento[r].eulerAngles = new Vector3(0f, 180f, 0f);
+				storyCar.waypointContainers[r] = new GameObject("car_path" + r);
+				for (int i = 0; i < 4; i++)
+				{
+					var point = new GameObject("point" + i);
+					point.transform.SetParent(storyCar.waypointContainers[r].transform, false);
+					point.transform.position = new Vector3(35f * side - 20f * side * i, 0f, 40f - 15f * i);
+				}
+			}
 			// the marks over the start of the level that fade once the round is on
 			SceneBuilder.Build<initialdetector>(d => d.RadarMaterial = new Material());
 			SceneBuilder.Build<sounds_emergency>(e =>
@@ -155,6 +178,20 @@ public static partial class AssetTable
 				}).gameObject);
 				return go;
 			});
+		}
+
+		// what the missions screen holds for its tutorial: the notes button, the next button at the
+		// bottom (the tutorial hooks it to play), and the tutorial itself, which wakes with the screen
+		public static void MissionsScreen()
+		{
+			var ui = new GameObject("UI");
+			new GameObject("button_NOTES").transform.SetParent(ui.transform, false);
+			var down = new GameObject("ui_downcenter");
+			down.transform.SetParent(ui.transform, false);
+			var next = new GameObject("button_fire");
+			next.transform.SetParent(down.transform, false);
+			next.AddComponent<tk2dUIItem>();
+			Tutorial().name = "MODE_TUTORIAL";
 		}
 
 		// the first run's cutscene: continue starts one camera path; at 75% of it the play begins

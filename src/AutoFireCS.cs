@@ -84,8 +84,9 @@ public class AutoFireCS : MonoBehaviour {
 	int bullets_secundaria = -1;
 
 	void Awake () {
-		mytransform = transform;
-		if (player == null) player = mytransform;
+		// the transform that aims: the "player" child when the prefab has one
+		if (player == null) player = transform;
+		mytransform = player;
 		move_sensibilidad = SaveLoadData.loadFloat("move_sensibilidad", DeadHunter.move_sensibilidad_default);
 		if (camaraplayer) normal_fov = camaraplayer.fieldOfView;
 		if (gui_zoom_mirilla) gui_zoom_mirilla.enabled = false;

@@ -158,8 +158,10 @@ public static class DeadHunter
 	public static int dayslogged = 0;
 	public static bool show_daily_reward = false;
 	public static bool new_daily_reward_shown = false;
-	public static int[] daily_reward_type = new int[0];
-	public static int[] daily_reward_value = new int[0];
+	// the old daily reward, by days since install (later days get the last): type 1 coins, 2 gold,
+	// 3 spankys, 4 hollow bullets, 5 radar cells, 6 dogs; value the amount
+	public static int[] daily_reward_type = new int[] { 1, 1, 2, 3, 4, 5, 6 };
+	public static int[] daily_reward_value = new int[] { 500, 500, 10, 3, 3, 3, 1 };
 	public static int hour_daily = 6;
 	public static int minutes_daily = 0;
 

@@ -152,6 +152,11 @@ public class MissionControl : MonoBehaviour {
 		}
 		heartscontrol.presstoplay = true;
 		heartscontrol.delete_heart();
+		// a daily mission is played once a day: its flag is cleared and the play count kept, as the story does
+		if (LoadMission.last_type_mission_selected == 4 && SaveLoadData.loadInt("couldplay_daily_" + mapa_seleccionado, 0) != 0) {
+			SaveLoadData.saveInt("couldplay_daily_" + mapa_seleccionado, 0);
+			SaveLoadData.saveInt("last_partidasjugadas_" + mapa_seleccionado, SaveLoadData.loadInt("partidasjugadas_" + mapa_seleccionado, 0));
+		}
 		LoadMission.last_map_played = mapa_seleccionado;
 		SaveLoadData.saveInt("last_map_selected", mapa_seleccionado);
 		string scene = string.IsNullOrEmpty(LoadMission.scenename) ? "room" : LoadMission.scenename;

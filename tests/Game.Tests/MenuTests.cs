@@ -142,6 +142,42 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void OldDailyRewardOfTheDayIsAddedToTheSaveOnce()
+	{
+		using (var run = new GameRun())
+		{
+			OpenMain(run, () => EncryptedPlayerPrefs.SetInt("install_date", Seconds(DateTime.Now.AddDays(-2))));
+			var daily = UnityEngine.Object.FindObjectOfType<dailyreward>();
+			Assert.True(daily.gold_icons[0].activeSelf);
+			Assert.Equal("10", daily.reward_values[0].text);
+			Assert.True(daily.spanky_icons[1].activeSelf);
+			Click<dailyreward>("getReward");
+			run.Play("wait 2");
+			Assert.Equal(20, SaveLoadData.loadInt("gold", 0));
+			Assert.False(daily.gameObject.activeSelf);
+			Reload(run);
+			Assert.Null(UnityEngine.Object.FindObjectOfType<dailyreward>());
+			Assert.Equal(20, SaveLoadData.loadInt("gold", 0));
+		}
+	}
+
+	[Fact]
+	public void StreakPanelShowsTheDaysPlayedWhenTheMenuOpensAndCloses()
+	{
+		using (var run = new GameRun())
+		{
+			OpenMain(run, () => DeadHunter.dayslogged = 3);
+			var panel = UnityEngine.Object.FindObjectOfType<ui_daily_generator>();
+			Assert.EndsWith(": 3", panel.maintitle.text);
+			Assert.Equal(new[] { false, false, true, false, false }, Array.ConvertAll(panel.rec_verdes, go => go.activeSelf));
+			Assert.True(DeadHunter.is_ui_window_opened);
+			run.Play("send ui_daily_generator close");
+			Assert.False(panel.gameObject.activeSelf);
+			Assert.False(DeadHunter.is_ui_window_opened);
+		}
+	}
+
+	[Fact]
 	public void ScoutStreakSecondDayUnlocksTheSecondScout()
 	{
 		using (var run = new GameRun())
@@ -491,6 +527,20 @@ public class MenuTests
 			run.RunUntilLoaded("room", 1);
 			Assert.True(DeadHunter.MODE_TRAILER);
 			Assert.Equal("rain", LoadMission.weather);
+		}
+	}
+
+	[Fact]
+	public void EffectsQualityOptionSwitchesTheEffectsAndReloadsTheMenu()
+	{
+		using (var run = new GameRun())
+		{
+			OpenMain(run);
+			bool fx = DeadHunter.show_SpecialEffectsFX;
+			run.Loaded.Clear();
+			run.Play("send MenuControl open_options", "send ui_options effects_off");
+			run.RunUntilLoaded("main", 1);
+			Assert.Equal(!fx, DeadHunter.show_SpecialEffectsFX);
 		}
 	}
 

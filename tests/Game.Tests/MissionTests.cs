@@ -21,9 +21,9 @@ public class MissionTests
 	static void Click(string name) { Engine.FindAny(name).GetComponent<tk2dUIItem>().SimulateClick(); }
 
 	// missions map → story tile → play → the briefing's start: the round is on
-	static AutoFireCS StartMission(GameRun run)
+	static AutoFireCS StartMission(GameRun run, string tile = "btn_mission_1")
 	{
-		Click("btn_mission_1");
+		Click(tile);
 		Click("btn_play");
 		run.RunUntilLoaded("room", 5);
 		run.Play("wait 1");
@@ -66,6 +66,8 @@ public class MissionTests
 			Assert.Equal(money + 12, SaveLoadData.loadInt("money"));
 			Assert.Equal(rank + LoadMission.aumento_rank, SaveLoadData.loadFloat("rank"));
 			Assert.Equal(2, SaveLoadData.loadInt("last_diary_day_unblocked_1"));
+			// no pack offer after the first story days
+			Assert.False(Object.FindObjectOfType<ui_resultado>().promo_doblecoins_obj.activeSelf);
 			Click("btn_siguiente");
 			run.RunUntilLoaded("main", 2);
 		}
@@ -234,7 +236,7 @@ public class MissionTests
 			Assert.True(story.button_selected);
 			Assert.Equal("2/3", story.btn_actual_mission_number.text);
 			Assert.Equal(2, LoadMission.number_mission);
-			Assert.False(Engine.FindAny("btn_mission_4").activeSelf);
+			Assert.True(Engine.FindAny("btn_mission_4").GetComponent<btn_missionbox>().button_blocked);
 			btn_missionbox superzombie = Engine.FindAny("btn_mission_2").GetComponent<btn_missionbox>();
 			Assert.True(superzombie.button_blocked);
 			Assert.True(superzombie.blocked_object.activeSelf);
@@ -339,6 +341,192 @@ public class MissionTests
 			Assert.NotNull(GameObject.Find("CameraPlayer"));
 			Assert.Null(Object.FindObjectOfType<UIGameInitialControl>());
 			Assert.Equal(1, DeadHunter.status_game);
+		}
+	}
+
+	// the trial: StoryControl's path when the first scenes are not yet passed (its Start skips it)
+	[Fact]
+	public void TheTrialMissionBriefsTheLentWeaponAndItsEndGoesToMain()
+	{
+		using (var run = new GameRun().Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1)))
+		{
+			run.RunUntilLoaded("room");
+			DeadHunter.MODE_CUTSCENE = false;
+			Application.LoadLevel("Story");
+			run.RunUntilLoaded("Story", 1);
+			Object.FindObjectOfType<StoryControl>().enabled = false;
+			run.Play("send StoryControl load_scene_trial");
+			run.RunUntilLoaded("roomTrialCrossBow", 2);
+			run.Play("wait 1");
+			var briefing = Object.FindObjectOfType<TrailCrossBeforeLevelCtrl>();
+			Assert.False(GameObject.Find("PlayerAndCamerasPrefab").GetComponent<AutoFireCS>().camaraUI.gameObject.activeSelf);
+			Assert.Equal(4, LoadMission.mission_type);
+			briefing.button_start.GetComponent<tk2dUIItem>().SimulateClick();
+			run.Play("wait 1");
+			Assert.Null(Object.FindObjectOfType<TrailCrossBeforeLevelCtrl>());
+			AutoFireCS player = Object.FindObjectOfType<AutoFireCS>();
+			Assert.Equal(21, WeaponsManager.id_arma_selected);
+			Shoot(run, player, Object.FindObjectOfType<createmutantes>().zombiesPersonControl[0]);
+			Assert.True(DeadHunter.iscompleted);
+			run.Play("wait 4");
+			Assert.Equal(WeaponsManager.arma_name[21], Object.FindObjectOfType<ui_box_arma>().arma_name.text);
+			Click("btn_trial_main");
+			run.RunUntilLoaded("main", 1);
+			Assert.True(DeadHunter.HasPassFirstWeaponTrialScene);
+			Assert.Equal(9, EncryptedPlayerPrefs.GetInt("actual_hearts"));
+		}
+	}
+
+	[Fact]
+	public void AfterALaterMissionTheResultsOfferThePackAndAnUnpaidAnswerGrantsNothing()
+	{
+		using (var run = AtMissions(() => SaveLoadData.saveInt("last_special_day_unblocked_1", 1)))
+		{
+			AutoFireCS player = StartMission(run, "btn_mission_3");
+			Shoot(run, player, Object.FindObjectOfType<createmutantes>().zombiesPersonControl[0]);
+			run.Play("wait 5", "send rankcontrol hide_nivel");
+			var results = Object.FindObjectOfType<ui_resultado>();
+			// a pack of the player's region not yet bought (the starter pack, before any region is saved unlocked)
+			Assert.True(results.ui_weaponspack.activeSelf);
+			Assert.False(results.promo_doblecoins_obj.activeSelf);
+			int money = SaveLoadData.loadInt("money");
+			results.ui_weaponspack.GetComponent<tk2dUIItem>().SimulateClick();
+			run.Play("wait 0.2");
+			DHStoreKit_Item pack = Object.FindObjectOfType<DHStorekit>().content_list.GetComponentsInChildren<DHStoreKit_Item>().First(i => i.gameObject.activeSelf);
+			pack.transform.Find("btn_buy/button").GetComponent<tk2dUIItem>().SimulateClick();
+			run.Play("wait 1");
+			Assert.Contains("handleResult: 0", run.Output.ToString());
+			Assert.Equal(1, DeadHunter.multiplier_coins);
+			Assert.Equal(money, SaveLoadData.loadInt("money"));
+			Assert.True(results.ui_weaponspack.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void TheSpecialAndDailyTilesShowAndADailyMissionPlaysWithItsLentWeapon()
+	{
+		using (var run = AtMissions(() =>
+		{
+			SaveLoadData.saveInt("last_special_day_unblocked_1", 1);
+			SaveLoadData.saveInt("last_daily_day_unblocked_1", 1);
+			SaveLoadData.saveInt("partidasjugadas_1", DeadHunter.partidas_multiplo_daily_weapons);
+		}))
+		{
+			Assert.Equal("SPEEDY ZOMBIE", Engine.FindAny("btn_mission_3").GetComponent<btn_missionbox>().text_description.text);
+			btn_missionbox daily = Engine.FindAny("btn_mission_4").GetComponent<btn_missionbox>();
+			Assert.True(daily.couldplay);
+			AutoFireCS player = StartMission(run, "btn_mission_4");
+			Assert.Equal(0, SaveLoadData.loadInt("couldplay_daily_1"));
+			Assert.Equal(4, LoadMission.mission_type);
+			Assert.Equal(8, WeaponsManager.id_arma_selected);
+			Shoot(run, player, Object.FindObjectOfType<createmutantes>().zombiesPersonControl[0]);
+			Assert.True(DeadHunter.iscompleted);
+		}
+	}
+
+	[Fact]
+	public void ARankGainedAtTheEndOfAMissionOpensTheNextRankBoxWhoseVideoPaysGold()
+	{
+		using (var run = AtMissions())
+		{
+			AutoFireCS player = StartMission(run);
+			foreach (PersonControl2 zombie in Object.FindObjectOfType<createmutantes>().zombiesPersonControl.ToList()) Shoot(run, player, zombie);
+			run.Play("wait 4");
+			GameObject box = GameObject.Find("ui_box_nextrank(Clone)");
+			Assert.Equal("+10", box.GetComponent<ui_box_nextrankscript>().nextranktext.text);
+			int gold = SaveLoadData.loadInt("gold");
+			run.Play("send ui_box_nextrank(Clone) showX5RewardVideo", "wait 2");
+			Assert.Equal(gold + 8, SaveLoadData.loadInt("gold"));
+			Assert.False(box.activeSelf);
+			Assert.False(DeadHunter.is_ui_window_opened);
+		}
+	}
+
+	[Fact]
+	public void TheNotesViewerShowsAnUnlockedNoteALockedOnesTextAndBrowses()
+	{
+		using (var run = AtMissions(() => SaveLoadData.saveInt("note_1_win", 1)))
+		{
+			GameObject viewer = Engine.FindAny("ui_notes");
+			viewer.SetActive(true); // what the screen's button_NOTES does
+			run.Play("wait 0.1");
+			notes n = viewer.GetComponent<notes>();
+			Assert.Equal(12, n.notas_list.Count);
+			Assert.Equal(((TextAsset)Resources.Load("notes/note1_en", typeof(TextAsset))).text, n.note_text.text);
+			n.btn_right.GetComponent<tk2dUIItem>().SimulateClick();
+			Assert.Equal(LoadLanguage.gettext("Note") + " 2", n.note_title.text);
+			Assert.True(n.locked.activeSelf);
+			Assert.False(n.note_text.gameObject.activeSelf);
+			Assert.Equal(LoadLanguage.gettext("note_2_locked"), n.locked_text.text);
+			n.btn_left.GetComponent<tk2dUIItem>().SimulateClick();
+			Assert.True(n.note_text.gameObject.activeSelf);
+			Click("btn_close");
+			run.Play("wait 0.1");
+			Assert.Null(Object.FindObjectOfType<notes>());
+		}
+	}
+
+	[Fact]
+	public void TheSensitivityOfThePauseMenuIsSavedAndTurnsTheAim()
+	{
+		using (var run = AtMissions())
+		{
+			AutoFireCS player = StartMission(run);
+			Click("btn_pausa");
+			run.Play("wait 1.2");
+			Click("btn_mas");
+			Assert.Equal(3.5f, player.move_sensibilidad);
+			Assert.Equal(3.5f, SaveLoadData.loadFloat("move_sensibilidad"));
+			Transform steps = Object.FindObjectOfType<ui_sensiblidad_desp>().sensibilidad_container;
+			Assert.True(steps.GetChild(5).GetComponent<MeshRenderer>().enabled);
+			Assert.False(steps.GetChild(6).GetComponent<MeshRenderer>().enabled);
+		}
+	}
+
+	[Fact]
+	public void TheFacebookPromptOfAMissionPausesUntilClosedAndGrantsNothing()
+	{
+		using (var run = AtMissions())
+		{
+			AutoFireCS player = StartMission(run);
+			int gold = SaveLoadData.loadInt("gold");
+			GameObject prompt = Engine.FindAny("DHFacebookInGame");
+			prompt.SetActive(true); // no script of the game opens it
+			run.Play("wait 0.1");
+			var fb = prompt.GetComponent<DHFacebookInGame>();
+			Assert.Equal(0f, Time.timeScale);
+			Assert.False(fb.btn_login.activeSelf);
+			Assert.Equal(LoadLanguage.gettext("REQUEST FREE DOGS TO YOUR FACEBOOK FRIENDS IN THE MAIN MENU"), fb.mensaje.text);
+			fb.bnt_close.GetComponent<tk2dUIItem>().SimulateClick();
+			run.Play("wait 0.1");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Null(Object.FindObjectOfType<DHFacebookInGame>());
+			Assert.Equal(0, PlayerPrefs.GetInt("fblogged", 0));
+			Assert.Equal(gold, SaveLoadData.loadInt("gold"));
+		}
+	}
+
+	[Fact]
+	public void DecliningThePowerUpsOfferAfterALostMissionReplaysIt()
+	{
+		using (var run = AtMissions())
+		{
+			AutoFireCS player = StartMission(run);
+			Shoot(run, player, Object.FindObjectOfType<createmutantes>().humanPersonControl[0]);
+			run.Play("wait 3");
+			GameObject offer = Engine.FindAny("ui_offer_powerups");
+			offer.SetActive(true); // what the replay shows
+			run.Play("wait 0.1");
+			Assert.True(DeadHunter.is_ui_window_opened);
+			ui_consumibles spankys = offer.transform.Find("consumibles_spankys").GetComponent<ui_consumibles>();
+			Assert.Equal(SaveLoadData.loadInt("spankys").ToString(), spankys.ui_value.text);
+			Assert.Equal(SaveLoadData.loadInt("spankys") <= 1, spankys.warningzero.activeSelf);
+			int hearts = EncryptedPlayerPrefs.GetInt("actual_hearts");
+			run.Loaded.Clear();
+			offer.transform.Find("btn_no").GetComponent<tk2dUIItem>().SimulateClick();
+			Assert.False(offer.activeSelf);
+			run.RunUntilLoaded("room", 2);
+			Assert.Equal(hearts - 1, EncryptedPlayerPrefs.GetInt("actual_hearts"));
 		}
 	}
 }

@@ -235,6 +235,13 @@ public class ModeTests
 			run.Play("wait 10");
 			Assert.False(car.GetComponent<AudioSource>().isPlaying);
 			Assert.False(car.intermitentes.enabled);
+			driver.desactivar();
+			driver.FrontLeftWheel.motorTorque = 0f;
+			Engine.Step();
+			Assert.Equal(0f, driver.FrontLeftWheel.motorTorque);
+			driver.activar();
+			Engine.Step();
+			Assert.True(driver.FrontLeftWheel.motorTorque > 0f);
 		}
 	}
 
@@ -280,6 +287,12 @@ public class ModeTests
 			Assert.False(tutorial.btn_fire.activeSelf);
 			Assert.False(tutorial.btn_extras.activeSelf);
 			Assert.False(Object.FindObjectOfType<AutoFireCS>().allow_swap_weapon);
+			// aiming at a zombie moves the tutorial on to the zoom
+			createmutantes mutantes = Object.FindObjectOfType<createmutantes>();
+			Object.FindObjectOfType<AutoFireCS>().player.LookAt(mutantes.zombiesPersonControl[0].centro.position);
+			run.Play("wait 0.3");
+			Assert.Contains("has detectado al zombie", run.Output.ToString());
+			Assert.False(tutorial.steps_games[0].activeSelf);
 		}
 	}
 
@@ -510,6 +523,222 @@ public class ModeTests
 			Assert.False(Engine.FindAny("UI/ui_downcenter/ui_dogs").activeSelf);
 			Assert.True(DeadHunter.is_ui_window_opened);
 			Assert.DoesNotContain("Exception", run.Output.ToString());
+		}
+	}
+	[Fact]
+	public void BeforeTheSecondMissionTheMainMenuShowsTheStarterPackAndHidesThePowerUps()
+	{
+		using (GameRun run = AtMain(() => SaveLoadData.saveInt("last_mission_number_unblocked", 3)))
+		{
+			Assert.False(Engine.FindAny("UI/ui_downcenter/ui_dogs").activeSelf);
+			Assert.False(Engine.FindAny("UI/ui_downcenter/ui_radar").activeSelf);
+			Assert.True(Engine.FindAny("UI/ui_starterpack").activeSelf);
+			Assert.DoesNotContain(Object.FindObjectOfType<ModeTutorial>().steps_menu_main, s => s.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void BeforeAnUpgradeTheMainMenuPointsAtTheImproveButtonAloneAndAfterOneItDoesNot()
+	{
+		using (GameRun run = AtMain(() => SaveLoadData.saveInt("last_mission_number_unblocked", 8)))
+		{
+			Assert.True(Object.FindObjectOfType<ModeTutorial>().steps_menu_main[2].activeSelf);
+			Assert.True(DeadHunter.is_ui_window_opened);
+			Assert.False(Engine.FindAny("UI/ui_weaponna/button_mejorarweapon").GetComponent<tk2dUIItem>().dont_work_if_ui_window_opened);
+		}
+		using (GameRun run = AtMain(() =>
+		{
+			SaveLoadData.saveInt("last_mission_number_unblocked", 8);
+			SaveLoadData.saveInt("status_weapon_" + Math.Max(0, WeaponsManager.id_arma_selected) + "_power", 1, false);
+		}))
+		{
+			Assert.False(Object.FindObjectOfType<ModeTutorial>().steps_menu_main[2].activeSelf);
+			Assert.False(Engine.FindAny("UI/ui_downcenter/ui_dogs").activeSelf);
+			Assert.True(Engine.FindAny("UI/ui_downcenter/ui_radar").activeSelf);
+		}
+	}
+
+	[Fact]
+	public void AtTheSecondMissionTheMissionsScreensNextButtonPlaysIt()
+	{
+		using (var run = new GameRun().Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1)))
+		{
+			run.RunUntilLoaded("room");
+			run.Loaded.Clear();
+			DeadHunter.MODE_CUTSCENE = false;
+			SaveLoadData.saveInt("last_mission_number_unblocked", 2, false);
+			Application.LoadLevel("missions");
+			run.RunUntilLoaded("missions", 1);
+			run.Play("wait 0.1");
+			Click("btn_mission_1");
+			DeadHunter.is_ui_window_opened = true;
+			GameObject.Find("UI/ui_downcenter/button_fire").GetComponent<tk2dUIItem>().SimulateClick();
+			Assert.False(DeadHunter.is_ui_window_opened);
+			run.RunUntilLoaded("room", 5);
+			Assert.Equal(1, LoadMission.last_map_played);
+		}
+	}
+	[Fact]
+	public void TheStoryCarStartsOnItsRouteSteersToItAndAZombieStillRidingAtTheEndLosesTheMission()
+	{
+		using (var run = new GameRun())
+		{
+			AutoFireCS player = InMission(run, () => { });
+			createmutantes mutantes = Object.FindObjectOfType<createmutantes>();
+			Assert.False(mutantes.CarControllerMaster.activeSelf);
+			LoadMission.CarPathId = 2;
+			mutantes.CarControllerMaster.SetActive(true);
+			AICar car = mutantes.CarControllerMaster.GetComponent<AICar>();
+			Engine.Step();
+			Assert.Equal(car.posicionesNacimiento[1].position, car.transform.position);
+			Assert.Equal(0f, car.FrontLeftWheel.motorTorque);
+			car.start_car_game();
+			run.Play("wait 0.2");
+			Assert.Equal(300f / car.GearRatio[4], car.FrontLeftWheel.motorTorque, 1);
+			Assert.Equal(0f, car.FrontLeftWheel.steerAngle, 1);
+			car.slowmotion_ON();
+			run.Play("wait 0.2");
+			Assert.Equal(100f / car.GearRatio[4], car.FrontLeftWheel.motorTorque, 1);
+			Assert.Equal(0.5f, car.myaudio.pitch);
+			car.zombies_subidos.Add(mutantes.zombiesPersonControl[0]);
+			foreach (Transform point in car.waypointContainers[1].GetComponentsInChildren<Transform>().Skip(1))
+			{
+				Assert.False(player.endgame);
+				car.transform.position = point.position;
+				Engine.Step();
+			}
+			Assert.True(player.endgame);
+			Assert.False(DeadHunter.iscompleted);
+		}
+	}
+	// the older character scripts: a zombie that walks to its target and a person hit twice, the
+	// second hit turning the body into a ragdoll that freezes and is removed
+	[Fact]
+	public void TheOldZombieWalksToItsTargetAndAKillingHitMakesARagdollThatGoes()
+	{
+		using (new GameRun())
+		{
+			var target = new GameObject("target");
+			target.transform.position = new Vector3(0f, 5f, 10f);
+			ZombieControl zombie = SceneBuilder.Build<ZombieControl>(z => z.targetOftheZombie = target.transform);
+			Engine.Run(2f);
+			Assert.Equal(4f, zombie.transform.position.z, 0);
+			Assert.Equal(0f, zombie.transform.position.y);
+			zombie.activaBody(40f, 1f, Vector3.forward, zombie.pecho, zombie.pecho.position);
+			Assert.True(zombie.progressBar.gameObject.activeSelf);
+			Assert.Equal(0.6f, zombie.progressBar.Value, 3);
+			zombie.activaBody(30f, 2f, Vector3.forward, zombie.pecho, zombie.pecho.position);
+			Assert.True(zombie.isdead);
+			Assert.Equal(9, zombie.GetComponentsInChildren<Rigidbody>().Length);
+			Assert.Same(zombie.centro.rigidbody, zombie.cadera1.GetComponent<CharacterJoint>().connectedBody);
+			Vector3 at = zombie.transform.position;
+			Engine.Run(4.1f);
+			Assert.Equal(at, zombie.transform.position);
+			Assert.True(zombie.pecho.rigidbody.isKinematic);
+			Engine.Run(3f);
+			Assert.True(zombie == null);
+		}
+	}
+
+	[Fact]
+	public void TheOldPersonScriptSetsEachTypesWalkAndClipAndIdlesAHuman()
+	{
+		using (new GameRun())
+		{
+			PersonControl Person(int type) => SceneBuilder.Build<PersonControl>(p =>
+			{
+				Animation anim = p.gameObject.AddComponent<Animation>();
+				foreach (string clip in new[] { "idle", "idle1", "humano_cabezazombie", "idle2", "zombie_anda", "idle3" }) anim.GetClip(clip);
+				p.person_actual_type = type;
+				p.targetOfthePerson = null;
+			});
+			PersonControl human = Person(0), headed = Person(1), walker = Person(2);
+			Engine.Step();
+			Assert.True(human.ishuman);
+			Assert.Contains(new[] { "idle1", "idle2", "idle3" }, n => human.GetComponent<Animation>().IsPlaying(n));
+			Assert.True(headed.GetComponent<Animation>().IsPlaying("humano_cabezazombie"));
+			Assert.True(walker.GetComponent<Animation>().IsPlaying("zombie_anda"));
+			walker.targetOfthePerson = human.transform;
+			human.transform.position = new Vector3(0f, 0f, 10f);
+			Engine.Run(2f);
+			Assert.Equal(1f, walker.transform.position.z, 1);
+			walker.changeSpeedAndAnimation(0f, 0.5f);
+			Engine.Run(1f);
+			Assert.Equal(1f, walker.transform.position.z, 1);
+			Assert.Equal(0.5f, walker.GetComponent<Animation>()["zombie_anda"].speed);
+		}
+	}
+
+	[Fact]
+	public void TheRewardEffectShowsWhereItIsPutAndHidesAfterTwoSeconds()
+	{
+		using (new GameRun())
+		{
+			DeadHunter.multiplier_coins = 2;
+			fxAnimation fx = SceneBuilder.Build<fxAnimation>(f =>
+			{
+				foreach (Component part in new Component[] { f.title, f.value, f.icon }) part.gameObject.AddComponent<MeshRenderer>();
+			});
+			Engine.Step();
+			Assert.Equal("60", fx.value.text);
+			Assert.False(fx.title.renderer.enabled);
+			fx.animar(new Vector3(1f, 2f, 3f), Vector3.zero, 2f);
+			Assert.True(fx.icon.renderer.enabled && fx.value.renderer.enabled);
+			Engine.Run(0.5f);
+			Assert.Equal(new Vector3(1f, 2f, 3f), fx.transform.position);
+			Assert.Equal(2f, fx.transform.localScale.x);
+			Engine.Run(1.6f);
+			Assert.False(fx.title.renderer.enabled || fx.value.renderer.enabled || fx.icon.renderer.enabled);
+		}
+	}
+
+	[Fact]
+	public void TheCutterRunsThreeUnitsBackAndIsGoneAfterTwoSecondsAndAHiddenWindowFreesTheScreen()
+	{
+		using (new GameRun())
+		{
+			cuttermove mover = SceneBuilder.Build<cuttermove>(c => c.transform.position = new Vector3(0f, 0f, 5f));
+			Engine.Run(0.5f);
+			Assert.Equal(new Vector3(0f, 0f, 2f), mover.cutter.position);
+			Assert.True(mover.cutter.gameObject.activeSelf);
+			Engine.Run(1.6f);
+			Assert.False(mover.cutter.gameObject.activeSelf);
+			hideAction window = SceneBuilder.Build<hideAction>();
+			DeadHunter.is_ui_window_opened = true;
+			window.SendMessage("hide");
+			Assert.False(DeadHunter.is_ui_window_opened);
+			Assert.False(window.gameObject.activeSelf);
+		}
+	}
+	// nothing in the game fires it: without a camera of its own the bullet flies in slow motion to
+	// its target, hides its parts and trails, then gives back normal time
+	[Fact]
+	public void TheBulletCamsBulletFliesInSlowMotionToItsTargetThenNormalTimeReturns()
+	{
+		using (new GameRun())
+		{
+			BulletSecundariawithCam bullet = SceneBuilder.Build<BulletSecundariawithCam>(b =>
+			{
+				b.MainCam = null;
+				b.nexttarget = null;
+				b.trails_sharedMaterial = new Material();
+				b.bulletobjs = new[] { new GameObject("bullet").AddComponent<MeshRenderer>().transform };
+				b.trails = new[] { new GameObject("trail") };
+				b.trails[0].transform.SetParent(b.transform, false);
+				b.targetpoint = new Vector3(0f, 0f, 20f);
+				b.distance = 20f;
+			});
+			Engine.Step();
+			Assert.Equal(0.4f, Time.timeScale);
+			Engine.Run(2f);
+			Assert.Equal(new Vector3(0f, 0f, 20f), bullet.transform.position);
+			Assert.False(bullet.bulletobjs[0].renderer.enabled);
+			Assert.False(bullet.efectoaire.activeSelf);
+			Assert.Null(bullet.trails[0].transform.parent);
+			Engine.Run(5f);
+			Assert.False(bullet.trails[0].activeSelf);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(1f, bullet.trails_sharedMaterial.color.a);
 		}
 	}
 }
