@@ -36,6 +36,13 @@ public class MenuTests
 
 	static int Seconds(DateTime t) { return (int)ConvertTime.convert_seconds(t); }
 
+	// installed n game days ago: the game's day turns at 06:00, so counted from the last 06:00 passed
+	static int DaysAgo(int n)
+	{
+		DateTime six = DateTime.Today.AddHours(DeadHunter.hour_daily);
+		return Seconds((DateTime.Now < six ? six.AddDays(-1) : six).AddDays(-n));
+	}
+
 	[Fact]
 	public void ReturningPlayerBootsIntoTheMenuWithBothWeaponsAndSwitchesBetweenThem()
 	{
@@ -104,7 +111,7 @@ public class MenuTests
 			OpenMain(run, () =>
 			{
 				PlayerPrefs.SetInt("nuevoRewards", 1);
-				EncryptedPlayerPrefs.SetInt("install_date", Seconds(DateTime.Now.AddDays(-1)));
+				EncryptedPlayerPrefs.SetInt("install_date", DaysAgo(1));
 			});
 			GameObject daily = GameObject.Find("DAILY REWARD");
 			Assert.Equal(1, PlayerPrefs.GetInt("dayslogged"));
@@ -128,7 +135,7 @@ public class MenuTests
 			{
 				PlayerPrefs.SetInt("nuevoRewards", 1);
 				PlayerPrefs.SetInt("dayslogged", 3);
-				EncryptedPlayerPrefs.SetInt("install_date", Seconds(DateTime.Now.AddDays(-4)));
+				EncryptedPlayerPrefs.SetInt("install_date", DaysAgo(4));
 			});
 			Assert.Equal(5, WeaponsManager.id_arma_secundaria);
 			run.Loaded.Clear();
@@ -146,7 +153,7 @@ public class MenuTests
 	{
 		using (var run = new GameRun())
 		{
-			OpenMain(run, () => EncryptedPlayerPrefs.SetInt("install_date", Seconds(DateTime.Now.AddDays(-2))));
+			OpenMain(run, () => EncryptedPlayerPrefs.SetInt("install_date", DaysAgo(2)));
 			var daily = UnityEngine.Object.FindObjectOfType<dailyreward>();
 			Assert.True(daily.gold_icons[0].activeSelf);
 			Assert.Equal("10", daily.reward_values[0].text);
@@ -185,7 +192,7 @@ public class MenuTests
 			OpenMain(run, () =>
 			{
 				PlayerPrefs.SetInt("newRewardExplorer", 1);
-				EncryptedPlayerPrefs.SetInt("install_date", Seconds(DateTime.Now.AddDays(-2)));
+				EncryptedPlayerPrefs.SetInt("install_date", DaysAgo(2));
 				PlayerPrefs.SetInt("firstdayloggedv2", 0);
 				PlayerPrefs.SetInt("nlastdayloggedv2", 1);
 			});
@@ -206,13 +213,13 @@ public class MenuTests
 			OpenMain(run, () =>
 			{
 				PlayerPrefs.SetInt("newnewRewards", 1);
-				EncryptedPlayerPrefs.SetInt("install_date", Seconds(DateTime.Now.AddDays(-5)));
+				EncryptedPlayerPrefs.SetInt("install_date", DaysAgo(5));
 				PlayerPrefs.SetInt("firstdaylogged", 0);
 				PlayerPrefs.SetInt("nlastdaylogged", 2);
 			});
 			Assert.Equal(0, DeadHunter.dayslogged);
 			Assert.Equal(5, PlayerPrefs.GetInt("nlastdaylogged"));
-			EncryptedPlayerPrefs.SetInt("install_date", Seconds(DateTime.Now.AddDays(-6)));
+			EncryptedPlayerPrefs.SetInt("install_date", DaysAgo(6));
 			Reload(run);
 			Assert.Equal(1, DeadHunter.dayslogged);
 		}
