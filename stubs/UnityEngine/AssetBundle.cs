@@ -37,7 +37,6 @@ namespace UnityEngine
 				return Engine.PrefabLoader?.Invoke(name);
 			return null;
 		}
-		public Object LoadAsset(string name, Type type) { return Load(name, type); }
 		public void Unload(bool unloadAllLoadedObjects) { m_entries.Clear(); }
 	}
 

@@ -27,7 +27,6 @@ namespace UnityEngine
 		public static Touch[] touches { get { return s_touches.ToArray(); } }
 		public static int touchCount { get { return s_touches.Count; } }
 		public static Touch GetTouch(int index) { return s_touches[index]; }
-		public static bool multiTouchEnabled { get; set; } = true;
 
 		public static bool GetMouseButton(int button) { return s_buttonsHeld.Contains(button); }
 		public static bool GetMouseButtonDown(int button) { return s_buttonsDown.Contains(button); }
@@ -37,7 +36,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return s_keysHeld.Contains(key) || s_buttonsHeld.Contains(MouseButton(key)); }
 		public static bool GetKeyDown(KeyCode key) { return s_keysDown.Contains(key) || s_buttonsDown.Contains(MouseButton(key)); }
 		public static bool GetKeyUp(KeyCode key) { return s_keysUp.Contains(key) || s_buttonsUp.Contains(MouseButton(key)); }
-		public static bool anyKeyDown { get { return s_keysDown.Count > 0 || s_buttonsDown.Count > 0; } }
 
 		// ---- the host's side ----
 		/// <summary>Presses a mouse button for the next frame; it is released the frame after.</summary>

@@ -30,7 +30,6 @@ namespace UnityEngine
 	{
 		internal bool m_awoken;
 		internal bool m_started;
-		public bool useGUILayout { get; set; } = true;
 
 		public static void print(object message) { Debug.Log(message); }
 
@@ -133,7 +132,6 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
 			return StartCoroutine((IEnumerator)m.Invoke(this, args), methodName);
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
 		Coroutine StartCoroutine(IEnumerator routine, string name)
 		{

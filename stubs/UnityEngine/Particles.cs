@@ -11,18 +11,14 @@ namespace UnityEngine
 		public float startLifetime { get; set; }
 		public float emissionRate { get; set; }
 		public int maxParticles { get; set; } = 1000;
-		public bool enableEmission { get; set; } = true;
 		public float playbackSpeed { get; set; } = 1f;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
-		public void Emit(int count) { }
 	}
 
 	public class TrailRenderer : Renderer
 	{
 		public float time { get; set; } = 5f;
-		public float startWidth { get; set; } = 1f;
-		public float endWidth { get; set; } = 1f;
 	}
 }

@@ -61,7 +61,6 @@ namespace UnityEngine
 		public Vector3 angularVelocity { get; set; }
 		public Vector3 centerOfMass { get; set; }
 		public bool isKinematic { get; set; }
-		public bool useGravity { get; set; } = true;
 		public float drag { get; set; }
 		public float mass { get; set; } = 1f;
 		public void AddForce(Vector3 force) { }

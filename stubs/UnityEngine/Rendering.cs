@@ -46,13 +46,11 @@ namespace UnityEngine
 		public Color color { get; set; } = Color.white;
 		public Texture mainTexture { get; set; }
 		public Vector2 mainTextureOffset { get; set; }
-		public Vector2 mainTextureScale { get; set; } = Vector2.one;
 		public void SetColor(string name, Color value) { m_values[name] = value; if (name == "_Color") color = value; }
 		public Color GetColor(string name) { return m_values.TryGetValue(name, out object v) ? (Color)v : name == "_Color" ? color : Color.white; }
 		public void SetFloat(string name, float value) { m_values[name] = value; }
 		public float GetFloat(string name) { return m_values.TryGetValue(name, out object v) ? (float)v : 0f; }
 		public void SetTexture(string name, Texture value) { m_values[name] = value; if (name == "_MainTex") mainTexture = value; }
-		public bool HasProperty(string name) { return true; }
 	}
 
 	public class Mesh : Object
@@ -90,8 +88,6 @@ namespace UnityEngine
 		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return m_materials; } set { m_materials = value ?? new Material[0]; } }
 		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
-		public bool castShadows { get; set; }
-		public bool receiveShadows { get; set; }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
 		public bool isVisible { get { return enabled; } }
 	}
@@ -116,7 +112,6 @@ namespace UnityEngine
 		public float time { get; set; }
 		public float length { get; set; } = 1f;
 		public float normalizedTime { get; set; }
-		public float weight { get; set; }
 		public bool enabled { get; set; }
 		public WrapMode wrapMode { get; set; }
 		public AnimationClip clip { get; set; }
@@ -126,7 +121,6 @@ namespace UnityEngine
 		readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
 		string m_playing;
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
 		public AnimationState this[string name]
 		{
@@ -155,10 +149,8 @@ namespace UnityEngine
 		internal AnimatorStateInfo(string state) { m_name = state; }
 		string FullName { get { return m_name == null || m_name.Contains(".") ? m_name : "Base Layer." + m_name; } }
 		public int nameHash { get { return m_name == null ? 0 : Animator.StringToHash(FullName); } }
-		public int fullPathHash { get { return nameHash; } }
 		public float normalizedTime { get { return 0f; } }
 		public float length { get { return 1f; } }
-		public bool IsName(string name) { return m_name != null && (name == m_name || name == FullName); }
 	}
 	public class Animator : Behaviour
 	{
@@ -178,7 +170,6 @@ namespace UnityEngine
 		}
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) { return new AnimatorStateInfo(null); }
 		public float GetFloat(string name) { return m_params.TryGetValue(name, out object v) ? (float)v : 0f; }
-		public int GetInteger(string name) { return m_params.TryGetValue(name, out object v) ? (int)v : 0; }
 		public void SetBool(string name, bool value) { m_params[name] = value; }
 		public bool GetBool(string name) { return m_params.TryGetValue(name, out object v) && (bool)v; }
 		// the controller asset's transitions that a trigger starts (trigger → state), as the host builds it

@@ -63,6 +63,5 @@ namespace UnityEngine
 			return art;
 		}
 
-		public static void UnloadUnusedAssets() { }
 	}
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float deltaTime { get { return Engine.FrameStep * s_timeScale; } }
 		public static float unscaledDeltaTime { get { return Engine.FrameStep; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeSinceLevelLoad { get { return time - s_levelLoadTime; } }
 		public static float timeScale { get { return s_timeScale; } set { s_timeScale = value < 0f ? 0f : value; } }
 		static float s_levelLoadTime;
