@@ -20,7 +20,6 @@ public class FingerGestures : MonoBehaviour
 		public Vector2 StartPosition { get; private set; }
 		public Vector2 DeltaPosition { get; private set; }
 		public float StarTime { get; private set; }
-		public bool IsMoving { get { return IsDown && DeltaPosition != Vector2.zero; } }
 
 		internal void Update(bool down, Vector2 position)
 		{
@@ -58,7 +57,6 @@ public class FingerGestures : MonoBehaviour
 
 	static bool IsLive(FingerGestures fg) { return fg != null && System.Array.IndexOf(FindObjectsOfType<FingerGestures>(), fg) >= 0; }
 
-	public static IList<Finger> Fingers { get { return Instance.fingers; } }
 	public static Finger GetFinger(int index) { return Instance.fingers[index]; }
 
 	internal static void Register(IConsumer c) { FingerGestures fg = Instance; if (!fg.consumers.Contains(c)) fg.consumers.Add(c); }

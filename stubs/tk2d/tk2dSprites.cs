@@ -46,10 +46,6 @@ public class tk2dBaseSprite : MonoBehaviour
 		set { collection = value; }
 	}
 	public int spriteId { get { return _spriteId; } set { _spriteId = value; } }
-	public tk2dSpriteDefinition CurrentSprite
-	{
-		get { tk2dSpriteDefinition[] defs = Collection.spriteDefinitions; return _spriteId >= 0 && _spriteId < defs.Length ? defs[_spriteId] : null; }
-	}
 	public Color color { get { return _color; } set { _color = value; } }
 	public Vector3 scale { get { return _scale; } set { _scale = value; } }
 	public int SortingOrder { get { return _sortingOrder; } set { _sortingOrder = value; } }
