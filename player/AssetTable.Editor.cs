@@ -25,7 +25,9 @@ public static partial class AssetTable
 				SceneBuilder.Add<EditorCharacter>(c.ui_character_created_template);
 				SceneBuilder.Add<puntointermedio>(c.ui_puntosintermedio_template);
 				c.ui_puntosintermedio_template.SetActive(false);
-				c.btn_savezombie.gameObject.AddComponent<BoxCollider>();
+				// the save button's sprite: a locked super zombie dims it and turns its collider off
+				UnityEngine.Object.DestroyImmediate(c.btn_savezombie.gameObject);
+				c.btn_savezombie = c.btn_savecharacter.AddComponent<tk2dSprite>();
 				// the character's panel sits in the lower right corner of the UI
 				var downright = new GameObject("uidownright");
 				downright.transform.SetParent(c.transform, false);

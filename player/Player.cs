@@ -1,5 +1,6 @@
 // The host's loop: loads the first scene, then plays the commands of standard input, one a line:
-// wait SECONDS, tap, key NAME, send OBJECT METHOD [ARG], quit.
+// wait SECONDS, tap [X Y], drag DX DY [X Y], key NAME, type OBJECT TEXT, stick X Y, pause, resume,
+// alert BUTTON, send OBJECT METHOD [ARG], quit.
 using System;
 using System.Globalization;
 using System.IO;
@@ -22,7 +23,6 @@ public sealed class Player
 		SceneManager.sceneLoaded += (scene, mode) =>
 		{
 			if (AssetTable.Scenes.TryGetValue(scene.name, out Action build)) build();
-			else m_out.WriteLine("scene " + scene.name + " is not in the player's table: loaded empty");
 		};
 		Engine.LoadFirstScene(AssetTable.FirstScene);
 	}
@@ -34,9 +34,33 @@ public sealed class Player
 		if (words.Length == 0 || words[0].StartsWith("#")) return !Engine.HasQuit;
 		switch (words[0])
 		{
-			case "wait": Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
-			case "tap": Input.PressMouseButton(0); Engine.Step(); break;
+			case "wait": Engine.Run(Number(words[1])); break;
+			case "tap":
+				Input.mousePosition = words.Length > 2 ? new Vector3(Number(words[1]), Number(words[2]), 0f) : Centre;
+				Input.PressMouseButton(0);
+				Engine.Step();
+				break;
+			case "drag": Drag(Number(words[1]), Number(words[2]), words.Length > 3 ? words[3] : null); break;
 			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Engine.Step(); break;
+			case "type":
+				string[] field = line.Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
+				GameObject box = GameObject.Find(field[1]) ?? Engine.FindAny(field[1]);
+				string text = field.Length > 2 ? field[2] : "";
+				if (box == null) m_out.WriteLine("no object " + field[1]);
+				else if (box.GetComponent<tk2dUITextInput>() != null) box.GetComponent<tk2dUITextInput>().Text = text;
+				else if (box.GetComponent<UnityEngine.UI.Text>() != null) box.GetComponent<UnityEngine.UI.Text>().text = text;
+				else m_out.WriteLine(field[1] + " is not a text field");
+				Engine.Step();
+				break;
+			case "stick":
+				UltimateJoystick stick = UnityEngine.Object.FindObjectOfType<UltimateJoystick>();
+				if (stick == null) m_out.WriteLine("no joystick on the screen");
+				else stick.JoystickPosition = new Vector2(Number(words[1]), Number(words[2]));
+				Engine.Step();
+				break;
+			case "pause": Engine.Pause(true); break;
+			case "resume": Engine.Pause(false); Engine.Step(); break;
+			case "alert": EtceteraAndroidManager.RaiseAlertButtonClicked(line.Trim().Substring(5).Trim()); Engine.Step(); break;
 			case "send":
 				GameObject target = GameObject.Find(words[1]) ?? Engine.FindAny(words[1]);
 				if (target == null) m_out.WriteLine("no object " + words[1]);
@@ -49,11 +73,32 @@ public sealed class Player
 		return !Engine.HasQuit;
 	}
 
-	/// <summary>Runs until the game quits or the time limit passes, then names the loaded scene.</summary>
+	static Vector3 Centre { get { return new Vector3(Screen.width / 2f, Screen.height / 2f, 0f); } }
+	static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
+
+	// a finger put down (at the centre, or at "X Y"), moved by dx, dy in steps of at most 40 pixels a
+	// frame, then lifted
+	void Drag(float dx, float dy, string at)
+	{
+		string[] xy = at?.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		Vector2 start = xy != null && xy.Length == 2 ? new Vector2(Number(xy[0]), Number(xy[1])) : (Vector2)Centre;
+		int steps = Math.Max(5, (int)Math.Ceiling(Math.Max(Math.Abs(dx), Math.Abs(dy)) / 40f));
+		Input.HoldTouch(0, start);
+		Engine.Step();
+		for (int i = 1; i <= steps; i++)
+		{
+			Input.HoldTouch(0, start + new Vector2(dx, dy) * ((float)i / steps));
+			Engine.Step();
+		}
+		Input.LiftTouch(0);
+		Engine.Step();
+	}
+
+	/// <summary>Runs until the game quits or the time limit passes (real time: a paused game ends too), then names the loaded scene.</summary>
 	public string Finish()
 	{
-		float end = UnityEngine.Time.time + TimeLimit;
-		while (!Engine.HasQuit && UnityEngine.Time.time < end) Engine.Step();
+		float end = UnityEngine.Time.realtimeSinceStartup + TimeLimit;
+		while (!Engine.HasQuit && UnityEngine.Time.realtimeSinceStartup < end) Engine.Step();
 		string scene = Application.loadedLevelName;
 		m_out.WriteLine("loaded scene: " + scene);
 		return scene;

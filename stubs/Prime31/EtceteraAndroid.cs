@@ -1,13 +1,17 @@
-// Stand-in for the Prime31 Etcetera plug-in for Android (the members the game calls): alerts show
-// nothing, notifications are not scheduled, the review page does not open, and the mail composer
-// only logs. A test answers an alert itself through the manager's Raise methods.
+// Stand-in for the Prime31 Etcetera plug-in for Android (the members the game calls): an alert
+// prints its title, message and buttons (the host's "alert BUTTON" answers it through the
+// manager's Raise method), notifications are not scheduled, the review page does not open, and the
+// mail composer only logs.
 using System;
 using UnityEngine;
 
 public static class EtceteraAndroid
 {
-	public static void showAlert(string title, string message, string positiveButton) { }
-	public static void showAlert(string title, string message, string positiveButton, string negativeButton) { }
+	public static void showAlert(string title, string message, string positiveButton) { showAlert(title, message, positiveButton, null); }
+	public static void showAlert(string title, string message, string positiveButton, string negativeButton)
+	{
+		Debug.Log("alert: " + title + ": " + message + " [" + positiveButton + "]" + (negativeButton != null ? " [" + negativeButton + "]" : ""));
+	}
 	public static void cancelAllNotifications() { }
 	public static void scheduleNotification(long secondsFromNow, string title, string subtitle, string tickerText, string extraData) { }
 	public static void openReviewPageInPlayStore(bool openedFromAppStore) { }

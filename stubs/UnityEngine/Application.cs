@@ -64,7 +64,7 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Engine.RequestLoad(name, false, null); }
 		public static void LoadLevel(int index) { LoadLevel(Engine.Scenes[index]); }
 		public static void LoadLevelAdditive(string name) { Engine.RequestLoad(name, true, null); }
-		public static AsyncOperation LoadLevelAsync(string name) { var op = new AsyncOperation(); Engine.RequestLoad(name, false, op); return op; }
+		public static AsyncOperation LoadLevelAsync(string name) { var op = new AsyncOperation(); return Engine.RequestLoad(name, false, op) ? op : null; }
 
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 		public static void Quit() { Engine.Quit(); }

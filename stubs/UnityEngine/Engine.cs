@@ -30,7 +30,7 @@ namespace UnityEngine
 
 		public const float FrameStep = 1f / 60f;
 
-		/// <summary>Scene names in build order; a scene loaded by a name not listed is appended.</summary>
+		/// <summary>Scene names in build order (the build settings): only these load.</summary>
 		public static readonly List<string> Scenes = new List<string>();
 		/// <summary>The host's table of prefabs: builds the asset for a Resources path, or null.</summary>
 		public static Func<string, GameObject> PrefabLoader;
@@ -170,10 +170,16 @@ namespace UnityEngine
 		}
 
 		// ---- scene loading ----
-		internal static void RequestLoad(string name, bool additive, AsyncOperation op)
+		// a scene not in the build (null, empty or unknown) is not loaded: an error is logged
+		internal static bool RequestLoad(string name, bool additive, AsyncOperation op)
 		{
-			if (!Scenes.Contains(name)) Scenes.Add(name);
+			if (string.IsNullOrEmpty(name) || !Scenes.Contains(name))
+			{
+				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+				return false;
+			}
 			s_pendingLoads.Add((name, additive, op));
+			return true;
 		}
 
 		static void FinishLoads()

@@ -21,10 +21,13 @@ public class tk2dUIItem : MonoBehaviour
 	public event Action<tk2dUIItem> OnClickUIItem;
 
 	// A press and release on the button: OnDown, OnUp, OnClick (and OnClickUIItem), OnRelease, each
-	// with its message to sendMessageTarget. An inactive, disabled or blocked button takes no press.
+	// with its message to sendMessageTarget. An inactive, disabled or blocked button, or one whose
+	// collider is disabled (a touch can't hit it), takes no press.
 	public void SimulateClick()
 	{
 		if (!isActiveAndEnabled) return;
+		Collider hit = GetComponent<Collider>();
+		if (hit != null && !hit.enabled) return;
 		if (dont_work_if_ui_window_opened && DeadHunter.is_ui_window_opened) return;
 		if (OnDown != null) OnDown();
 		Send(SendMessageOnDownMethodName);

@@ -36,8 +36,8 @@ public class EditorTests
 	// a tap on the spawn box of that index (or on a character's start box over it), through the editor's camera
 	static void TapSpawn(GameRun run, int index, float above = 0f)
 	{
-		Input.mousePosition = Camera.main.WorldToScreenPoint(GameObject.Find("spawns").transform.GetChild(index).position + new Vector3(0f, above, 0f));
-		run.Play("tap", "wait 0.1");
+		Vector3 at = Camera.main.WorldToScreenPoint(GameObject.Find("spawns").transform.GetChild(index).position + new Vector3(0f, above, 0f));
+		run.Play(System.FormattableString.Invariant($"tap {at.x} {at.y}"), "wait 0.1");
 	}
 
 	// a tested level uploaded from its share popup: its code
