@@ -76,6 +76,22 @@ public sealed class GameRun : IDisposable
 
 	public string Scene { get { return Application.loadedLevelName; } }
 
+	/// <summary>Turns the sniper's sight onto <paramref name="target"/> by dragging, as a finger does (a drag's pixels turn the aim by the weapon's sensitivity).</summary>
+	public void Aim(Vector3 target)
+	{
+		AutoFireCS sniper = UnityEngine.Object.FindObjectOfType<AutoFireCS>();
+		for (int i = 0; i < 4; i++)
+		{
+			Transform eye = sniper.camaraplayer.transform;
+			Vector3 to = (target - eye.position).normalized, now = eye.forward;
+			double yaw = Math.IEEERemainder((Math.Atan2(to.x, to.z) - Math.Atan2(now.x, now.z)) * 180 / Math.PI, 360);
+			double pitch = (Math.Asin(to.y) - Math.Asin(now.y)) * 180 / Math.PI;
+			if (Math.Abs(yaw) < 0.1 && Math.Abs(pitch) < 0.1) return;
+			float perPixel = sniper.move_sensibilidad * 0.02f * sniper.camaraplayer.fieldOfView / 60f;
+			Play(FormattableString.Invariant($"drag {yaw / perPixel / DeadHunter.ejes:0.##} {pitch / perPixel:0.##}"), "wait 0.05");
+		}
+	}
+
 	static unsafe void ResetStatics(Assembly assembly)
 	{
 		foreach (Type t in assembly.GetTypes())

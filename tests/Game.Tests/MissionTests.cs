@@ -34,8 +34,7 @@ public class MissionTests
 
 	static void Shoot(GameRun run, AutoFireCS player, PersonControl2 target)
 	{
-		player.player.LookAt(target.cuello.position);
-		run.Play("wait 0.1");
+		run.Aim(target.cuello.position);
 		player.btn_fire.GetComponent<tk2dUIItem>().SimulateClick();
 		run.Play("wait 1.5");
 	}
