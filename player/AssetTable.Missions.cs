@@ -10,6 +10,7 @@ public static partial class AssetTable
 	{
 		["missions"] = MissionParts.Missions,
 		["room"] = MissionParts.Room,
+		["room2"] = MissionParts.Room,
 		["roomTrialCrossBow"] = MissionParts.TrialRoom,
 		["ZombieRoom"] = () => SceneBuilder.Build<ZombieScene>(z => z.BlackMaterial = new Material()),
 	};
@@ -28,6 +29,8 @@ public static partial class AssetTable
 			MissionParts.Button(p.gameObject, "btn_menuprincipal", "menuprincipal");
 			MissionParts.Sensitivity().transform.SetParent(p.transform, false);
 		}).gameObject,
+		// the first run's fly-over of map 2, over its mission room
+		["Prefabs/SCENEPREVIEW2"] = () => SceneBuilder.Build<SCENEPREVIEW>().gameObject,
 		["Prefabs/UI_LOADING_SCENE"] = () => SceneBuilder.Build<ui_loading_scene>().gameObject,
 		["Prefabs/ui_box_aceptarmision"] = () => SceneBuilder.Build<ui_box_aceptarmision>(b =>
 		{
@@ -111,6 +114,7 @@ public static partial class AssetTable
 				b.BrokenScreen.SetActive(false);
 				b.recordvideo_ON.SetActive(false);
 				Button(b.button_start.gameObject, null, "startGame", b.gameObject);
+				FlyOver(b.cameraZombie);
 			}).gameObject));
 			Button(SceneBuilder.Build<TrialFinalUI>().gameObject, "btn_trial_main", "go_to_main_menu");
 		}
@@ -129,11 +133,13 @@ public static partial class AssetTable
 				point.transform.SetParent(spawns.transform, false);
 				point.transform.position = i < points.Length ? points[i] : new Vector3((i % 20) * 4f - 40f, 0f, (i / 20) * 4f + 50f);
 			}
-			// the sniper's places: in front of the route points (sliding along x) and on either side (along z)
+			// the sniper's places: in front of the route points (sliding along x), on either side (along z)
+			// and two more in front, as many as the level editor's example levels use
 			var spawnsPlayer = new GameObject("SpawnsPlayer");
-			Vector3[] places = { new Vector3(0, 3, -30), new Vector3(-40, 3, 15), new Vector3(40, 3, 15) };
+			Vector3[] places = { new Vector3(0, 3, -30), new Vector3(-40, 3, 15), new Vector3(40, 3, 15), new Vector3(-20, 6, -25), new Vector3(20, 6, -25) };
 			for (int i = 0; i < places.Length; i++)
 			{
+				bool front = i == 0 || i > 2;
 				var spawn = new GameObject("spawnplayer" + i);
 				spawn.transform.SetParent(spawnsPlayer.transform, false);
 				spawn.transform.position = places[i];
@@ -141,7 +147,7 @@ public static partial class AssetTable
 				// the aim's arcs: yaw 60 either side of ahead (through 0), or clamped around the side; pitch 30 up or down
 				values.pitch_min = 30f;
 				values.pitch_max = 330f;
-				if (i == 0) { values.offsetX_min = -5f; values.offsetX_max = 10f; values.yaw_min = 60f; values.yaw_max = 300f; }
+				if (front) { values.offsetX_min = -5f; values.offsetX_max = 10f; values.yaw_min = 60f; values.yaw_max = 300f; }
 				else
 				{
 					values.offsetZ_min = -5f; values.offsetZ_max = 5f; values.invertX = i == 1 ? 1f : -1f;
@@ -149,12 +155,15 @@ public static partial class AssetTable
 				}
 			}
 
+			// the sniper's rig is the scene's in every mode (the human modes find it by name)
+			AutoFireCS sniper = Player().GetComponent<AutoFireCS>();
 			AudioSource music = SceneBuilder.Build("music", typeof(AudioSource)).GetComponent<AudioSource>();
 			AudioSource ambient = SceneBuilder.Build("ambientfx", typeof(AudioSource)).GetComponent<AudioSource>();
 			SceneBuilder.Build<createmutantes>(c =>
 			{
 				Unset(c, "autofirecs", "CameraGUIinicial", "CameraBlackPrefab", "camara_ui_initial_action_prefab", "camara_ui_initial_action_obj",
 					"warnings_template", "warning_orientation", "warning_dog_template", "dog_warning_orientation", "boxhelp_prefab", "myaudio", "ambientfxsounds");
+				c.autofirecs = sniper;
 				c.CameraGUIinicial = briefing;
 				c.CameraBlackPrefab = Engine.BuildAsset(() => new GameObject("CameraBlack"));
 				c.warnings_template = Warning("warning");
@@ -182,14 +191,16 @@ public static partial class AssetTable
 				c.CarControllerMaster.SetActive(false);
 				ModeParts.Room(c);
 			});
-			// the briefing's fly-over to a zombie of the mission
-			SceneBuilder.Build<ZombieCamPath>(z =>
-			{
-				Unset(z, "mycreatemutantes");
-				z.cameranimator.bezier = z.camerapath;
-				z.cameranimator.playOnStart = false;
-				z.cameranimator.animationTarget = Child<Camera>(z.gameObject, "ZombieCamera").transform;
-			});
+		}
+
+		// the briefing's zombie camera: its fly-over to a zombie of the mission
+		static void FlyOver(GameObject cameraZombie)
+		{
+			ZombieCamPath z = SceneBuilder.Add<ZombieCamPath>(cameraZombie);
+			Unset(z, "mycreatemutantes");
+			z.cameranimator.bezier = z.camerapath;
+			z.cameranimator.playOnStart = false;
+			z.cameranimator.animationTarget = Child<Camera>(z.gameObject, "ZombieCamera").transform;
 		}
 
 		// the briefing before a mission starts (its start button begins the round)
@@ -200,6 +211,7 @@ public static partial class AssetTable
 				Unset(b, "autofire", "CameraPlayer", "CameraUI");
 				b.BrokenScreen.SetActive(false);
 				Button(b.button_start.gameObject, null, "startGame", b.gameObject);
+				FlyOver(b.cameraZombie);
 			}).gameObject);
 		}
 

@@ -47,10 +47,5 @@ public static partial class AssetTable
 			SceneBuilder.Build<IntroControl>();
 		},
 		["Story"] = () => SceneBuilder.Build<StoryControl>(),
-		["room2"] = () =>
-		{
-			new GameObject("CameraBlack");
-			SceneBuilder.Build<SCENEPREVIEW>();
-		},
 	};
 }

@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class SaveMissions
 {
-	public static string filepath = string.Empty;
+	public static string filepath = Application.persistentDataPath + "/";
 	public static List<string> filesFromPath = new List<string>();
 
 	static string line1 = string.Empty;
@@ -32,7 +32,6 @@ public static class SaveMissions
 	// under the same name with ".txt".
 	public static void copyResourcesToDocuments()
 	{
-		if (filepath == string.Empty) checkpath();
 		for (int map = 0; map < 10; map++)
 			foreach (int type in new[] { 1, 2, 3, 4, 99 })
 				for (int n = 0; n < (type == 99 ? 100 : 61); n++)
@@ -50,7 +49,6 @@ public static class SaveMissions
 	// carga_mision takes as a manual file name), or full paths.
 	public static void getFilesfromFolder(int map, int type, bool fullpath)
 	{
-		if (filepath == string.Empty) checkpath();
 		filesFromPath = new List<string>();
 		string dir = filepath + "scenes/" + map + "/" + type + "/";
 		if (!Directory.Exists(dir)) return;
@@ -107,7 +105,6 @@ public static class SaveMissions
 	// overwritten.
 	public static void save_mission(string relativepath)
 	{
-		if (filepath == string.Empty) checkpath();
 		string file = filepath + relativepath;
 		Directory.CreateDirectory(Path.GetDirectoryName(file));
 		List<string> lines = new List<string>();
@@ -123,7 +120,6 @@ public static class SaveMissions
 	// them: the header values of rows 0 and 1 and the number of persons, one mission a line.
 	public static void export_estadisticas()
 	{
-		if (filepath == string.Empty) checkpath();
 		List<string> rows = new List<string>();
 		rows.Add("mission;map;type;number;description;reward;power;stability;zoom;capacity;infrared;rank;obligatory;zombies;humans;unlocktype;unlockmap;scene;weather;persons");
 		for (int map = 0; map < 10; map++)

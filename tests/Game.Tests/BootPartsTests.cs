@@ -111,11 +111,15 @@ public class BootPartsTests
 	[Fact]
 	public void ScenePreviewEndsInStoryTheFirstTimeAndReportsSceneTimes()
 	{
-		using (var run = new GameRun().Start())
+		using (var run = Returning(new GameRun()))
 		{
+			run.RunUntilLoaded("room");
 			Application.LoadLevel("main");
 			run.RunUntilLoaded("main", 1);
 			run.Play("wait 2");
+			// as the Story's preview starts it
+			DeadHunter.MODE_SCENEPREVIEW = true;
+			DeadHunter.SCENEPREVIEW = 2;
 			Application.LoadLevel("room2");
 			run.RunUntilLoaded("room2", 1);
 			Assert.Contains("SwiftSDK page main -> missions 2", run.Output.ToString());

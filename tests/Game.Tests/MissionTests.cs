@@ -95,11 +95,16 @@ public class MissionTests
 	{
 		using (var run = AtMissions())
 		{
-			AutoFireCS player = StartMission(run);
-			var mutantes = Object.FindObjectOfType<createmutantes>();
+			Click("btn_mission_1");
+			Click("btn_play");
+			run.RunUntilLoaded("room", 5);
+			run.Play("wait 1");
 			var path = Object.FindObjectOfType<ZombieCamPath>();
 			Assert.Equal(3, path.camerapath.numberOfControlPoints);
 			Assert.True(path.cameranimator.isPlaying || path.cameranimator.percentage > 0f);
+			Object.FindObjectOfType<UIGameInitialControl>().button_start.GetComponent<tk2dUIItem>().SimulateClick();
+			run.Play("wait 1");
+			var mutantes = Object.FindObjectOfType<createmutantes>();
 			warning human = mutantes.human_warnings[0];
 			run.Play("wait 3.5");
 			Assert.False(human.isactive);

@@ -256,12 +256,12 @@ public class ModeTests
 			run.Play("wait 1");
 			MODETRAILER trailer = Object.FindObjectOfType<MODETRAILER>();
 			Assert.True(trailer.mymusic.isPlaying);
-			Assert.Null(Object.FindObjectOfType<AutoFireCS>());
 			Assert.Equal(3, Object.FindObjectOfType<createmutantes>().zombiesPersonControl.Count + Object.FindObjectOfType<createmutantes>().humanPersonControl.Count);
 			run.Play("wait 88");
 			Assert.True(trailer.finalscreen.activeSelf);
 			run.RunUntilLoaded("main", 10);
 			Assert.False(DeadHunter.MODE_TRAILER);
+			Assert.DoesNotContain("Exception", run.Output.ToString());
 		}
 	}
 
