@@ -13,7 +13,7 @@ public class ModeEditor : MonoBehaviour
 	/// <summary>
 	/// Tracks the editor's current step. The methods set it, but nothing shown branches on it.
 	/// </summary>
-	public ModeEditorLocal.type_status status;
+	public ModeEditor.type_status status;
 
 	/// <summary>
 	/// Field of view limits for the editor camera, in degrees. Zoom steps of 20 move between 60, 40
@@ -469,7 +469,7 @@ public class ModeEditor : MonoBehaviour
 		// object named "CameraEditorLimits".
 		GameObject gameObject = GameObject.Find("CameraEditorLimits");
 		this.CamEditorTBPan.moveArea = gameObject.GetComponent<BoxCollider>();
-		this.status = ModeEditorLocal.type_status.inicio;
+		this.status = ModeEditor.type_status.inicio;
 		// Global flag telling the rest of the game that the level is running inside the editor and
 		// not as a mission.
 		DeadHunter.MODE_LEVEL_EDITOR = true;
@@ -609,7 +609,7 @@ public class ModeEditor : MonoBehaviour
 		this.ResetRotation();
 		this.update_ui_player_parameters();
 		this.create_content_files();
-		this.status = ModeEditorLocal.type_status.inicio;
+		this.status = ModeEditor.type_status.inicio;
 	}
 
 	/// <summary>
@@ -862,7 +862,7 @@ public class ModeEditor : MonoBehaviour
 		this.ui_btn_newzombie.SetActive(true);
 		this.ui_btn_newzombierandom.SetActive(true);
 		this.ui_btn_savemission.SetActive(true);
-		this.status = ModeEditorLocal.type_status.esperandonuevozombie;
+		this.status = ModeEditor.type_status.esperandonuevozombie;
 		// Runs last, after the LoadMission lists that it reads have been fully copied.
 		this.create_zombies_times();
 	}
@@ -873,7 +873,7 @@ public class ModeEditor : MonoBehaviour
 	/// </summary>
 	public void create_new_mission()
 	{
-		this.status = ModeEditorLocal.type_status.nuevamision;
+		this.status = ModeEditor.type_status.nuevamision;
 		this.ui_panel_filemenu.SetActive(false);
 		this.ui_general_parameters.SetActive(false);
 		this.ui_player_parameters.SetActive(false);
@@ -881,7 +881,7 @@ public class ModeEditor : MonoBehaviour
 		this.ui_btn_newhuman.SetActive(true);
 		this.ui_btn_newzombie.SetActive(true);
 		this.ui_btn_newzombierandom.SetActive(true);
-		this.status = ModeEditorLocal.type_status.esperandonuevozombie;
+		this.status = ModeEditor.type_status.esperandonuevozombie;
 	}
 
 	/// <summary>
@@ -903,7 +903,7 @@ public class ModeEditor : MonoBehaviour
 	/// </summary>
 	private void create_mission_file()
 	{
-		this.status = ModeEditorLocal.type_status.guardando_mision;
+		this.status = ModeEditor.type_status.guardando_mision;
 		SaveMissions.checkpath();
 		SaveMissions.reset_Values();
 		SaveMissions.add_line_1(this.mapa_id, this.type_mission_id, this.number_mission, this.reward, this.rec_power, this.rec_stability, this.rec_zoom, this.rec_capacity, this.rec_infrared, this.rank_incremento, this.rec_obligatorio);
@@ -1062,7 +1062,7 @@ public class ModeEditor : MonoBehaviour
 					// only change its facing.
 					if (this.points_selected.Count == 1)
 					{
-						this.status = ModeEditorLocal.type_status.puntoinicial;
+						this.status = ModeEditor.type_status.puntoinicial;
 						this.ui_touchfirstbutton.SetActive(false);
 						this.show_ui_character_parameters();
 						this.ui_btn_savecharacter.SetActive(true);
@@ -1070,7 +1070,7 @@ public class ModeEditor : MonoBehaviour
 					}
 					if (this.points_selected.Count > 1)
 					{
-						this.status = ModeEditorLocal.type_status.otrospuntos;
+						this.status = ModeEditor.type_status.otrospuntos;
 						this.ui_character_initialwaittime.SetActive(true);
 						// Faces the character from the start toward the second point, rounded up
 						// to a whole degree. Example: 44.2° becomes 45.
@@ -1098,15 +1098,15 @@ public class ModeEditor : MonoBehaviour
 					// selected twice, the index is unique here.
 					this.points_selected.Remove(int.Parse(e.Selection.name));
 					this.update_line_renderer_selected();
-					this.status = ModeEditorLocal.type_status.otrospuntos;
+					this.status = ModeEditor.type_status.otrospuntos;
 					if (this.points_selected.Count == 0)
 					{
-						this.status = ModeEditorLocal.type_status.nuevozombie;
+						this.status = ModeEditor.type_status.nuevozombie;
 						this.delete_zombie_character_selected();
 					}
 					else if (this.points_selected.Count == 1)
 					{
-						this.status = ModeEditorLocal.type_status.puntoinicial;
+						this.status = ModeEditor.type_status.puntoinicial;
 					}
 				}
 			}
@@ -1183,7 +1183,7 @@ public class ModeEditor : MonoBehaviour
 	private void new_human_random_line()
 	{
 		this.iszombie = false;
-		this.status = ModeEditorLocal.type_status.nuevozombie;
+		this.status = ModeEditor.type_status.nuevozombie;
 		this.ui_btn_newhuman.SetActive(false);
 		this.ui_btn_newzombie.SetActive(false);
 		this.ui_btn_newzombierandom.SetActive(false);
@@ -1211,7 +1211,7 @@ public class ModeEditor : MonoBehaviour
 		this.points_selected.Add(num);
 		this.update_line_renderer_selected();
 		this.ui_character_initialspeed.SetActive(true);
-		this.status = ModeEditorLocal.type_status.puntoinicial;
+		this.status = ModeEditor.type_status.puntoinicial;
 		this.ui_touchfirstbutton.SetActive(false);
 		this.show_ui_character_parameters();
 		this.ui_btn_savecharacter.SetActive(true);
@@ -1227,7 +1227,7 @@ public class ModeEditor : MonoBehaviour
 	/// </summary>
 	private void new_character_line()
 	{
-		this.status = ModeEditorLocal.type_status.nuevozombie;
+		this.status = ModeEditor.type_status.nuevozombie;
 		this.ui_btn_newhuman.SetActive(false);
 		this.ui_btn_newzombie.SetActive(false);
 		this.ui_btn_newzombierandom.SetActive(false);
@@ -1255,7 +1255,7 @@ public class ModeEditor : MonoBehaviour
 	private void save_character_line()
 	{
 		this.creating_new_zombie_state = false;
-		this.status = ModeEditorLocal.type_status.guardando_zombie;
+		this.status = ModeEditor.type_status.guardando_zombie;
 		if (this.uniqueIDs.Contains(this.uniqueID_selected))
 		{
 			UnityEngine.Debug.Log("reemplaza zombie existente");
@@ -1525,7 +1525,7 @@ public class ModeEditor : MonoBehaviour
 		this.hide_ui_character_parameters();
 		this.disable_cam_character();
 		this.creating_new_zombie_state = false;
-		this.status = ModeEditorLocal.type_status.esperandonuevozombie;
+		this.status = ModeEditor.type_status.esperandonuevozombie;
 	}
 
 	private void check_interface()
@@ -2039,7 +2039,7 @@ public class ModeEditor : MonoBehaviour
 	public void select_character(int unique_idlist, bool iszombielist)
 	{
 		this.clean_temp();
-		this.status = ModeEditorLocal.type_status.zombie_seleccionado;
+		this.status = ModeEditor.type_status.zombie_seleccionado;
 		UnityEngine.Debug.Log("select character:" + unique_idlist);
 		int index = this.uniqueIDs.IndexOf(unique_idlist);
 		this.uniqueID_selected = unique_idlist;
@@ -2104,7 +2104,7 @@ public class ModeEditor : MonoBehaviour
 	/// </summary>
 	public void delete_character(int unique_idlist)
 	{
-		this.status = ModeEditorLocal.type_status.zombie_eliminado;
+		this.status = ModeEditor.type_status.zombie_eliminado;
 		int index = this.uniqueIDs.IndexOf(unique_idlist);
 		this.uniqueIDs.RemoveAt(index);
 		this.initialpositionsID.RemoveAt(index);
@@ -3005,4 +3005,34 @@ public class ModeEditor : MonoBehaviour
 	public List<float> zombies_distances_objetivo;
 
 	public List<float> zombies_tiempo_objetivo;
+
+	public enum type_status
+	{
+
+		inicio,
+
+		nuevamision,
+
+		esperandonuevozombie,
+
+		nuevozombie,
+
+		puntoinicial,
+
+		otrospuntos,
+
+		panel_general_abierto,
+
+		panel_player_abierto,
+
+		guardando_mision,
+
+		guardando_zombie,
+
+		zombie_actualizado,
+
+		zombie_seleccionado,
+
+		zombie_eliminado
+	}
 }
