@@ -67,6 +67,8 @@ public static partial class AssetTable
 				m.ui_options.SetActive(false);
 				m.gameObject.AddComponent<SwipeRecognizer>();
 			});
+			// the level editor's button: the levels list
+			EditorParts.Button(new GameObject("btn_editor"), "load_editor_scene", GameObject.Find("MenuControl"));
 		},
 	};
 

@@ -535,6 +535,12 @@ public class MenuControl : MonoBehaviour {
 		Application.LoadLevel("tienda");
 		Adunion4Unity.Instance.ShowFullScreenAd("15");
 	}
+	private void load_editor_scene()
+	{
+		Debug.Log("+++ MenuControl.load_editor_scene");
+		DeadHunter.press_android_button = false;
+		Application.LoadLevel("ServerMaps");
+	}
 
 	// Options
 	public void open_options()
