@@ -62,9 +62,15 @@ public static partial class AssetTable
 		["ServerMaps"] = () =>
 		{
 			SceneBuilder.Build<HeartsControl>(h => h.btn_more_energy.SetActive(false));
+			// the editor packs' offers (the list's own start then clears the window flag the first one sets)
+			DHStoreKit_pack4 pack = StoreParts.EditorPack();
+			EditorParts.Pack(pack.gameObject, pack.banner, pack.master);
+			DHStoreKit_PowerUps plus = StoreParts.EditorPlusPack();
+			EditorParts.Pack(plus.gameObject, plus.banner, plus.master);
 			SceneBuilder.Build<ServerMapsRequest>(c =>
 			{
 				EditorParts.Owned(c.mission_template, ref c.mission_template.myserverrequest, c);
+				EditorParts.Button(c.mission_template.gameObject, "select_this_mission", c.mission_template.gameObject);
 				c.mission_template.ui_sure_delete.SetActive(false);
 				c.ui_selected.SetActive(false);
 				EditorParts.Button(c.btn_edit, "edit_local_mission", c.gameObject);
@@ -77,8 +83,10 @@ public static partial class AssetTable
 		["Prefabs/ui_create_level"] = () => SceneBuilder.Build<ui_create_level>(c =>
 		{
 			EditorParts.Owned(c, ref c.servermapsrequest, null);
-			c.bnt_create_sprite.gameObject.AddComponent<BoxCollider>();
-			// one toggle button for each map, with its padlock
+			EditorParts.Button(c.bnt_create_sprite.gameObject, "create_level", c.gameObject);
+			EditorParts.Button(c.btn_helicopter_si, "change_helicopter", c.gameObject);
+			EditorParts.Button(c.btn_helicopter_no, "change_helicopter", c.gameObject);
+			// one toggle button for each map, with its padlock: a click selects its map
 			int maps = DeadHunter.numero_regiones;
 			c.map_toggle.toggleBtns = new tk2dUIToggleButton[maps];
 			c.colliders_button_maps = new Collider[maps];
@@ -87,8 +95,8 @@ public static partial class AssetTable
 			{
 				var btn = new GameObject("btn_map" + (i + 1));
 				btn.transform.SetParent(c.map_toggle.transform, false);
-				c.colliders_button_maps[i] = btn.AddComponent<BoxCollider>();
-				btn.AddComponent<tk2dUIItem>();
+				EditorParts.Button(btn, "update_map", c.gameObject);
+				c.colliders_button_maps[i] = btn.GetComponent<BoxCollider>();
 				c.map_toggle.toggleBtns[i] = btn.AddComponent<tk2dUIToggleButton>();
 				c.candados[i] = new GameObject("candado");
 				c.candados[i].transform.SetParent(btn.transform, false);
@@ -111,11 +119,12 @@ public static partial class AssetTable
 			EditorParts.Button(t.steps_tutorial[8], "tutorial_10", t.gameObject);
 			EditorParts.Button(t.steps_tutorial[9], "tutorial_11", t.gameObject);
 		}).gameObject,
-		["Prefabs/ui_download_level"] = () => SceneBuilder.Build<ui_download_level>().gameObject,
+		["Prefabs/ui_download_level"] = () => SceneBuilder.Build<ui_download_level>(c => EditorParts.Button(c.btn_download, "press_download", c.gameObject)).gameObject,
 		["Prefabs/ui_share_level"] = () => SceneBuilder.Build<ui_share_level>(c =>
 		{
 			c.btn_upload_level.AddComponent<tk2dSprite>();
-			c.btn_upload_level.AddComponent<BoxCollider>();
+			EditorParts.Button(c.btn_upload_level, "action_upload_level", c.gameObject);
+			EditorParts.Button(c.btn_check_level, "test_level", c.gameObject);
 			c.uploading_obj.SetActive(false);
 		}).gameObject,
 	};
@@ -191,6 +200,18 @@ public static partial class AssetTable
 			tk2dUIItem item = go.AddComponent<tk2dUIItem>();
 			item.sendMessageTarget = target;
 			item.SendMessageOnClickMethodName = method;
+		}
+
+		// a pack's offer: its banner opens the popup, whose buttons buy the pack and close it
+		public static void Pack(GameObject pack, GameObject banner, GameObject popup)
+		{
+			Button(banner, "open_purchasepack", pack);
+			foreach (string method in new[] { "purchase_pack", "close_purchasepack" })
+			{
+				var btn = new GameObject(method == "purchase_pack" ? "btn_buy" : "btn_close");
+				btn.transform.SetParent(popup.transform, false);
+				Button(btn, method, pack);
+			}
 		}
 
 		// a reference the builder filled with a new object of its own: dropped for the given one
