@@ -206,9 +206,9 @@ public static partial class AssetTable
 		public static void Pack(GameObject pack, GameObject banner, GameObject popup)
 		{
 			Button(banner, "open_purchasepack", pack);
-			foreach (string method in new[] { "purchase_pack", "close_purchasepack" })
+			foreach (var (name, method) in new[] { ("btn_buy", "purchase_pack"), ("btn_close", "close_purchasepack") })
 			{
-				var btn = new GameObject(method == "purchase_pack" ? "btn_buy" : "btn_close");
+				var btn = new GameObject(name);
 				btn.transform.SetParent(popup.transform, false);
 				Button(btn, method, pack);
 			}
