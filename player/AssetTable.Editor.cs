@@ -83,6 +83,7 @@ public static partial class AssetTable
 		["Prefabs/ui_create_level"] = () => SceneBuilder.Build<ui_create_level>(c =>
 		{
 			EditorParts.Owned(c, ref c.servermapsrequest, null);
+			EditorParts.TextField(c.textinput, "update_levelname", c.gameObject);
 			EditorParts.Button(c.bnt_create_sprite.gameObject, "create_level", c.gameObject);
 			EditorParts.Button(c.btn_helicopter_si, "change_helicopter", c.gameObject);
 			EditorParts.Button(c.btn_helicopter_no, "change_helicopter", c.gameObject);
@@ -119,7 +120,11 @@ public static partial class AssetTable
 			EditorParts.Button(t.steps_tutorial[8], "tutorial_10", t.gameObject);
 			EditorParts.Button(t.steps_tutorial[9], "tutorial_11", t.gameObject);
 		}).gameObject,
-		["Prefabs/ui_download_level"] = () => SceneBuilder.Build<ui_download_level>(c => EditorParts.Button(c.btn_download, "press_download", c.gameObject)).gameObject,
+		["Prefabs/ui_download_level"] = () => SceneBuilder.Build<ui_download_level>(c =>
+		{
+			EditorParts.TextField(c.textinput, "update_codename", c.gameObject);
+			EditorParts.Button(c.btn_download, "press_download", c.gameObject);
+		}).gameObject,
 		["Prefabs/ui_share_level"] = () => SceneBuilder.Build<ui_share_level>(c =>
 		{
 			c.btn_upload_level.AddComponent<tk2dSprite>();
@@ -212,6 +217,13 @@ public static partial class AssetTable
 				btn.transform.SetParent(popup.transform, false);
 				Button(btn, method, pack);
 			}
+		}
+
+		// a text field whose typing sends the method to the target
+		public static void TextField(tk2dUITextInput field, string method, GameObject target)
+		{
+			field.sendMessageTarget = target;
+			field.SendMessageOnTextChangeMethodName = method;
 		}
 
 		// a reference the builder filled with a new object of its own: dropped for the given one

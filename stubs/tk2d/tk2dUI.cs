@@ -136,12 +136,15 @@ public class tk2dUIScrollableArea : MonoBehaviour
 	public void SetScrollPercentWithoutEvent(float percent) { Value = percent; }
 }
 
-// What is typed goes to Text, which shows it in inputLabel.
+// What is typed goes to Text, which shows it in inputLabel; a change sends
+// SendMessageOnTextChangeMethodName to sendMessageTarget.
 public class tk2dUITextInput : MonoBehaviour
 {
 	public tk2dTextMesh inputLabel;
 	public tk2dTextMesh emptyDisplayLabel;
 	public string emptyDisplayText = "";
+	public GameObject sendMessageTarget;
+	public string SendMessageOnTextChangeMethodName = "";
 	[SerializeField] string text = "";
 
 	public string Text
@@ -149,12 +152,15 @@ public class tk2dUITextInput : MonoBehaviour
 		get { return text; }
 		set
 		{
+			if (text == value) return;
 			text = value;
 			if (inputLabel != null)
 			{
 				inputLabel.text = value;
 				inputLabel.Commit();
 			}
+			if (sendMessageTarget != null && SendMessageOnTextChangeMethodName != "")
+				sendMessageTarget.SendMessage(SendMessageOnTextChangeMethodName, this, SendMessageOptions.RequireReceiver);
 		}
 	}
 	public bool IsFocus { get; private set; }

@@ -74,7 +74,7 @@ public class EditorTests
 	// a code typed into the download popup (its text field sends the change), then the download button
 	static void Download(GameRun run, string code)
 	{
-		run.Play("type textinput " + code, "send ui_download_level(Clone) update_codename", "send btn_download SimulateClick");
+		run.Play("type textinput " + code, "send btn_download SimulateClick");
 	}
 
 	static localmission_info Row(ServerMapsRequest c, string path)
