@@ -11,7 +11,14 @@ public static partial class AssetTable
 		["missions"] = MissionParts.Missions,
 		["room"] = MissionParts.Room,
 		["roomTrialCrossBow"] = MissionParts.TrialRoom,
-		["ZombieRoom"] = () => SceneBuilder.Build<ZombieScene>(z => z.BlackMaterial = new Material()),
+		// the special zombies' gallery: the zombie shown, browsed either way, and back to the map
+		["ZombieRoom"] = () => SceneBuilder.Build<ZombieScene>(z =>
+		{
+			z.BlackMaterial = new Material();
+			MissionParts.Button(z.gameObject, "btn_next", "button_nextzombie");
+			MissionParts.Button(z.gameObject, "btn_previous", "button_previouszombie");
+			MissionParts.Button(z.gameObject, "btn_back", "button_back");
+		}),
 	};
 
 	static readonly Dictionary<string, Func<GameObject>> MissionPrefabs = MissionParts.Characters(new Dictionary<string, Func<GameObject>>
@@ -33,8 +40,15 @@ public static partial class AssetTable
 		{
 			MissionParts.Button(b.gameObject, "btn_accept", "press_accept");
 			MissionParts.Button(b.gameObject, "btn_close", "press_close");
+			MissionParts.Button(b.gameObject, "btn_store", "press_gotoweaponstore");
 		}).gameObject,
-		["Prefabs/ui_box_sms"] = () => SceneBuilder.Build<ui_box_sms>(b => MissionParts.Button(b.gameObject, "btn_close", "press_close")).gameObject,
+		["Prefabs/ui_box_sms"] = () => SceneBuilder.Build<ui_box_sms>(b =>
+		{
+			MissionParts.Button(b.gameObject, "btn_close", "press_close");
+			MissionParts.Button(b.gameObject, "btn_improve", "press_gotoweaponimprove");
+			MissionParts.Button(b.gameObject, "btn_store", "press_gotoweaponstore");
+		}).gameObject,
+		["Prefabs/ui_notes"] = MissionParts.Notes,
 	});
 
 	static class MissionParts
@@ -46,10 +60,11 @@ public static partial class AssetTable
 			return table;
 		}
 
-		// the missions map of a region: a tile for each type of mission, play and back
+		// the missions map of a region: a tile for each type of mission, play, back, the notes and the
+		// zombies' gallery
 		public static void Missions()
 		{
-			SceneBuilder.Build<HeartsControl>(h => h.btn_more_energy.SetActive(false));
+			SceneBuilder.Build<HeartsControl>(MoreEnergy);
 			MissionControl control = SceneBuilder.Build<MissionControl>(m =>
 			{
 				foreach (GameObject icon in new[] { m.icon_power, m.icon_stability, m.icon_zoom, m.icon_capacity }) icon.SetActive(false);
@@ -66,20 +81,27 @@ public static partial class AssetTable
 			}
 			Button(control.gameObject, "btn_play", "play");
 			Button(control.gameObject, "btn_back", "atras");
+			Button(control.gameObject, "btn_zombieroom", "go_zombieroom");
 			ModeParts.MissionsScreen();
-			Notes();
+			Button(GameObject.Find("UI/button_NOTES"), null, "show_notes", control.gameObject);
 		}
 
-		// the notes viewer of the missions screen, closed (button_NOTES opens it: no script of the
-		// game does; the screen's button shows it)
-		static void Notes()
+		// the "more energy" box (shown out of hearts), hidden, and its close
+		static void MoreEnergy(HeartsControl h)
 		{
-			var holder = new GameObject("ui_notes");
-			holder.SetActive(false);
-			notes n = SceneBuilder.Add<notes>(holder);
-			Button(n.btn_left, null, "previous_note", holder);
-			Button(n.btn_right, null, "next_note", holder);
-			Button(holder, "btn_close", "close");
+			h.btn_more_energy.SetActive(false);
+			Button(h.btn_more_energy, "btn_close_energy", "hide_more_energy", h.gameObject);
+		}
+
+		// the notes viewer that the missions screen's notes button opens: browse and close
+		public static GameObject Notes()
+		{
+			notes n = SceneBuilder.Build<notes>();
+			n.gameObject.name = "ui_notes";
+			Button(n.btn_left, null, "previous_note", n.gameObject);
+			Button(n.btn_right, null, "next_note", n.gameObject);
+			Button(n.gameObject, "btn_close", "close");
+			return n.gameObject;
 		}
 
 		// the sensitivity bar of the pause menu: ten steps lit up to the chosen one, more and less
@@ -335,6 +357,19 @@ public static partial class AssetTable
 				// the pack offers (the double-coins pack, the region's weapons pack) open the store on its packs
 				Button(r.promo_doblecoins_obj, null, "go_double_pack", r.gameObject);
 				Button(r.ui_weaponspack, null, "go_double_pack", r.gameObject);
+				// the weapons pack's offer names the region's pack and holds the power pack's buy and replay
+				StoreParts.FinalPack().transform.SetParent(r.ui_weaponspack.transform, false);
+				DHStoreKit_PowerPack powerPack = StoreParts.PowerPack();
+				powerPack.transform.SetParent(r.ui_weaponspack.transform, false);
+				Button(powerPack.gameObject, "btn_buy_powerpack", "purchase_pack", powerPack.gameObject);
+				Button(powerPack.gameObject, "btn_replay_powerpack", "reiniciar_partida", powerPack.gameObject);
+				// the ways on: the weapon shop, improving the weapon; the double-coins video of a won
+				// mission; the x5 popup's video and close
+				Button(r.uiFINAL, "btn_weapon_shop", "go_to_weapon_shop", r.gameObject);
+				Button(r.uiFINAL, "btn_improve_weapon", "go_to_improve_weapon", r.gameObject);
+				Button(r.extra_premio_obj, null, "go_video_reward", r.gameObject);
+				Button(r.popupObj, "btn_video_x5", "watchVideoX5", r.gameObject);
+				Button(r.popupObj, "btn_close_x5", "HideX5PopUp", r.gameObject);
 				// the offers on a replay (power-ups; the mission's recommended weapon), closed: no script of
 				// the game opens them (ui_resultado only counts the replays for the first)
 				Popup<ui_offer_powerups>(r.gameObject, "btn_shop", "show_shop", "btn_iap", "show_iap", "btn_no", "rechazar_oferta");
@@ -367,7 +402,7 @@ public static partial class AssetTable
 				var menu = new GameObject("UIUpperMenu");
 				SceneBuilder.Build("moneycontrol", typeof(tk2dTextMesh), typeof(moneycontrol)).transform.SetParent(menu.transform, false);
 				SceneBuilder.Build("goldcontrol", typeof(tk2dTextMesh), typeof(goldcontrol)).transform.SetParent(menu.transform, false);
-				SceneBuilder.Build<HeartsControl>(h => h.btn_more_energy.SetActive(false)).transform.SetParent(menu.transform, false);
+				SceneBuilder.Build<HeartsControl>(MoreEnergy).transform.SetParent(menu.transform, false);
 				SceneBuilder.Build<rankcontrol>(k => k.panel_levelup_template = NextRankBox()).transform.SetParent(menu.transform, false);
 				return menu;
 			});

@@ -7,7 +7,8 @@ using System.Collections.Generic;
 /// mission of that type the player has unlocked. Choosing a tile selects its type; play checks the
 /// selected weapon against the mission's recommended stats (a not-recommended weapon asks first
 /// through ui_box_aceptarmision; an obligatory one sends to improve it through ui_box_sms), spends a
-/// heart and loads the mission's scene through the loading screen. atras goes back to the main menu.
+/// heart and loads the mission's scene through the loading screen. atras goes back to the main menu;
+/// the notes button opens the notes viewer, and the gallery button the special zombies' gallery.
 /// </summary>
 public class MissionControl : MonoBehaviour {
 
@@ -168,5 +169,18 @@ public class MissionControl : MonoBehaviour {
 	void atras () {
 		if (DeadHunter.is_ui_window_opened) return;
 		Application.LoadLevel("main");
+	}
+
+	// the notes button: the notes viewer, an open window until its close
+	void show_notes () {
+		if (DeadHunter.is_ui_window_opened) return;
+		DeadHunter.is_ui_window_opened = true;
+		Instantiate(Resources.Load("Prefabs/ui_notes"));
+	}
+
+	// the special zombies' gallery (it shows the superzombie tile's zombie and comes back here)
+	void go_zombieroom () {
+		if (DeadHunter.is_ui_window_opened) return;
+		Application.LoadLevel("ZombieRoom");
 	}
 }

@@ -18,16 +18,16 @@ public class MissionTests
 		return run;
 	}
 
-	static void Click(string name) { Engine.FindAny(name).GetComponent<tk2dUIItem>().SimulateClick(); }
+	static void Click(GameRun run, string name) { run.Play("send " + name + " SimulateClick"); }
 
 	// missions map → story tile → play → the briefing's start: the round is on
 	static AutoFireCS StartMission(GameRun run, string tile = "btn_mission_1")
 	{
-		Click(tile);
-		Click("btn_play");
+		Click(run, tile);
+		Click(run, "btn_play");
 		run.RunUntilLoaded("room", 5);
 		run.Play("wait 1");
-		Object.FindObjectOfType<UIGameInitialControl>().button_start.GetComponent<tk2dUIItem>().SimulateClick();
+		Click(run, "button_start");
 		run.Play("wait 1");
 		return Object.FindObjectOfType<AutoFireCS>();
 	}
@@ -35,7 +35,7 @@ public class MissionTests
 	static void Shoot(GameRun run, AutoFireCS player, PersonControl2 target)
 	{
 		run.Aim(target.cuello.position);
-		player.btn_fire.GetComponent<tk2dUIItem>().SimulateClick();
+		Click(run, "btn_fire");
 		run.Play("wait 1.5");
 	}
 
@@ -53,7 +53,7 @@ public class MissionTests
 			var mutantes = Object.FindObjectOfType<createmutantes>();
 			Assert.Equal(2, mutantes.zombiesPersonControl.Count);
 			Assert.Single(mutantes.humanPersonControl);
-			player.btn_zoom.GetComponent<tk2dUIItem>().SimulateClick();
+			Click(run, "btn_zoom");
 			run.Play("wait 0.5");
 			Assert.True(DeadHunter.iszoom);
 			foreach (PersonControl2 zombie in mutantes.zombiesPersonControl.ToList()) Shoot(run, player, zombie);
@@ -67,13 +67,13 @@ public class MissionTests
 			Assert.Equal(2, SaveLoadData.loadInt("last_diary_day_unblocked_1"));
 			// no pack offer after the first story days
 			Assert.False(Object.FindObjectOfType<ui_resultado>().promo_doblecoins_obj.activeSelf);
-			Click("btn_siguiente");
+			Click(run, "btn_siguiente");
 			run.RunUntilLoaded("main", 2);
 		}
 	}
 
 	[Fact]
-	public void TheDoubleCoinsVideoOfAWonMissionPaysItsExtra()
+	public void TheDoubleCoinsVideoOfAWonMissionPaysItsExtraAndTheResultsGoToTheShop()
 	{
 		using (var run = AtMissions())
 		{
@@ -83,10 +83,15 @@ public class MissionTests
 			var results = Object.FindObjectOfType<ui_resultado>();
 			Assert.True(results.extra_premio_obj.activeSelf);
 			int money = SaveLoadData.loadInt("money");
-			// the rank's level-up panel closes first
-			run.Play("send rankcontrol hide_nivel", "send ui_resultado(Clone) go_video_reward", "wait 2");
+			// the rank's level-up box closes first
+			Click(run, "btn_ok");
+			Click(run, "extra_premio_obj");
+			run.Play("wait 2");
 			Assert.Equal(money + results.extra_coins, SaveLoadData.loadInt("money"));
 			Assert.False(results.extra_premio_obj.activeSelf);
+			Click(run, "btn_weapon_shop");
+			run.RunUntilLoaded("tienda", 1);
+			Assert.DoesNotContain("Exception", run.Output.ToString());
 		}
 	}
 
@@ -126,7 +131,7 @@ public class MissionTests
 			Assert.Equal(1, SaveLoadData.loadInt("last_diary_day_unblocked_1", 1));
 			int hearts = EncryptedPlayerPrefs.GetInt("actual_hearts");
 			run.Loaded.Clear();
-			Click("btn_reiniciar");
+			Click(run, "btn_reiniciar");
 			run.RunUntilLoaded("room", 2);
 			Assert.Equal(hearts - 1, EncryptedPlayerPrefs.GetInt("actual_hearts"));
 		}
@@ -157,25 +162,10 @@ public class MissionTests
 		{
 			AutoFireCS player = StartMission(run);
 			float yaw = player.player.eulerAngles.y;
-			Input.HoldMouseButton(0);
-			run.Play("wait 0.05");
-			for (int i = 0; i < 10; i++)
-			{
-				Input.mousePosition += new Vector3(20f, 0f, 0f);
-				Engine.Step();
-			}
-			Input.ReleaseMouseButton(0);
-			run.Play("wait 0.1");
+			run.Play("drag 200 0", "wait 0.1");
 			Assert.Equal(yaw + 200f * player.move_sensibilidad * 0.02f, player.player.eulerAngles.y, 1);
 			// the spawn's arc stops the aim at its edge
-			Input.HoldMouseButton(0);
-			for (int i = 0; i < 40; i++)
-			{
-				Input.mousePosition += new Vector3(60f, 0f, 0f);
-				Engine.Step();
-			}
-			Input.ReleaseMouseButton(0);
-			run.Play("wait 0.1");
+			run.Play("drag 2400 0", "wait 0.1");
 			Assert.Equal(60f, player.player.eulerAngles.y, 1);
 		}
 	}
@@ -187,17 +177,18 @@ public class MissionTests
 		{
 			AutoFireCS player = StartMission(run);
 			int capacity = WeaponsManager.selected_actual_capacity;
-			player.player.LookAt(player.player.position + Vector3.up);
-			Click("btn_fire");
+			// up to the sky, over everyone's heads
+			run.Play("drag 0 1000");
+			Click(run, "btn_fire");
 			run.Play("wait 0.1");
 			Assert.Equal(capacity - 1, player.bullets);
 			Assert.Equal(0, DeadHunter.zombies_died);
-			Click("btn_cambiarweapon");
+			Click(run, "btn_cambiarweapon");
 			Assert.Equal(WeaponsManager.id_arma_secundaria, WeaponsManager.id_arma_selected);
 			Assert.Equal(WeaponsManager.selected_actual_capacity, player.bullets);
-			Click("btn_cambiarweapon");
+			Click(run, "btn_cambiarweapon");
 			Assert.Equal(capacity - 1, player.bullets);
-			Click("btn_recargarmanual");
+			Click(run, "btn_recargarmanual");
 			run.Play("wait " + (WeaponsManager.time_next_recarga[WeaponsManager.id_arma_selected] + 0.1f));
 			Assert.Equal(capacity, player.bullets);
 		}
@@ -209,17 +200,17 @@ public class MissionTests
 		using (var run = AtMissions())
 		{
 			StartMission(run);
-			Click("btn_pausa");
+			Click(run, "btn_pausa");
 			run.Play("wait 1.2");
 			Assert.Equal(99, DeadHunter.status_game);
 			Assert.Equal(0f, Time.timeScale);
-			Click("btn_reanudar");
+			Click(run, "btn_reanudar");
 			run.Play("wait 0.1");
 			Assert.Equal(2, DeadHunter.status_game);
 			Assert.Equal(1f, Time.timeScale);
-			Click("btn_pausa");
+			Click(run, "btn_pausa");
 			run.Play("wait 1.2");
-			Click("btn_menuprincipal");
+			Click(run, "btn_menuprincipal");
 			run.RunUntilLoaded("main", 1);
 		}
 	}
@@ -240,9 +231,9 @@ public class MissionTests
 			Assert.True(superzombie.button_blocked);
 			Assert.True(superzombie.blocked_object.activeSelf);
 			Assert.Equal("RUNNER", superzombie.zombienametext.text);
-			Click("btn_mission_2");
+			Click(run, "btn_mission_2");
 			Assert.Equal(1, LoadMission.last_type_mission_selected);
-			Click("btn_back");
+			Click(run, "btn_back");
 			run.RunUntilLoaded("main", 1);
 		}
 	}
@@ -252,8 +243,8 @@ public class MissionTests
 	{
 		using (var run = AtMissions(() => SaveLoadData.saveInt("last_zombie_day_unblocked_1", 1)))
 		{
-			Click("btn_mission_2");
-			Click("btn_play");
+			Click(run, "btn_mission_2");
+			Click(run, "btn_play");
 			run.RunUntilLoaded("room", 5);
 			run.Play("wait 1");
 			Assert.Equal("SUPERZOMBIE'S DAY: RUNNER", Object.FindObjectOfType<UIGameInitialControl>().description_mission_text.text);
@@ -268,12 +259,12 @@ public class MissionTests
 		using (var run = AtMissions())
 		{
 			WeaponsManager.id_arma_selected = 12;
-			Click("btn_mission_1");
+			Click(run, "btn_mission_1");
 			Assert.Equal(1, Object.FindObjectOfType<MissionControl>().no_recomended_values);
-			Click("btn_play");
+			Click(run, "btn_play");
 			run.Play("wait 0.1");
 			Assert.Equal(Engine.FindAny("icon_power").name, Object.FindObjectOfType<ui_box_aceptarmision>().refpos.GetChild(0).name.Replace("(Clone)", ""));
-			Click("btn_accept");
+			Click(run, "btn_accept");
 			run.RunUntilLoaded("room", 5);
 			Assert.Equal(1, DeadHunter.not_recomended_requeriments_weapon);
 		}
@@ -285,46 +276,56 @@ public class MissionTests
 		using (var run = AtMissions())
 		{
 			WeaponsManager.id_arma_selected = 12;
-			Click("btn_mission_1");
+			Click(run, "btn_mission_1");
 			LoadMission.mission_recomended_obligatorio = 1;
-			Click("btn_play");
+			Click(run, "btn_play");
 			run.Play("wait 0.1");
 			Assert.Null(Object.FindObjectOfType<ui_box_aceptarmision>());
 			Assert.NotNull(Object.FindObjectOfType<ui_box_sms>());
-			run.Play("send ui_box_sms(Clone) press_gotoweaponimprove");
+			Click(run, "btn_improve");
 			run.RunUntilLoaded("improveweapon", 1);
 			Assert.DoesNotContain("room", run.Loaded);
 		}
 	}
 
 	[Fact]
-	public void WithoutHeartsPlayShowsMoreEnergy()
+	public void WithoutHeartsPlayShowsTheMoreEnergyBoxWhoseCloseHidesIt()
 	{
-		using (var run = AtMissions())
+		using (var run = AtMissions(() => EncryptedPlayerPrefs.SetInt("actual_hearts", 0)))
 		{
-			Object.FindObjectOfType<HeartsControl>().update_hearts(0);
-			Click("btn_mission_1");
-			Click("btn_play");
+			Click(run, "btn_mission_1");
+			Click(run, "btn_play");
 			run.Play("wait 1");
-			Assert.True(Object.FindObjectOfType<HeartsControl>().btn_more_energy.activeSelf);
+			GameObject box = Object.FindObjectOfType<HeartsControl>().btn_more_energy;
+			Assert.True(box.activeSelf);
 			Assert.DoesNotContain("room", run.Loaded);
+			Click(run, "btn_close_energy");
+			Assert.False(box.activeSelf);
+			Assert.False(DeadHunter.is_ui_window_opened);
 		}
 	}
 
 	[Fact]
-	public void TheGalleryNamesTheSpecialZombiesAndBrowsesThem()
+	public void TheMapsGalleryShowsTheSuperzombieTilesZombieBrowsesAndGoesBackToTheMap()
 	{
-		using (var run = new GameRun().Start())
+		using (var run = AtMissions())
 		{
-			Application.LoadLevel("ZombieRoom");
+			Assert.Equal("RUNNER", Engine.FindAny("btn_mission_2").GetComponent<btn_missionbox>().zombienametext.text);
+			Click(run, "btn_zombieroom");
 			run.RunUntilLoaded("ZombieRoom", 1);
 			run.Play("wait 0.1");
+			// the tile's zombie, shown unlocked though no superzombie day is won yet
 			var gallery = Object.FindObjectOfType<ZombieScene>();
-			Assert.Equal(ZombiesNames.NombreDelZombie(21), gallery.zombiename.text);
-			Assert.True(gallery.ui_blocked.activeSelf);
-			run.Play("send ZombieScene button_nextzombie");
+			Assert.Equal("RUNNER", gallery.zombiename.text);
+			Assert.NotNull(GameObject.Find("zombie21"));
+			Assert.False(gallery.ui_blocked.activeSelf);
+			Click(run, "btn_next");
 			Assert.Equal("LITTLE GIRL", gallery.zombiename.text);
-			Assert.NotNull(GameObject.Find("zombie22"));
+			Assert.True(gallery.ui_blocked.activeSelf);
+			run.Loaded.Clear();
+			Click(run, "btn_back");
+			run.RunUntilLoaded("missions", 1);
+			Assert.DoesNotContain("Exception", run.Output.ToString());
 		}
 	}
 
@@ -360,7 +361,7 @@ public class MissionTests
 			var briefing = Object.FindObjectOfType<TrailCrossBeforeLevelCtrl>();
 			Assert.False(GameObject.Find("PlayerAndCamerasPrefab").GetComponent<AutoFireCS>().camaraUI.gameObject.activeSelf);
 			Assert.Equal(4, LoadMission.mission_type);
-			briefing.button_start.GetComponent<tk2dUIItem>().SimulateClick();
+			Click(run, "button_start");
 			run.Play("wait 1");
 			Assert.Null(Object.FindObjectOfType<TrailCrossBeforeLevelCtrl>());
 			AutoFireCS player = Object.FindObjectOfType<AutoFireCS>();
@@ -369,7 +370,7 @@ public class MissionTests
 			Assert.True(DeadHunter.iscompleted);
 			run.Play("wait 4");
 			Assert.Equal(WeaponsManager.arma_name[21], Object.FindObjectOfType<ui_box_arma>().arma_name.text);
-			Click("btn_trial_main");
+			Click(run, "btn_trial_main");
 			run.RunUntilLoaded("main", 1);
 			Assert.True(DeadHunter.HasPassFirstWeaponTrialScene);
 			Assert.Equal(9, EncryptedPlayerPrefs.GetInt("actual_hearts"));
@@ -442,26 +443,27 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void TheNotesViewerShowsAnUnlockedNoteALockedOnesTextAndBrowses()
+	public void TheMapsNotesButtonOpensTheViewerThatShowsAnUnlockedNoteALockedOnesTextAndBrowses()
 	{
 		using (var run = AtMissions(() => SaveLoadData.saveInt("note_1_win", 1)))
 		{
-			GameObject viewer = Engine.FindAny("ui_notes");
-			viewer.SetActive(true); // what the screen's button_NOTES does
+			Click(run, "UI/button_NOTES");
 			run.Play("wait 0.1");
-			notes n = viewer.GetComponent<notes>();
+			notes n = Object.FindObjectOfType<notes>();
+			Assert.True(DeadHunter.is_ui_window_opened);
 			Assert.Equal(12, n.notas_list.Count);
 			Assert.Equal(((TextAsset)Resources.Load("notes/note1_en", typeof(TextAsset))).text, n.note_text.text);
-			n.btn_right.GetComponent<tk2dUIItem>().SimulateClick();
+			Click(run, "ui_notes(Clone)/btn_right");
 			Assert.Equal(LoadLanguage.gettext("Note") + " 2", n.note_title.text);
 			Assert.True(n.locked.activeSelf);
 			Assert.False(n.note_text.gameObject.activeSelf);
 			Assert.Equal(LoadLanguage.gettext("note_2_locked"), n.locked_text.text);
-			n.btn_left.GetComponent<tk2dUIItem>().SimulateClick();
+			Click(run, "ui_notes(Clone)/btn_left");
 			Assert.True(n.note_text.gameObject.activeSelf);
-			Click("btn_close");
+			Click(run, "ui_notes(Clone)/btn_close");
 			run.Play("wait 0.1");
 			Assert.Null(Object.FindObjectOfType<notes>());
+			Assert.False(DeadHunter.is_ui_window_opened);
 		}
 	}
 
@@ -471,9 +473,9 @@ public class MissionTests
 		using (var run = AtMissions())
 		{
 			AutoFireCS player = StartMission(run);
-			Click("btn_pausa");
+			Click(run, "btn_pausa");
 			run.Play("wait 1.2");
-			Click("btn_mas");
+			Click(run, "btn_mas");
 			Assert.Equal(3.5f, player.move_sensibilidad);
 			Assert.Equal(3.5f, SaveLoadData.loadFloat("move_sensibilidad"));
 			Transform steps = Object.FindObjectOfType<ui_sensiblidad_desp>().sensibilidad_container;
