@@ -271,6 +271,22 @@ public class MissionTests
 	}
 
 	[Fact]
+	public void TheAskingBoxsStoreButtonOpensTheWeaponShopOnTheBestWeapon()
+	{
+		using (var run = AtMissions())
+		{
+			WeaponsManager.id_arma_selected = 12;
+			Click(run, "btn_mission_1");
+			Click(run, "btn_play");
+			run.Play("wait 0.1");
+			Click(run, "ui_box_aceptarmision(Clone)/btn_store");
+			run.RunUntilLoaded("tienda", 1);
+			Assert.False(DeadHunter.is_ui_window_opened);
+			Assert.DoesNotContain("room", run.Loaded);
+		}
+	}
+
+	[Fact]
 	public void AnObligatoryRecommendationSendsToImproveTheWeaponInsteadOfPlaying()
 	{
 		using (var run = AtMissions())
@@ -378,19 +394,22 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void AfterALaterMissionTheResultsOfferThePackAndAnUnpaidAnswerGrantsNothing()
+	public void AfterALaterMissionTheResultsOfferThePackWhosePurchasesGrantNothingAndItsReplayReplays()
 	{
 		using (var run = AtMissions(() => SaveLoadData.saveInt("last_special_day_unblocked_1", 1)))
 		{
 			AutoFireCS player = StartMission(run, "btn_mission_3");
 			Shoot(run, player, Object.FindObjectOfType<createmutantes>().zombiesPersonControl[0]);
-			run.Play("wait 5", "send rankcontrol hide_nivel");
+			run.Play("wait 5");
+			Click(run, "btn_ok");
 			var results = Object.FindObjectOfType<ui_resultado>();
 			// a pack of the player's region not yet bought (the starter pack, before any region is saved unlocked)
 			Assert.True(results.ui_weaponspack.activeSelf);
 			Assert.False(results.promo_doblecoins_obj.activeSelf);
-			int money = SaveLoadData.loadInt("money");
-			results.ui_weaponspack.GetComponent<tk2dUIItem>().SimulateClick();
+			Assert.Equal("STARTER PACK", results.ui_weaponspack.GetComponentInChildren<FinalGameUIPack>().PackName.text);
+			int money = SaveLoadData.loadInt("money"), rounds = SaveLoadData.loadInt(WeaponsManager.arma_prefab_name[12]);
+			Click(run, "btn_buy_powerpack");
+			Click(run, "ui_weaponspack");
 			run.Play("wait 0.2");
 			DHStoreKit_Item pack = Object.FindObjectOfType<DHStorekit>().content_list.GetComponentsInChildren<DHStoreKit_Item>().First(i => i.gameObject.activeSelf);
 			pack.transform.Find("btn_buy/button").GetComponent<tk2dUIItem>().SimulateClick();
@@ -398,7 +417,12 @@ public class MissionTests
 			Assert.Contains("handleResult: 0", run.Output.ToString());
 			Assert.Equal(1, DeadHunter.multiplier_coins);
 			Assert.Equal(money, SaveLoadData.loadInt("money"));
+			Assert.Equal(rounds, SaveLoadData.loadInt(WeaponsManager.arma_prefab_name[12]));
 			Assert.True(results.ui_weaponspack.activeSelf);
+			run.Loaded.Clear();
+			Click(run, "btn_replay_powerpack");
+			run.RunUntilLoaded("room", 2);
+			Assert.DoesNotContain("Exception", run.Output.ToString());
 		}
 	}
 
@@ -425,7 +449,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void ARankGainedAtTheEndOfAMissionOpensTheNextRankBoxWhoseVideoPaysGold()
+	public void ARankGainedAtTheEndOfAMissionOpensTheNextRankBoxWhoseVideoPaysGoldThenTheResultsGoToImprove()
 	{
 		using (var run = AtMissions())
 		{
@@ -439,6 +463,9 @@ public class MissionTests
 			Assert.Equal(gold + 8, SaveLoadData.loadInt("gold"));
 			Assert.False(box.activeSelf);
 			Assert.False(DeadHunter.is_ui_window_opened);
+			Click(run, "btn_improve_weapon");
+			run.RunUntilLoaded("improveweapon", 1);
+			Assert.DoesNotContain("Exception", run.Output.ToString());
 		}
 	}
 
