@@ -525,7 +525,7 @@ public class MissionTests
 			Assert.Equal(0f, Time.timeScale);
 			Assert.False(fb.btn_login.activeSelf);
 			Assert.Equal(LoadLanguage.gettext("REQUEST FREE DOGS TO YOUR FACEBOOK FRIENDS IN THE MAIN MENU"), fb.mensaje.text);
-			fb.bnt_close.GetComponent<tk2dUIItem>().SimulateClick();
+			Click(run, "bnt_close");
 			run.Play("wait 0.1");
 			Assert.Equal(1f, Time.timeScale);
 			Assert.Null(Object.FindObjectOfType<DHFacebookInGame>());
@@ -551,7 +551,7 @@ public class MissionTests
 			Assert.Equal(SaveLoadData.loadInt("spankys") <= 1, spankys.warningzero.activeSelf);
 			int hearts = EncryptedPlayerPrefs.GetInt("actual_hearts");
 			run.Loaded.Clear();
-			offer.transform.Find("btn_no").GetComponent<tk2dUIItem>().SimulateClick();
+			Click(run, "ui_resultado(Clone)/ui_offer_powerups/btn_no");
 			Assert.False(offer.activeSelf);
 			run.RunUntilLoaded("room", 2);
 			Assert.Equal(hearts - 1, EncryptedPlayerPrefs.GetInt("actual_hearts"));
