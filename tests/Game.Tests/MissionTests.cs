@@ -100,14 +100,14 @@ public class MissionTests
 	{
 		using (var run = AtMissions())
 		{
-			Click("btn_mission_1");
-			Click("btn_play");
+			Click(run, "btn_mission_1");
+			Click(run, "btn_play");
 			run.RunUntilLoaded("room", 5);
 			run.Play("wait 1");
 			var path = Object.FindObjectOfType<ZombieCamPath>();
 			Assert.Equal(3, path.camerapath.numberOfControlPoints);
 			Assert.True(path.cameranimator.isPlaying || path.cameranimator.percentage > 0f);
-			Object.FindObjectOfType<UIGameInitialControl>().button_start.GetComponent<tk2dUIItem>().SimulateClick();
+			Click(run, "button_start");
 			run.Play("wait 1");
 			var mutantes = Object.FindObjectOfType<createmutantes>();
 			warning human = mutantes.human_warnings[0];
