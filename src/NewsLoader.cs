@@ -71,7 +71,7 @@ public partial class NewsLoader : MonoBehaviour
 	
 	public bool IsTimeToCheck()
 	{
-		long lastCheckDate = SaveLoadData.LoadLong(VERSION_LASTCHECK, DateTime.Now.Ticks);
+		long lastCheckDate = SaveLoadData.LoadLong(VERSION_LASTCHECK, 0);
 		return(DateTime.Now.Ticks - lastCheckDate >= TICKS_PER_CHECK); 
 	}
 	

@@ -8,13 +8,9 @@ public class BootPartsTests
 	static GameRun Returning(GameRun run) { return run.Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1)); }
 
 	[Fact]
-	public void NewsAreDownloadedOnceADayAndStoredForTheNewsPanel()
+	public void TheFirstStartDownloadsTheServersNewsAndStoresThemForTheNewsPanel()
 	{
-		using (var run = new GameRun().WithServer().Start(() =>
-		{
-			PlayerPrefs.SetInt("IS_UNLOCKED", 1);
-			SaveLoadData.SaveLong("news_last_sync", System.DateTime.Now.AddDays(-1.5).Ticks);
-		}))
+		using (var run = Returning(new GameRun().WithServer()))
 		{
 			run.RunUntilLoaded("room");
 			run.Play("wait 1");

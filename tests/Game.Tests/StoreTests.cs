@@ -307,7 +307,7 @@ public class StoreTests
 	[Fact]
 	public void TheServersGoldNewsPrizeIsPaidLater()
 	{
-		using (var run = OpenMain(new GameRun().WithServer(), () => SaveLoadData.SaveLong("news_last_sync", 0)))
+		using (var run = OpenMain(new GameRun().WithServer()))
 		{
 			run.Play("send NewsUI MoveNext", "wait 0.3");
 			Assert.Equal("GOLD WEEK", Title(Shown()));
