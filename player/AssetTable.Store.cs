@@ -151,7 +151,8 @@ public static partial class AssetTable
 			ButtonOn(go, target, method);
 		}
 
-		static void ButtonOn(GameObject go, GameObject target, string method)
+		// a button: a click sends method to target
+		public static void ButtonOn(GameObject go, GameObject target, string method)
 		{
 			tk2dUIItem item = go.AddComponent<tk2dUIItem>();
 			item.sendMessageTarget = target;

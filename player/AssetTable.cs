@@ -31,8 +31,22 @@ public static partial class AssetTable
 		["splash"] = () => SceneBuilder.Build<fakeSplashCtrl>(),
 		["fakeLoading"] = () => SceneBuilder.Build<fakeLoadingControl>(c =>
 		{
-			SceneBuilder.Add<SelectNameCtrl>(c.SelectNameUIObj);
-			SceneBuilder.Add<SelectHeadIcon>(c.SelectHeadUIObj);
+			// the name's OK goes on to the heads; each head icon's click hands its sign to
+			// OnClickHeadIcon (a uGUI click with its argument); the heads' OK loads the game
+			SelectNameCtrl name = SceneBuilder.Add<SelectNameCtrl>(c.SelectNameUIObj);
+			StoreParts.ButtonOn(name.btnOkObj, c.gameObject, "EnterSelectHead");
+			SelectHeadIcon head = SceneBuilder.Add<SelectHeadIcon>(c.SelectHeadUIObj);
+			head.SelectedSignsObj = new GameObject[4];
+			for (int i = 0; i < head.SelectedSignsObj.Length; i++)
+			{
+				var icon = new GameObject("head" + i);
+				icon.transform.SetParent(head.transform, false);
+				GameObject sign = head.SelectedSignsObj[i] = new GameObject("sign" + i);
+				sign.transform.SetParent(icon.transform, false);
+				sign.SetActive(false);
+				icon.AddComponent<tk2dUIItem>().OnClick += () => head.OnClickHeadIcon(sign);
+			}
+			StoreParts.ButtonOn(head.okBtnObj, c.gameObject, "OkBtnLoadGame");
 			c.SelectNameUIObj.SetActive(false);
 			c.SelectHeadUIObj.SetActive(false);
 			c.TouchStart.SetActive(false);

@@ -17,14 +17,22 @@ public class BootTests
 			Assert.InRange(c.pBar.Value, 0.01f, 0.25f);
 			run.Play("tap");
 			Assert.False(c.SelectNameUIObj.activeSelf);
-			run.Play("wait 45", "tap");
+			run.Play("wait 45", "tap", "wait 0.1");
 			Assert.Equal(1f, c.pBar.Value, 1);
 			Assert.True(c.SelectNameUIObj.activeSelf);
 			Assert.False(c.LoadingUIObj.activeSelf);
-			run.Play("send fakeLoadingControl EnterSelectHead");
+			var name = c.SelectNameUIObj.GetComponent<SelectNameCtrl>();
+			Assert.False(name.btnOkObj.activeSelf);
+			run.Play("type inputedText Hunter");
+			Assert.Equal("Hunter", name.inputedText.text);
+			run.Play("send btnOkObj SimulateClick");
 			Assert.True(c.SelectHeadUIObj.activeSelf);
 			Assert.False(c.SelectNameUIObj.activeSelf);
-			run.Play("send SelectHeadUIObj OnClickHeadIcon", "send fakeLoadingControl OkBtnLoadGame");
+			var head = c.SelectHeadUIObj.GetComponent<SelectHeadIcon>();
+			Assert.False(head.okBtnObj.activeSelf);
+			run.Play("send head2 SimulateClick");
+			Assert.Equal(new[] { false, false, true, false }, System.Array.ConvertAll(head.SelectedSignsObj, s => s.activeSelf));
+			run.Play("send okBtnObj SimulateClick");
 			Assert.Equal(1, PlayerPrefs.GetInt("IS_UNLOCKED"));
 			run.RunUntilLoaded("intro0");
 		}
