@@ -43,6 +43,9 @@ public static partial class AssetTable
 				MenuParts.Drop(ref m.arma_secundaria);
 				UnityEngine.Object.DestroyImmediate(m.avatar.gameObject);
 				m.avatar = avatar.GetComponent<MainMenuAvatar>();
+				// the weapon buttons switch the weapons (a swipe does not while the avatar is set)
+				StoreParts.ButtonOn(m.btn_firstweapon, m.gameObject, "show_firstweapon");
+				StoreParts.ButtonOn(m.btn_secondweapon, m.gameObject, "show_secondweapon");
 				UnityEngine.Object.DestroyImmediate(m.moneycontroller.gameObject);
 				m.moneycontroller = UnityEngine.Object.FindObjectOfType<moneycontrol>();
 				options o = SceneBuilder.Add<options>(m.ui_options);
@@ -54,13 +57,28 @@ public static partial class AssetTable
 					toggle.transform.SetParent(m.ui_options.transform, false);
 					typeof(button_onoff).GetField(flag).SetValue(SceneBuilder.Add<button_onoff>(toggle), true);
 				}
+				// the layout editor: its camera, and the HUD's controls that a finger drags (the
+				// release saves the place) and that a saved layout places
 				UICONFIGURATOR hud = SceneBuilder.Add<UICONFIGURATOR>(o.uiconfigurator);
+				var cameraUI = new GameObject("CameraUI").AddComponent<Camera>();
+				cameraUI.orthographic = true;
+				cameraUI.transform.SetParent(hud.transform, false);
+				cameraUI.transform.localPosition = new Vector3(0f, 0f, -10f);
 				hud.uis = Array.ConvertAll(new[] { "btn_fire", "btn_zoom" }, name =>
 				{
-					var control = new GameObject(name);
+					var control = new GameObject(name, typeof(BoxCollider));
 					control.transform.SetParent(hud.transform, false);
+					control.transform.localPosition = new Vector3(name == "btn_fire" ? 6f : -6f, -3f, 0f);
 					UIDragPosition drag = SceneBuilder.Add<UIDragPosition>(control);
 					drag.ui_name = name;
+					MenuParts.Swap(ref drag.CameraUI, cameraUI);
+					AdjustPos place = SceneBuilder.Add<AdjustPos>(control);
+					place.UINamePos = name;
+					MenuParts.Swap(ref place.CameraUI, cameraUI);
+					tk2dUIItem item = control.AddComponent<tk2dUIItem>();
+					item.sendMessageTarget = control;
+					item.SendMessageOnReleaseMethodName = "updatePos";
+					control.AddComponent<tk2dUIDragItem>().uiItem = item;
 					return drag;
 				});
 				o.uiconfigurator.SetActive(false);
@@ -152,6 +170,13 @@ public static partial class AssetTable
 			var holder = new GameObject(typeof(T).Name);
 			holder.SetActive(false);
 			return SceneBuilder.Add<T>(holder);
+		}
+
+		// a reference the builder filled with a new child, pointed at the scene's own object
+		public static void Swap<T>(ref T field, T value) where T : Component
+		{
+			UnityEngine.Object.DestroyImmediate(field.gameObject);
+			field = value;
 		}
 
 		// a reference the scene leaves unset

@@ -19,16 +19,6 @@ public class WeaponTests
 		return run;
 	}
 
-	static void Swipe(float fromX, float toX)
-	{
-		Input.mousePosition = new Vector3(fromX, 360f, 0f);
-		Input.HoldMouseButton(0);
-		Engine.Step();
-		for (int i = 1; i <= 5; i++) { Input.mousePosition = new Vector3(fromX + (toX - fromX) * i / 5f, 360f, 0f); Engine.Step(); }
-		Input.ReleaseMouseButton(0);
-		Engine.Step();
-	}
-
 	[Fact]
 	public void ShopBrowsesACategoryNextAndPreviousThenBackToTheCategoriesAndMain()
 	{
@@ -70,11 +60,11 @@ public class WeaponTests
 		{
 			var shop = UnityEngine.Object.FindObjectOfType<WeaponShopControl>();
 			run.Play("send WeaponShopControl select_primary");
-			Swipe(900f, 300f);
+			run.Play("drag -600 0");
 			Assert.Equal(3, shop.ID_WEAPON);
-			Swipe(900f, 300f);
+			run.Play("drag -600 0");
 			Assert.Equal(4, shop.ID_WEAPON);
-			Swipe(300f, 900f);
+			run.Play("drag 600 0");
 			Assert.Equal(3, shop.ID_WEAPON);
 			Assert.Equal(3, shop.weapons_primary_loaded.Count);
 		}
@@ -281,7 +271,7 @@ public class WeaponTests
 			Assert.Equal("300", c.bt_upgrade_power.text);
 			Assert.Equal(new[] { true, true, true, false, false }, Array.ConvertAll(c.ui_bar_power.boxes, b => b.enabled));
 			Assert.True(c.RightArrow.activeSelf);
-			Swipe(900f, 300f);
+			run.Play("drag -600 0");
 			Assert.Equal("Pistol", c.ui_weapon_name.text);
 			Assert.Equal("15", c.ui_power_value.text);
 			Assert.Equal(new[] { true, false, false, false, false }, Array.ConvertAll(c.ui_bar_power.boxes, b => b.enabled));
@@ -369,13 +359,13 @@ public class WeaponTests
 		using (var run = Open("tienda"))
 		{
 			var shop = UnityEngine.Object.FindObjectOfType<WeaponShopControl>();
-			Swipe(900f, 300f);
+			run.Play("drag -600 0");
 			Assert.True(shop.ui_select_category.activeSelf);
 			run.Play("send WeaponShopControl select_primary", "send WeaponShopControl show_next_weapon", "send WeaponShopControl purchase_weapon");
-			Swipe(300f, 900f);
+			run.Play("drag 600 0");
 			Assert.Equal(3, shop.ID_WEAPON);
 			run.Play("send WeaponShopControl close_purchase_question");
-			Swipe(300f, 900f);
+			run.Play("drag 600 0");
 			Assert.Equal(0, shop.ID_WEAPON);
 		}
 	}
