@@ -416,7 +416,7 @@ public class MenuTests
 		{
 			OpenMain(run, () => PlayerPrefs.SetInt("sesiones", 2));
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<AppExit>());
-			Engine.Pause(true);
+			run.Play("pause");
 			Assert.Contains("NOTIFICATION DAILY", run.Output.ToString());
 		}
 	}
@@ -446,8 +446,7 @@ public class MenuTests
 			OpenMain(run);
 			GameObject box = Engine.FindAny("newsletterUI");
 			box.SetActive(true);
-			box.GetComponent<newsletterUI>().textinput.Text = "player@mail.example";
-			run.Play("send newsletterUI aceptar");
+			run.Play("type textinput player@mail.example", "send newsletterUI aceptar");
 			Assert.Equal("player@mail.example", PlayerPrefs.GetString("emailnews"));
 			Assert.Equal(1, SaveLoadData.loadInt("weapon_2_unlocked", 0));
 			Assert.Equal(2, SaveLoadData.loadInt("id_arma_secundaria", 0));
@@ -581,12 +580,11 @@ public class MenuTests
 	}
 
 	// the player leaves the game; the scout's saved times move back as if that much time had passed
-	static void ScoutTimePasses(int seconds, params string[] keys)
+	static void ScoutTimePasses(GameRun run, int seconds, params string[] keys)
 	{
-		Engine.Pause(true);
+		run.Play("pause");
 		foreach (string key in keys) PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) - seconds);
-		Engine.Pause(false);
-		Engine.Step();
+		run.Play("resume");
 	}
 
 	static ExploradorScript OpenScout(GameRun run, Action prepare = null)
@@ -606,14 +604,14 @@ public class MenuTests
 			Assert.True(scout.btn_explorar.activeSelf);
 			run.Play("send ui_explorer empezar_a_explorar");
 			Assert.True(scout.btn_regresar.activeSelf);
-			ScoutTimePasses(300, "boy_starttime1", "boy_lastlogintime1");
+			ScoutTimePasses(run, 300, "boy_starttime1", "boy_lastlogintime1");
 			int coins = PlayerPrefs.GetInt("boy_coins1");
 			Assert.True(coins > 0, "no coins found in 30 events");
 			Assert.InRange(PlayerPrefs.GetInt("boy_life1"), 1, 99);
 			Assert.Contains("Comienza la aventura", ExploradorLogger.loggertxt(1));
 			run.Play("send ui_explorer regresar");
 			Assert.False(scout.btn_recoger.activeSelf);
-			ScoutTimePasses(40, "boy_starttime1", "boy_returntime1", "boy_lastlogintime1");
+			ScoutTimePasses(run, 40, "boy_starttime1", "boy_returntime1", "boy_lastlogintime1");
 			Assert.True(scout.btn_recoger.activeSelf);
 			Assert.Equal(1, PlayerPrefs.GetInt("boy_recogerpremio1"));
 			coins = PlayerPrefs.GetInt("boy_coins1");
@@ -676,14 +674,10 @@ public class MenuTests
 			UnityEngine.Object.FindObjectOfType<HeartsControl>().show_more_energy();
 			run.Play("key Escape", "wait 0.5");
 			Assert.False(UnityEngine.Object.FindObjectOfType<HeartsControl>().btn_more_energy.activeSelf);
-			int asked = 0;
-			EtceteraAndroidManager.alertCancelledEvent += () => asked++;
 			run.Play("key Escape", "wait 0.5", "key Escape", "wait 0.5");
-			EtceteraAndroidManager.RaiseAlertCancelled();
-			Assert.Equal(1, asked);
+			Assert.Equal(2, run.Output.ToString().Split("alert: Z Hunter: Would you like to exit? [YES] [NO]").Length);
 			Assert.False(Engine.HasQuit);
-			run.Play("key Escape", "wait 0.5");
-			EtceteraAndroidManager.RaiseAlertButtonClicked(LoadLanguage.gettext("YES"));
+			run.Play("alert YES");
 			Assert.True(Engine.HasQuit);
 		}
 	}
