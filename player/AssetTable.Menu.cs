@@ -24,6 +24,9 @@ public static partial class AssetTable
 				g.rec_verdes = MenuParts.Many(g, "rec_verde", 5);
 				foreach (GameObject go in g.rec_verdes) go.SetActive(false);
 				g.textoscap = MenuParts.Many<tk2dTextMesh>(g, "textocap", 5);
+				var close = new GameObject("btn_close_streak");
+				close.transform.SetParent(g.transform, false);
+				StoreParts.ButtonOn(close, g.gameObject, "close");
 			});
 			SceneBuilder.Build<eventoBeZombieUI>();
 			MenuParts.Panel<ReviewUI>();
@@ -35,10 +38,11 @@ public static partial class AssetTable
 			SceneBuilder.Build<FBPanelUI>();
 			// the avatar is a root of its own: the menu keeps it across loads and destroys it with itself
 			GameObject avatar = SceneBuilder.Build("MainMenuAvatar", typeof(Animator), typeof(MainMenuAvatar));
-			MenuParts.ScreenButtons();
 			StoreParts.MainMenu();
+			WeaponParts.UpgradeBox();
 			SceneBuilder.Build<MenuControl>(m =>
 			{
+				MenuParts.ScreenButtons(m.gameObject);
 				MenuParts.Drop(ref m.arma_primaria);
 				MenuParts.Drop(ref m.arma_secundaria);
 				UnityEngine.Object.DestroyImmediate(m.avatar.gameObject);
@@ -113,6 +117,9 @@ public static partial class AssetTable
 			t.checkdays = MenuParts.Many(t, "checkday", 5);
 			foreach (GameObject go in t.checkdays) go.SetActive(false);
 			t.rewardtext_obj.SetActive(false);
+			var close = new GameObject("btn_close_daily");
+			close.transform.SetParent(t.transform, false);
+			StoreParts.ButtonOn(close, t.gameObject, "cerrar");
 		}).gameObject,
 		["Prefabs/ui_ticketsdailyExplorer"] = () => SceneBuilder.Build<ticketsdailyExplorer>(t =>
 		{
@@ -133,8 +140,9 @@ public static partial class AssetTable
 
 	static class MenuParts
 	{
-		// the menu's bottom bar and weapon panel, as the screen tutorial finds them under "UI"
-		public static void ScreenButtons()
+		// the menu's bottom bar and weapon panel, as the screen tutorial finds them under "UI", with
+		// the play (the missions) and improve buttons
+		public static void ScreenButtons(GameObject menu)
 		{
 			GameObject ui = GameObject.Find("UI") ?? new GameObject("UI");
 			foreach (string path in new[] { "ui_downcenter/button_fire", "ui_downcenter/ui_dogs", "ui_downcenter/ui_spanky", "ui_downcenter/ui_bullethollow", "ui_downcenter/ui_missiles", "ui_downcenter/ui_radar", "ui_weaponna/button_mejorarweapon" })
@@ -146,7 +154,7 @@ public static partial class AssetTable
 					child.SetParent(parent, false);
 					parent = child;
 				}
-				if (path.Contains("button_")) parent.gameObject.AddComponent<tk2dUIItem>();
+				if (path.Contains("button_")) StoreParts.ButtonOn(parent.gameObject, menu, path.EndsWith("button_fire") ? "load_next_scene" : "load_mejora_scene");
 			}
 		}
 

@@ -98,6 +98,7 @@ public static partial class AssetTable
 				var indicators = Get<List<tk2dSprite>>(n, "indicators");
 				InGameOffersUI offers = SceneBuilder.Add<InGameOffersUI>(Holder(content, "InGameOffersUI", 0));
 				Swap(ref offers.Manager, packs);
+				Button(offers.gameObject, "btn_offer", offers.gameObject, "NoAds_OnClick");
 				panels.Add(offers);
 				NoAdsPanelUI noAds = SceneBuilder.Add<NoAdsPanelUI>(Holder(content, "NoAdsPanelUI", 1));
 				Button(noAds.gameObject, "btn_noads", noAds.gameObject, "NoAds_OnClick");

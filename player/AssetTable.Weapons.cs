@@ -24,7 +24,7 @@ public static partial class AssetTable
 		}),
 		["improveweapon"] = () =>
 		{
-			SceneBuilder.Build<CheckUpgradeWeapons>();
+			WeaponParts.UpgradeBox();
 			SceneBuilder.Build<MejoraArmaMenuControl>(c =>
 			{
 				WeaponParts.Drop(ref c.arma_selected);
@@ -82,6 +82,20 @@ public static partial class AssetTable
 				SceneBuilder.Build("moneycontrol", typeof(tk2dTextMesh), typeof(moneycontrol)).transform.SetParent(menu.transform, false);
 				SceneBuilder.Build("goldcontrol", typeof(tk2dTextMesh), typeof(goldcontrol)).transform.SetParent(menu.transform, false);
 				return menu;
+			});
+		}
+
+		// the box of an upgrade that has arrived, with its buttons: close and show it (the main
+		// menu's) or OK
+		public static void UpgradeBox()
+		{
+			SceneBuilder.Build<CheckUpgradeWeapons>(u =>
+			{
+				foreach (var (button, method) in new[] { (u.btn_close, "cerrar"), (u.btn_show, "aceptar_mejora"), (u.btn_ok, "aceptar_mejora") })
+				{
+					button.transform.SetParent(u.uibtn.transform, false);
+					StoreParts.ButtonOn(button, u.gameObject, method);
+				}
 			});
 		}
 

@@ -58,6 +58,8 @@ public static partial class AssetTable
 			SceneBuilder.Build<ServerWeaponsLoader>();
 			SceneBuilder.Build<IAPsLoader>();
 			SceneBuilder.Build<NewsLoader>();
+			// the played-seconds counter lives on across scenes: one for the game
+			if (UnityEngine.Object.FindObjectOfType<ContadorSegundos>() == null) SceneBuilder.Build<ContadorSegundos>();
 			SceneBuilder.Build<IntroControl>();
 		},
 		["Story"] = () => SceneBuilder.Build<StoryControl>(),

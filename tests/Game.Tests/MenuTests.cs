@@ -78,13 +78,13 @@ public class MenuTests
 		using (var run = new GameRun())
 		{
 			OpenMain(run);
-			run.Play("send MenuControl show_secondweapon", "send MenuControl load_next_scene");
+			run.Play("send btn_secondweapon SimulateClick", "send button_fire SimulateClick");
 			run.RunUntilLoaded("missions", 1);
 			Assert.Equal(0, SaveLoadData.loadInt("id_arma_selected", -1));
 			Assert.Equal(1, SaveLoadData.loadInt("id_arma_secundaria", -1));
 			Assert.Contains("ShowFullScreenAd: 14", run.Output.ToString());
 			Reload(run);
-			run.Play("send MenuControl load_mejora_scene");
+			run.Play("send button_mejorarweapon SimulateClick");
 			run.RunUntilLoaded("improveweapon", 1);
 			Assert.Contains("ShowFullScreenAd: 13", run.Output.ToString());
 			Reload(run);
@@ -118,8 +118,7 @@ public class MenuTests
 			GameObject daily = GameObject.Find("DAILY REWARD");
 			Assert.Equal(1, PlayerPrefs.GetInt("dayslogged"));
 			Assert.Equal("3", daily.GetComponent<ticketsdaily>().daysleft_text.text);
-			Click<ticketsdaily>("cerrar");
-			run.Play("wait 2");
+			run.Play("send btn_close_daily SimulateClick", "wait 2");
 			Assert.Equal(150 + 750, SaveLoadData.loadInt("money", 0));
 			Assert.Equal(3, SaveLoadData.loadInt("spankys", 0));
 			Assert.False(daily.activeSelf);
@@ -141,7 +140,7 @@ public class MenuTests
 			});
 			Assert.Equal(5, WeaponsManager.id_arma_secundaria);
 			run.Loaded.Clear();
-			Click<ticketsdaily>("cerrar");
+			run.Play("send btn_close_daily SimulateClick");
 			run.RunUntilLoaded("main", 1);
 			run.Play("wait 0.2");
 			Assert.Equal(1, SaveLoadData.loadInt("weapon_5_unlocked", 0));
@@ -180,9 +179,29 @@ public class MenuTests
 			Assert.EndsWith(": 3", panel.maintitle.text);
 			Assert.Equal(new[] { false, false, true, false, false }, Array.ConvertAll(panel.rec_verdes, go => go.activeSelf));
 			Assert.True(DeadHunter.is_ui_window_opened);
-			run.Play("send ui_daily_generator close");
+			run.Play("send btn_close_streak SimulateClick");
 			Assert.False(panel.gameObject.activeSelf);
 			Assert.False(DeadHunter.is_ui_window_opened);
+		}
+	}
+
+	[Fact]
+	public void AnUpgradeThatArrivedWhileAwayIsShownInTheMenuAndItsButtonOpensTheImproveScreen()
+	{
+		using (var run = new GameRun())
+		{
+			OpenMain(run, () =>
+			{
+				SaveLoadData.saveInt("future_weapon_1_power_futurestatus", 1, false);
+				SaveLoadData.saveInt("future_weapon_1_power_timestamp", Seconds(DateTime.Now) - 60, false);
+			});
+			var box = UnityEngine.Object.FindObjectOfType<CheckUpgradeWeapons>();
+			Assert.Equal(1, SaveLoadData.loadInt("status_weapon_1_power", 0));
+			Assert.Equal("Pistol", box.ui_line1_text.text);
+			Assert.False(box.btn_ok.activeSelf);
+			run.Play("send btn_show SimulateClick");
+			run.RunUntilLoaded("improveweapon", 1);
+			Assert.Equal(1, WeaponsManager.id_arma_selected);
 		}
 	}
 

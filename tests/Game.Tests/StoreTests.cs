@@ -136,19 +136,18 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void StarterPackCountsDownWarnsAtFiveMinutesThenGivesALastChance()
+	public void StarterPackWarnsInItsLastFiveMinutesAndWhenThePlayedSecondsRunOutGivesALastChance()
 	{
-		using (var run = OpenMain(new GameRun(), () => StarterProgress(290)))
+		using (var run = OpenMain(new GameRun(), () => StarterProgress(10)))
 		{
 			var starter = UnityEngine.Object.FindObjectOfType<starterpack_counterdown>();
-			Assert.Equal("0:04:50", starter.countertext.text);
+			Assert.StartsWith("0:00:0", starter.countertext.text);
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<starterpack_buttons>());
 			Assert.Same(starter.starter_obj, UnityEngine.Object.FindObjectOfType<PacksManager>().CurrentOffer);
 			Click(starter.starter_obj.transform, "btn_starterpack");
 			run.Play("wait 0.2");
 			Assert.Equal("STARTER PACK", Rows()[0].pack_text.text);
-			DeadHunter.contadorsegundosjugados = 290;
-			run.Play("wait 1.1");
+			run.Play("wait 10");
 			Assert.False(starter.starter_obj.activeSelf);
 			Assert.True(DeadHunter.starterlastopportunidad);
 			Assert.Equal("00:00:00", Rows()[0].starterpack_countertext.text);
@@ -160,13 +159,16 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void TheHighestUnlockedRegionsPackIsOfferedInTheNewsAndAtTheEndOfAGame()
+	public void TheHighestUnlockedRegionsPackIsOfferedInTheNewsWhoseCardOpensTheStoreAndAtTheEndOfAGame()
 	{
 		using (var run = OpenMain(new GameRun(), () => SaveLoadData.saveInt("region_unlocked_2", 1, false)))
 		{
 			var offers = UnityEngine.Object.FindObjectOfType<InGameOffersUI>();
 			Assert.Equal("ui_news_regionpack02(Clone)", offers.Manager.CurrentOffer.name);
 			Assert.Same(offers.transform, offers.Manager.CurrentOffer.transform.parent);
+			run.Play("send btn_offer SimulateClick", "wait 0.2");
+			Assert.Contains("REGION 2 PACK", Rows().Select(r => r.pack_text.text));
+			Click(Store(), "btn_close");
 			FinalGameUIPack final = AssetTable.StoreParts.FinalPack();
 			run.Play("wait 0.1");
 			Assert.Equal("REGION 2 PACK: Heavy Rifle + Battle Rifle", final.PackName.text + ": " + final.PackWeapons.text);
