@@ -308,7 +308,7 @@ public class WeaponTests
 			Assert.Equal("Hunting Rifle", check.ui_line1_text.text);
 			Assert.True(check.icon_power.activeSelf);
 			Assert.True(check.btn_ok.activeSelf);
-			run.Play("send CheckUpgradeWeapons aceptar_mejora");
+			run.Play("send btn_ok SimulateClick");
 			c = UnityEngine.Object.FindObjectOfType<MejoraArmaMenuControl>();
 			Assert.False(check.uibtn.activeSelf);
 			Assert.True(c.ui_power.activeSelf);
@@ -418,7 +418,7 @@ public class WeaponTests
 			var check = UnityEngine.Object.FindObjectOfType<CheckUpgradeWeapons>();
 			Assert.True(check.icon_power.activeSelf);
 			Assert.Equal(0, SaveLoadData.loadInt("status_weapon_0_stability"));
-			run.Play("send CheckUpgradeWeapons cerrar", "wait 1.1");
+			run.Play("send btn_ok SimulateClick", "wait 1.1");
 			Assert.True(check.uibtn.activeSelf);
 			Assert.True(check.icon_estabilidad.activeSelf);
 			Assert.Equal(1, SaveLoadData.loadInt("status_weapon_0_stability"));
