@@ -75,10 +75,10 @@ public static partial class AssetTable
 					control.transform.localPosition = new Vector3(name == "btn_fire" ? 6f : -6f, -3f, 0f);
 					UIDragPosition drag = SceneBuilder.Add<UIDragPosition>(control);
 					drag.ui_name = name;
-					MenuParts.Swap(ref drag.CameraUI, cameraUI);
+					StoreParts.Swap(ref drag.CameraUI, cameraUI);
 					AdjustPos place = SceneBuilder.Add<AdjustPos>(control);
 					place.UINamePos = name;
-					MenuParts.Swap(ref place.CameraUI, cameraUI);
+					StoreParts.Swap(ref place.CameraUI, cameraUI);
 					tk2dUIItem item = control.AddComponent<tk2dUIItem>();
 					item.sendMessageTarget = control;
 					item.SendMessageOnReleaseMethodName = "updatePos";
@@ -178,13 +178,6 @@ public static partial class AssetTable
 			var holder = new GameObject(typeof(T).Name);
 			holder.SetActive(false);
 			return SceneBuilder.Add<T>(holder);
-		}
-
-		// a reference the builder filled with a new child, pointed at the scene's own object
-		public static void Swap<T>(ref T field, T value) where T : Component
-		{
-			UnityEngine.Object.DestroyImmediate(field.gameObject);
-			field = value;
 		}
 
 		// a reference the scene leaves unset

@@ -167,7 +167,7 @@ public static partial class AssetTable
 		}
 
 		// a reference the builder filled with a new child, pointed at the scene's own object
-		static void Swap<T>(ref T field, T value) where T : Component
+		public static void Swap<T>(ref T field, T value) where T : Component
 		{
 			if (field) UnityEngine.Object.DestroyImmediate(field.gameObject);
 			field = value;
