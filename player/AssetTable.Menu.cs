@@ -24,6 +24,9 @@ public static partial class AssetTable
 				g.rec_verdes = MenuParts.Many(g, "rec_verde", 5);
 				foreach (GameObject go in g.rec_verdes) go.SetActive(false);
 				g.textoscap = MenuParts.Many<tk2dTextMesh>(g, "textocap", 5);
+				var close = new GameObject("btn_close_streak");
+				close.transform.SetParent(g.transform, false);
+				StoreParts.ButtonOn(close, g.gameObject, "close");
 			});
 			SceneBuilder.Build<eventoBeZombieUI>();
 			MenuParts.Panel<ReviewUI>();
@@ -35,14 +38,18 @@ public static partial class AssetTable
 			SceneBuilder.Build<FBPanelUI>();
 			// the avatar is a root of its own: the menu keeps it across loads and destroys it with itself
 			GameObject avatar = SceneBuilder.Build("MainMenuAvatar", typeof(Animator), typeof(MainMenuAvatar));
-			MenuParts.ScreenButtons();
 			StoreParts.MainMenu();
+			WeaponParts.UpgradeBox();
 			SceneBuilder.Build<MenuControl>(m =>
 			{
+				MenuParts.ScreenButtons(m.gameObject);
 				MenuParts.Drop(ref m.arma_primaria);
 				MenuParts.Drop(ref m.arma_secundaria);
 				UnityEngine.Object.DestroyImmediate(m.avatar.gameObject);
 				m.avatar = avatar.GetComponent<MainMenuAvatar>();
+				// the weapon buttons switch the weapons (a swipe does not while the avatar is set)
+				StoreParts.ButtonOn(m.btn_firstweapon, m.gameObject, "show_firstweapon");
+				StoreParts.ButtonOn(m.btn_secondweapon, m.gameObject, "show_secondweapon");
 				UnityEngine.Object.DestroyImmediate(m.moneycontroller.gameObject);
 				m.moneycontroller = UnityEngine.Object.FindObjectOfType<moneycontrol>();
 				options o = SceneBuilder.Add<options>(m.ui_options);
@@ -54,13 +61,28 @@ public static partial class AssetTable
 					toggle.transform.SetParent(m.ui_options.transform, false);
 					typeof(button_onoff).GetField(flag).SetValue(SceneBuilder.Add<button_onoff>(toggle), true);
 				}
+				// the layout editor: its camera, and the HUD's controls that a finger drags (the
+				// release saves the place) and that a saved layout places
 				UICONFIGURATOR hud = SceneBuilder.Add<UICONFIGURATOR>(o.uiconfigurator);
+				var cameraUI = new GameObject("CameraUI").AddComponent<Camera>();
+				cameraUI.orthographic = true;
+				cameraUI.transform.SetParent(hud.transform, false);
+				cameraUI.transform.localPosition = new Vector3(0f, 0f, -10f);
 				hud.uis = Array.ConvertAll(new[] { "btn_fire", "btn_zoom" }, name =>
 				{
-					var control = new GameObject(name);
+					var control = new GameObject(name, typeof(BoxCollider));
 					control.transform.SetParent(hud.transform, false);
+					control.transform.localPosition = new Vector3(name == "btn_fire" ? 6f : -6f, -3f, 0f);
 					UIDragPosition drag = SceneBuilder.Add<UIDragPosition>(control);
 					drag.ui_name = name;
+					StoreParts.Swap(ref drag.CameraUI, cameraUI);
+					AdjustPos place = SceneBuilder.Add<AdjustPos>(control);
+					place.UINamePos = name;
+					StoreParts.Swap(ref place.CameraUI, cameraUI);
+					tk2dUIItem item = control.AddComponent<tk2dUIItem>();
+					item.sendMessageTarget = control;
+					item.SendMessageOnReleaseMethodName = "updatePos";
+					control.AddComponent<tk2dUIDragItem>().uiItem = item;
 					return drag;
 				});
 				o.uiconfigurator.SetActive(false);
@@ -97,6 +119,9 @@ public static partial class AssetTable
 			t.checkdays = MenuParts.Many(t, "checkday", 5);
 			foreach (GameObject go in t.checkdays) go.SetActive(false);
 			t.rewardtext_obj.SetActive(false);
+			var close = new GameObject("btn_close_daily");
+			close.transform.SetParent(t.transform, false);
+			StoreParts.ButtonOn(close, t.gameObject, "cerrar");
 		}).gameObject,
 		["Prefabs/ui_ticketsdailyExplorer"] = () => SceneBuilder.Build<ticketsdailyExplorer>(t =>
 		{
@@ -117,8 +142,9 @@ public static partial class AssetTable
 
 	static class MenuParts
 	{
-		// the menu's bottom bar and weapon panel, as the screen tutorial finds them under "UI"
-		public static void ScreenButtons()
+		// the menu's bottom bar and weapon panel, as the screen tutorial finds them under "UI", with
+		// the play (the missions) and improve buttons
+		public static void ScreenButtons(GameObject menu)
 		{
 			GameObject ui = GameObject.Find("UI") ?? new GameObject("UI");
 			foreach (string path in new[] { "ui_downcenter/button_fire", "ui_downcenter/ui_dogs", "ui_downcenter/ui_spanky", "ui_downcenter/ui_bullethollow", "ui_downcenter/ui_missiles", "ui_downcenter/ui_radar", "ui_weaponna/button_mejorarweapon" })
@@ -130,7 +156,7 @@ public static partial class AssetTable
 					child.SetParent(parent, false);
 					parent = child;
 				}
-				if (path.Contains("button_")) parent.gameObject.AddComponent<tk2dUIItem>();
+				if (path.Contains("button_")) StoreParts.ButtonOn(parent.gameObject, menu, path.EndsWith("button_fire") ? "load_next_scene" : "load_mejora_scene");
 			}
 		}
 

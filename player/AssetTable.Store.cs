@@ -98,6 +98,7 @@ public static partial class AssetTable
 				var indicators = Get<List<tk2dSprite>>(n, "indicators");
 				InGameOffersUI offers = SceneBuilder.Add<InGameOffersUI>(Holder(content, "InGameOffersUI", 0));
 				Swap(ref offers.Manager, packs);
+				Button(offers.gameObject, "btn_offer", offers.gameObject, "NoAds_OnClick");
 				panels.Add(offers);
 				NoAdsPanelUI noAds = SceneBuilder.Add<NoAdsPanelUI>(Holder(content, "NoAdsPanelUI", 1));
 				Button(noAds.gameObject, "btn_noads", noAds.gameObject, "NoAds_OnClick");
@@ -151,7 +152,8 @@ public static partial class AssetTable
 			ButtonOn(go, target, method);
 		}
 
-		static void ButtonOn(GameObject go, GameObject target, string method)
+		// a button: a click sends method to target
+		public static void ButtonOn(GameObject go, GameObject target, string method)
 		{
 			tk2dUIItem item = go.AddComponent<tk2dUIItem>();
 			item.sendMessageTarget = target;
@@ -165,7 +167,7 @@ public static partial class AssetTable
 		}
 
 		// a reference the builder filled with a new child, pointed at the scene's own object
-		static void Swap<T>(ref T field, T value) where T : Component
+		public static void Swap<T>(ref T field, T value) where T : Component
 		{
 			if (field) UnityEngine.Object.DestroyImmediate(field.gameObject);
 			field = value;

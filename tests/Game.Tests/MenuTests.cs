@@ -58,13 +58,15 @@ public class MenuTests
 			Assert.True(menu.arma_primaria.activeSelf);
 			Assert.Equal("Hunting Rifle", menu.ui_weapon_name.text);
 			Assert.Equal(menu.arma_pos_ref, menu.arma_secundaria.transform.parent);
-			run.Play("send MenuControl show_secondweapon");
+			run.Play("drag -600 0");
+			Assert.Equal(0, WeaponsManager.id_arma_selected);
+			run.Play("send btn_secondweapon SimulateClick");
 			Assert.Equal(1, WeaponsManager.id_arma_selected);
 			Assert.Equal("Pistol", menu.ui_weapon_name.text);
 			Assert.False(menu.arma_primaria.activeSelf);
 			Assert.True(menu.btn_firstweapon.activeSelf);
 			Assert.Equal("idle_rifle_1", menu.avatar.Anim.playing);
-			run.Play("send MenuControl show_firstweapon");
+			run.Play("send btn_firstweapon SimulateClick");
 			Assert.Equal(0, WeaponsManager.id_arma_selected);
 			Assert.True(menu.arma_primaria.activeSelf);
 		}
@@ -76,13 +78,13 @@ public class MenuTests
 		using (var run = new GameRun())
 		{
 			OpenMain(run);
-			run.Play("send MenuControl show_secondweapon", "send MenuControl load_next_scene");
+			run.Play("send btn_secondweapon SimulateClick", "send button_fire SimulateClick");
 			run.RunUntilLoaded("missions", 1);
 			Assert.Equal(0, SaveLoadData.loadInt("id_arma_selected", -1));
 			Assert.Equal(1, SaveLoadData.loadInt("id_arma_secundaria", -1));
 			Assert.Contains("ShowFullScreenAd: 14", run.Output.ToString());
 			Reload(run);
-			run.Play("send MenuControl load_mejora_scene");
+			run.Play("send button_mejorarweapon SimulateClick");
 			run.RunUntilLoaded("improveweapon", 1);
 			Assert.Contains("ShowFullScreenAd: 13", run.Output.ToString());
 			Reload(run);
@@ -116,8 +118,7 @@ public class MenuTests
 			GameObject daily = GameObject.Find("DAILY REWARD");
 			Assert.Equal(1, PlayerPrefs.GetInt("dayslogged"));
 			Assert.Equal("3", daily.GetComponent<ticketsdaily>().daysleft_text.text);
-			Click<ticketsdaily>("cerrar");
-			run.Play("wait 2");
+			run.Play("send btn_close_daily SimulateClick", "wait 2");
 			Assert.Equal(150 + 750, SaveLoadData.loadInt("money", 0));
 			Assert.Equal(3, SaveLoadData.loadInt("spankys", 0));
 			Assert.False(daily.activeSelf);
@@ -139,7 +140,7 @@ public class MenuTests
 			});
 			Assert.Equal(5, WeaponsManager.id_arma_secundaria);
 			run.Loaded.Clear();
-			Click<ticketsdaily>("cerrar");
+			run.Play("send btn_close_daily SimulateClick");
 			run.RunUntilLoaded("main", 1);
 			run.Play("wait 0.2");
 			Assert.Equal(1, SaveLoadData.loadInt("weapon_5_unlocked", 0));
@@ -178,9 +179,29 @@ public class MenuTests
 			Assert.EndsWith(": 3", panel.maintitle.text);
 			Assert.Equal(new[] { false, false, true, false, false }, Array.ConvertAll(panel.rec_verdes, go => go.activeSelf));
 			Assert.True(DeadHunter.is_ui_window_opened);
-			run.Play("send ui_daily_generator close");
+			run.Play("send btn_close_streak SimulateClick");
 			Assert.False(panel.gameObject.activeSelf);
 			Assert.False(DeadHunter.is_ui_window_opened);
+		}
+	}
+
+	[Fact]
+	public void AnUpgradeThatArrivedWhileAwayIsShownInTheMenuAndItsButtonOpensTheImproveScreen()
+	{
+		using (var run = new GameRun())
+		{
+			OpenMain(run, () =>
+			{
+				SaveLoadData.saveInt("future_weapon_1_power_futurestatus", 1, false);
+				SaveLoadData.saveInt("future_weapon_1_power_timestamp", Seconds(DateTime.Now) - 60, false);
+			});
+			var box = UnityEngine.Object.FindObjectOfType<CheckUpgradeWeapons>();
+			Assert.Equal(1, SaveLoadData.loadInt("status_weapon_1_power", 0));
+			Assert.Equal("Pistol", box.ui_line1_text.text);
+			Assert.False(box.btn_ok.activeSelf);
+			run.Play("send btn_show SimulateClick");
+			run.RunUntilLoaded("improveweapon", 1);
+			Assert.Equal(1, WeaponsManager.id_arma_selected);
 		}
 	}
 
@@ -414,7 +435,7 @@ public class MenuTests
 		{
 			OpenMain(run, () => PlayerPrefs.SetInt("sesiones", 2));
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<AppExit>());
-			Engine.Pause(true);
+			run.Play("pause");
 			Assert.Contains("NOTIFICATION DAILY", run.Output.ToString());
 		}
 	}
@@ -444,8 +465,7 @@ public class MenuTests
 			OpenMain(run);
 			GameObject box = Engine.FindAny("newsletterUI");
 			box.SetActive(true);
-			box.GetComponent<newsletterUI>().textinput.Text = "player@mail.example";
-			run.Play("send newsletterUI aceptar");
+			run.Play("type textinput player@mail.example", "send newsletterUI aceptar");
 			Assert.Equal("player@mail.example", PlayerPrefs.GetString("emailnews"));
 			Assert.Equal(1, SaveLoadData.loadInt("weapon_2_unlocked", 0));
 			Assert.Equal(2, SaveLoadData.loadInt("id_arma_secundaria", 0));
@@ -560,15 +580,18 @@ public class MenuTests
 			run.Play("send MenuControl open_options", "send ui_options show_uiconfigurator");
 			var hud = UnityEngine.Object.FindObjectOfType<UICONFIGURATOR>();
 			Assert.False(hud.othercam.activeSelf);
+			UIDragPosition fire = hud.uis[0];
+			Vector3 start = fire.transform.position;
 			run.Play("send uiconfigurator config1");
 			Assert.Equal(0.997f, SaveLoadData.loadFloat("btn_fire_x", 0f), 3);
+			Assert.Equal(0.997f, fire.CameraUI.WorldToViewportPoint(fire.transform.position).x, 3);
 			run.Play("send uiconfigurator reset_positions");
 			Assert.False(PlayerPrefs.HasKey("btn_fire_x"));
-			UIDragPosition fire = hud.uis[0];
-			fire.CameraUI.transform.position = new Vector3(0, 0, -10);
-			fire.transform.position = Vector3.zero;
-			run.Play("send btn_fire updatePos");
-			Assert.Equal(0.5f, SaveLoadData.loadFloat("btn_fire_x", 0f), 3);
+			Assert.Equal(start, fire.transform.position);
+			Vector3 at = fire.CameraUI.WorldToScreenPoint(start);
+			run.Play(FormattableString.Invariant($"drag -200 100 {at.x} {at.y}"));
+			Assert.Equal((at.x - 200) / Screen.width, SaveLoadData.loadFloat("btn_fire_x", 0f), 3);
+			Assert.Equal((at.y + 100) / Screen.height, SaveLoadData.loadFloat("btn_fire_y", 0f), 3);
 			run.Play("send uiconfigurator close");
 			Assert.True(hud.othercam.activeSelf);
 			Assert.False(hud.gameObject.activeSelf);
@@ -576,12 +599,11 @@ public class MenuTests
 	}
 
 	// the player leaves the game; the scout's saved times move back as if that much time had passed
-	static void ScoutTimePasses(int seconds, params string[] keys)
+	static void ScoutTimePasses(GameRun run, int seconds, params string[] keys)
 	{
-		Engine.Pause(true);
+		run.Play("pause");
 		foreach (string key in keys) PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) - seconds);
-		Engine.Pause(false);
-		Engine.Step();
+		run.Play("resume");
 	}
 
 	static ExploradorScript OpenScout(GameRun run, Action prepare = null)
@@ -601,14 +623,14 @@ public class MenuTests
 			Assert.True(scout.btn_explorar.activeSelf);
 			run.Play("send ui_explorer empezar_a_explorar");
 			Assert.True(scout.btn_regresar.activeSelf);
-			ScoutTimePasses(300, "boy_starttime1", "boy_lastlogintime1");
+			ScoutTimePasses(run, 300, "boy_starttime1", "boy_lastlogintime1");
 			int coins = PlayerPrefs.GetInt("boy_coins1");
 			Assert.True(coins > 0, "no coins found in 30 events");
 			Assert.InRange(PlayerPrefs.GetInt("boy_life1"), 1, 99);
 			Assert.Contains("Comienza la aventura", ExploradorLogger.loggertxt(1));
 			run.Play("send ui_explorer regresar");
 			Assert.False(scout.btn_recoger.activeSelf);
-			ScoutTimePasses(40, "boy_starttime1", "boy_returntime1", "boy_lastlogintime1");
+			ScoutTimePasses(run, 40, "boy_starttime1", "boy_returntime1", "boy_lastlogintime1");
 			Assert.True(scout.btn_recoger.activeSelf);
 			Assert.Equal(1, PlayerPrefs.GetInt("boy_recogerpremio1"));
 			coins = PlayerPrefs.GetInt("boy_coins1");
@@ -671,14 +693,10 @@ public class MenuTests
 			UnityEngine.Object.FindObjectOfType<HeartsControl>().show_more_energy();
 			run.Play("key Escape", "wait 0.5");
 			Assert.False(UnityEngine.Object.FindObjectOfType<HeartsControl>().btn_more_energy.activeSelf);
-			int asked = 0;
-			EtceteraAndroidManager.alertCancelledEvent += () => asked++;
 			run.Play("key Escape", "wait 0.5", "key Escape", "wait 0.5");
-			EtceteraAndroidManager.RaiseAlertCancelled();
-			Assert.Equal(1, asked);
+			Assert.Equal(2, run.Output.ToString().Split("alert: Z Hunter: Would you like to exit? [YES] [NO]").Length);
 			Assert.False(Engine.HasQuit);
-			run.Play("key Escape", "wait 0.5");
-			EtceteraAndroidManager.RaiseAlertButtonClicked(LoadLanguage.gettext("YES"));
+			run.Play("alert YES");
 			Assert.True(Engine.HasQuit);
 		}
 	}
