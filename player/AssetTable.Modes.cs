@@ -76,10 +76,14 @@ public static partial class AssetTable
 			a.ui_comprar_mas.SetActive(false);
 			a.fxfreeze.mymaterial = new Material();
 			RadarControl r = a.radar;
-			foreach (GameObject mark in new[] { r.zombie_mark_template, r.human_mark_template, r.caja_mark_template })
+			// the marks (zombies red, humans green, boxes yellow) glow white every few seconds
+			foreach ((GameObject mark, Color color) in new[] { (r.zombie_mark_template, Color.red), (r.human_mark_template, Color.green), (r.caja_mark_template, Color.yellow) })
 			{
 				mark.AddComponent<tk2dSprite>();
-				mark.AddComponent<tk2dRadar>();
+				tk2dRadar blink = mark.AddComponent<tk2dRadar>();
+				blink.effect_glow = true;
+				blink.initialColor = color;
+				blink.GlowColor = Color.white;
 			}
 			foreach (GameObject map in new[] { r.map1, r.map2, r.map3, r.map4 }) map.SetActive(false);
 		}

@@ -345,6 +345,14 @@ public class ModeTests
 			Assert.Equal(1f, Time.timeScale);
 			Assert.True(player.radar.gameObject.activeSelf);
 			Assert.Equal(0, SaveLoadData.loadInt("radarcells"));
+			// the marks show, then blink
+			run.Play("wait 1");
+			tk2dSprite[] marks = player.radar.GetComponentsInChildren<tk2dSprite>();
+			Assert.NotEmpty(marks);
+			Assert.All(marks, m => Assert.True(m.color.a > 0f));
+			Color[] shown = marks.Select(m => m.color).ToArray();
+			run.Play("wait 2.6");
+			Assert.All(marks, m => Assert.NotEqual(shown[Array.IndexOf(marks, m)], m.color));
 		}
 	}
 
