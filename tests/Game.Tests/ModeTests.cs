@@ -106,15 +106,14 @@ public class ModeTests
 			WeaponsManager.update_parameters_selected();
 			player.bullets = WeaponsManager.selected_actual_capacity;
 			PersonControl2 zombie = mutantes.zombiesPersonControl.OrderBy(z => (z.transform.position - mutantes.humanPersonControl[0].transform.position).sqrMagnitude).Last();
-			player.player.LookAt(zombie.pecho.position);
-			run.Play("wait 0.1");
+			run.Aim(zombie.pecho.position);
 			Click("btn_fire");
 			run.Play("wait 1");
 			Assert.Equal(1, SaveLoadData.loadInt("missiles"));
 			Assert.True(DeadHunter.zombies_died >= 1);
 			Assert.False(DeadHunter.has_disparado_humano);
-			player.player.LookAt(mutantes.humanPersonControl[0].pecho.position);
 			run.Play("wait " + (WeaponsManager.time_next_fire[5] + 0.1f));
+			run.Aim(mutantes.humanPersonControl[0].pecho.position);
 			Click("btn_fire");
 			run.Play("wait 1");
 			Assert.True(DeadHunter.has_disparado_humano);
@@ -131,8 +130,7 @@ public class ModeTests
 			AutoFireCS player = InMission(run, () => { });
 			boxhelp box = Object.FindObjectOfType<boxhelp>();
 			box.transform.position = new Vector3(0f, 3f, -10f);
-			player.player.LookAt(box.transform.position);
-			run.Play("wait 0.1");
+			run.Aim(box.transform.position);
 			Click("btn_fire");
 			run.Play("wait 1");
 			boxhelp_ui window = Object.FindObjectOfType<boxhelp_ui>();
@@ -172,8 +170,7 @@ public class ModeTests
 			for (int shot = 0; shot < 3; shot++)
 			{
 				bonusbox crate = Object.FindObjectsOfType<bonusbox>().First(b => !b.resultobj.activeSelf && b.cajaobj.GetComponent<BoxCollider>().enabled);
-				player.player.LookAt(crate.cajaobj.transform.position);
-				run.Play("wait 0.1");
+				run.Aim(crate.cajaobj.transform.position);
 				Click("btn_fire");
 				run.Play("wait 1.5");
 			}
@@ -224,8 +221,7 @@ public class ModeTests
 			Assert.True(driver.FrontLeftWheel.motorTorque > 0f);
 			Assert.True(driver.FrontLeftWheel.steerAngle > 0f);
 			Assert.False(car.intermitentes.enabled);
-			player.player.LookAt(car.transform.position);
-			run.Play("wait 0.1");
+			run.Aim(car.transform.position);
 			Click("btn_fire");
 			Assert.True(car.GetComponent<AudioSource>().isPlaying);
 			Assert.True(car.intermitentes.enabled);
@@ -289,7 +285,7 @@ public class ModeTests
 			Assert.False(Object.FindObjectOfType<AutoFireCS>().allow_swap_weapon);
 			// aiming at a zombie moves the tutorial on to the zoom
 			createmutantes mutantes = Object.FindObjectOfType<createmutantes>();
-			Object.FindObjectOfType<AutoFireCS>().player.LookAt(mutantes.zombiesPersonControl[0].centro.position);
+			run.Aim(mutantes.zombiesPersonControl[0].centro.position);
 			run.Play("wait 0.3");
 			Assert.Contains("has detectado al zombie", run.Output.ToString());
 			Assert.False(tutorial.steps_games[0].activeSelf);
