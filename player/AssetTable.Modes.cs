@@ -62,9 +62,9 @@ public static partial class AssetTable
 			}
 			foreach (GameObject go in new[] { a.btn_fire, a.btn_zoom, a.gui_mirilla, a.radar.gameObject, a.fxfreeze.gameObject }) go.transform.SetParent(gui, false);
 			Wrap("btn_pause", a.btn_pausa);
-			Wrap("btn_swap", a.btn_cambiarweapon);
-			Wrap("btn_slider", a.scrollzoombar.gameObject);
-			Wrap("ui_panelbalas", a.bullets_text.gameObject);
+			GameObject swap = Wrap("btn_swap", a.btn_cambiarweapon);
+			GameObject slider = Wrap("btn_slider", a.scrollzoombar.gameObject);
+			GameObject bullets = Wrap("ui_panelbalas", a.bullets_text.gameObject);
 			Wrap("ui_rightup", a.zombies_uipanel_obj);
 			MissionParts.Button(Wrap("btn_left", null), null, "mover_izquierda", a.gameObject);
 			MissionParts.Button(Wrap("btn_right", null), null, "mover_derecha", a.gameObject);
@@ -73,6 +73,15 @@ public static partial class AssetTable
 			MissionParts.Button(extras, "btn_bullethollow", "action_hollow", a.gameObject);
 			MissionParts.Button(extras, "btn_dogs", "action_dog", a.gameObject);
 			MissionParts.Button(extras, "btn_radar", "action_radar", a.gameObject);
+			// pinned to the screen's edges, or where the layout saved in options (<name>_x, _y) puts them
+			foreach ((GameObject control, AlignPos edge) in new[] { (a.btn_fire, AlignPos.DownRight), (swap, AlignPos.DownRight), (bullets, AlignPos.DownRight),
+				(a.btn_zoom, AlignPos.DownLeft), (extras, AlignPos.DownCenter), (slider, AlignPos.MiddleRight) })
+			{
+				AdjustPos pin = control.AddComponent<AdjustPos>();
+				pin.UINamePos = control.name;
+				pin.CameraUI = a.camaraUI;
+				pin.align = edge;
+			}
 			a.ui_comprar_mas.SetActive(false);
 			a.fxfreeze.mymaterial = new Material();
 			RadarControl r = a.radar;

@@ -242,6 +242,24 @@ public class ModeTests
 	}
 
 	[Fact]
+	public void TheHudLayoutSavedInOptionsMovesTheFireButtonInAMission()
+	{
+		using (var run = new GameRun())
+		{
+			AutoFireCS player = InMission(run, () =>
+			{
+				SaveLoadData.saveFloat("btn_fire_x", 0.25f);
+				SaveLoadData.saveFloat("btn_fire_y", 0.5f);
+			});
+			Vector3 fire = player.camaraUI.WorldToViewportPoint(player.btn_fire.transform.position);
+			Assert.Equal(new Vector2(0.25f, 0.5f), new Vector2(fire.x, fire.y));
+			// a control with no saved place stays on its edge
+			Vector3 zoom = player.camaraUI.WorldToViewportPoint(player.btn_zoom.transform.position);
+			Assert.Equal(Vector2.zero, new Vector2(zoom.x, zoom.y));
+		}
+	}
+
+	[Fact]
 	public void TheCreditsPlayTheTrailerInTheRoomThenMain()
 	{
 		using (var run = AtMain(() => { }))
