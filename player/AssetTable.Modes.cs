@@ -326,6 +326,9 @@ public static partial class AssetTable
 				for (int i = 0; i < 40; i++) { z.human_bodies[i] = new Mesh(); z.zombie_maintextures[i] = new Texture2D(1, 1); }
 				foreach (GameObject panel in new[] { z.humano_mordido_signalUI, z.timeextraSMS, z.PreEndGame, z.concreteSplatter, z.bloodSplatter }) panel.SetActive(false);
 				MissionParts.Button(z.beZombieUI_initial, "btn_play", "Comenzar", z.gameObject);
+				// the on-screen stick, on the screen's canvas, shown once the round begins
+				z.JoystickOBJ.transform.SetParent(z.CanvasObj.transform, false);
+				z.myjoystick.transform.SetParent(z.JoystickOBJ.transform, false);
 				triggerMultiplayerZombie bite = Child<triggerMultiplayerZombie>(z.gameObject, "trigger");
 				bite.gameObject.AddComponent<SphereCollider>().isTrigger = true;
 				bite.personcontrol = z;

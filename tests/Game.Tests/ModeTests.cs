@@ -433,15 +433,24 @@ public class ModeTests
 		});
 	}
 
-	// the stick pushed forward, facing the point, until the zombie is within reach of it
-	static void WalkTo(ZombieMultiplayerControl zombie, Vector3 point, float reach)
+	// the stick pushed sideways turns the zombie toward the point (a frame at x beyond the dead zone
+	// of 0.2 turns it by atan((|x| - 0.2) * 0.5 / 10)), then forward until it is there (at most 40 s)
+	static void WalkTo(GameRun run, ZombieMultiplayerControl zombie, Vector3 point, Func<bool> there)
 	{
-		point.y = zombie.tr.position.y;
-		zombie.tr.LookAt(point);
-		zombie.myjoystick.JoystickPosition = Vector2.up;
-		for (int i = 0; i < 40 * 60 && (zombie.tr.position - point).magnitude > reach; i++) Engine.Step();
-		zombie.myjoystick.JoystickPosition = Vector2.zero;
+		for (int i = 0; i < 200; i++)
+		{
+			Vector3 to = point - zombie.tr.position, now = zombie.tr.forward;
+			double turn = Math.IEEERemainder((Math.Atan2(to.x, to.z) - Math.Atan2(now.x, now.z)) * 180 / Math.PI, 360);
+			if (Math.Abs(turn) < 0.2) break;
+			double x = 0.2 + 20 * Math.Tan(Math.Min(Math.Abs(turn), 2.2) * Math.PI / 180);
+			run.Play(FormattableString.Invariant($"stick {Math.Sign(turn) * x:0.####} 0"));
+		}
+		run.Play("stick 0 1");
+		for (int i = 0; i < 40 * 20 && !there(); i++) run.Play("wait 0.05");
+		run.Play("stick 0 0");
 	}
+
+	static float Away(ZombieMultiplayerControl zombie, Vector3 point) { return new Vector2(zombie.tr.position.x - point.x, zombie.tr.position.z - point.z).magnitude; }
 
 	[Fact]
 	public void ASpeedBoxTakenMakesTheZombieRun()
@@ -453,11 +462,9 @@ public class ModeTests
 			beZombieBooster box = Object.FindObjectsOfType<beZombieBooster>()
 				.Where(b => b.booster_speed && (b.transform.position - humans).magnitude > 10f)
 				.OrderBy(b => (b.transform.position - zombie.tr.position).magnitude).First();
-			WalkTo(zombie, box.transform.position, 0.2f);
-			run.Play("wait 0.1");
+			WalkTo(run, zombie, box.transform.position, () => !box.gameObject.activeSelf);
 			Assert.False(box.gameObject.activeSelf);
-			zombie.myjoystick.JoystickPosition = Vector2.up;
-			run.Play("wait 0.5");
+			run.Play("stick 0 1", "wait 0.5");
 			Assert.Equal(4.5f, zombie.actualspeed);
 		}
 	}
@@ -469,12 +476,8 @@ public class ModeTests
 		{
 			ZombieMultiplayerControl zombie = AsZombie(run);
 			beZombieMuelle spring = Object.FindObjectsOfType<beZombieMuelle>().OrderBy(m => (m.transform.position - zombie.tr.position).magnitude).First();
-			Vector3 at = new Vector3(spring.transform.position.x, zombie.tr.position.y, spring.transform.position.z);
-			zombie.tr.LookAt(at);
-			zombie.myjoystick.JoystickPosition = Vector2.up;
-			for (int i = 0; i < 40 * 60 && zombie.anim.enabled; i++) Engine.Step();
-			zombie.myjoystick.JoystickPosition = Vector2.zero;
-			Assert.True((zombie.tr.position - at).magnitude < 2.5f);
+			WalkTo(run, zombie, spring.transform.position, () => !zombie.anim.enabled);
+			Assert.True(Away(zombie, spring.transform.position) < 2.5f);
 			Assert.Equal("+10s", zombie.extraTimeText.text);
 			Assert.True(zombie.timeextraSMS.activeSelf);
 			run.Play("wait 6.1");
@@ -490,15 +493,18 @@ public class ModeTests
 		{
 			int money = SaveLoadData.loadInt("money");
 			ZombieMultiplayerControl zombie = AsZombie(run);
+			// (a time box at the start may have added 10 s)
+			int time = zombie.TimerCounterDown;
 			run.Play("wait 2.5");
-			Assert.Equal(93, zombie.TimerCounterDown);
+			Assert.Equal(time - 2, zombie.TimerCounterDown);
 			PersonControl2 human = Object.FindObjectOfType<createmutantes>().humanPersonControl[0];
-			WalkTo(zombie, human.transform.position + human.transform.forward * 6f, 0.5f);
+			Vector3 spot = human.transform.position + human.transform.forward * 6f;
+			WalkTo(run, zombie, spot, () => Away(zombie, spot) < 0.5f);
 			run.Play("wait 2");
 			Assert.True(zombie.francotiradorActivado);
 			Assert.True(zombie.alert_sniper_obj.activeSelf);
 			Assert.Equal(0, zombie.humanos_mordidos);
-			for (int i = 0; i < 100 * 60 && Object.FindObjectOfType<ui_resultado_beZombie>() == null; i++) Engine.Step();
+			for (int i = 0; i < 100 * 20 && Object.FindObjectOfType<ui_resultado_beZombie>() == null; i++) run.Play("wait 0.05");
 			Assert.True(zombie.life <= 0 || zombie.TimerCounterDown <= 0);
 			run.Play("wait 1.5");
 			Assert.Equal(money, SaveLoadData.loadInt("money"));
@@ -515,10 +521,7 @@ public class ModeTests
 			ZombieMultiplayerControl zombie = AsZombie(run);
 			Assert.Equal(2, zombie.humanos_maximo);
 			PersonControl2 human = Object.FindObjectOfType<createmutantes>().humanPersonControl[0];
-			zombie.tr.LookAt(new Vector3(human.transform.position.x, zombie.tr.position.y, human.transform.position.z));
-			zombie.myjoystick.JoystickPosition = Vector2.up;
-			for (int i = 0; i < 40 * 60 && zombie.humanos_mordidos < 2; i++) Engine.Step();
-			zombie.myjoystick.JoystickPosition = Vector2.zero;
+			WalkTo(run, zombie, human.transform.position, () => zombie.humanos_mordidos == 2);
 			Assert.Equal(2, zombie.humanos_mordidos);
 			Assert.True(zombie.TimerCounterDown > 95 - 40);
 			run.Play("wait 4.5");
