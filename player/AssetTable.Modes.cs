@@ -62,9 +62,9 @@ public static partial class AssetTable
 			}
 			foreach (GameObject go in new[] { a.btn_fire, a.btn_zoom, a.gui_mirilla, a.radar.gameObject, a.fxfreeze.gameObject }) go.transform.SetParent(gui, false);
 			Wrap("btn_pause", a.btn_pausa);
-			Wrap("btn_swap", a.btn_cambiarweapon);
-			Wrap("btn_slider", a.scrollzoombar.gameObject);
-			Wrap("ui_panelbalas", a.bullets_text.gameObject);
+			GameObject swap = Wrap("btn_swap", a.btn_cambiarweapon);
+			GameObject slider = Wrap("btn_slider", a.scrollzoombar.gameObject);
+			GameObject bullets = Wrap("ui_panelbalas", a.bullets_text.gameObject);
 			Wrap("ui_rightup", a.zombies_uipanel_obj);
 			MissionParts.Button(Wrap("btn_left", null), null, "mover_izquierda", a.gameObject);
 			MissionParts.Button(Wrap("btn_right", null), null, "mover_derecha", a.gameObject);
@@ -73,13 +73,26 @@ public static partial class AssetTable
 			MissionParts.Button(extras, "btn_bullethollow", "action_hollow", a.gameObject);
 			MissionParts.Button(extras, "btn_dogs", "action_dog", a.gameObject);
 			MissionParts.Button(extras, "btn_radar", "action_radar", a.gameObject);
+			// pinned to the screen's edges, or where the layout saved in options (<name>_x, _y) puts them
+			foreach ((GameObject control, AlignPos edge) in new[] { (a.btn_fire, AlignPos.DownRight), (swap, AlignPos.DownRight), (bullets, AlignPos.DownRight),
+				(a.btn_zoom, AlignPos.DownLeft), (extras, AlignPos.DownCenter), (slider, AlignPos.MiddleRight) })
+			{
+				AdjustPos pin = control.AddComponent<AdjustPos>();
+				pin.UINamePos = control.name;
+				pin.CameraUI = a.camaraUI;
+				pin.align = edge;
+			}
 			a.ui_comprar_mas.SetActive(false);
 			a.fxfreeze.mymaterial = new Material();
 			RadarControl r = a.radar;
-			foreach (GameObject mark in new[] { r.zombie_mark_template, r.human_mark_template, r.caja_mark_template })
+			// the marks (zombies red, humans green, boxes yellow) glow white every few seconds
+			foreach ((GameObject mark, Color color) in new[] { (r.zombie_mark_template, Color.red), (r.human_mark_template, Color.green), (r.caja_mark_template, Color.yellow) })
 			{
 				mark.AddComponent<tk2dSprite>();
-				mark.AddComponent<tk2dRadar>();
+				tk2dRadar blink = mark.AddComponent<tk2dRadar>();
+				blink.effect_glow = true;
+				blink.initialColor = color;
+				blink.GlowColor = Color.white;
 			}
 			foreach (GameObject map in new[] { r.map1, r.map2, r.map3, r.map4 }) map.SetActive(false);
 		}
@@ -313,6 +326,9 @@ public static partial class AssetTable
 				for (int i = 0; i < 40; i++) { z.human_bodies[i] = new Mesh(); z.zombie_maintextures[i] = new Texture2D(1, 1); }
 				foreach (GameObject panel in new[] { z.humano_mordido_signalUI, z.timeextraSMS, z.PreEndGame, z.concreteSplatter, z.bloodSplatter }) panel.SetActive(false);
 				MissionParts.Button(z.beZombieUI_initial, "btn_play", "Comenzar", z.gameObject);
+				// the on-screen stick, on the screen's canvas, shown once the round begins
+				z.JoystickOBJ.transform.SetParent(z.CanvasObj.transform, false);
+				z.myjoystick.transform.SetParent(z.JoystickOBJ.transform, false);
 				triggerMultiplayerZombie bite = Child<triggerMultiplayerZombie>(z.gameObject, "trigger");
 				bite.gameObject.AddComponent<SphereCollider>().isTrigger = true;
 				bite.personcontrol = z;
