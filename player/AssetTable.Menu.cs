@@ -17,7 +17,8 @@ public static partial class AssetTable
 			SceneBuilder.Build<rankcontrol>(r => r.panel_levelup_template = MenuParts.LevelUpPanel());
 			SceneBuilder.Build<HeartsControl>(h => h.btn_more_energy.SetActive(false));
 			SceneBuilder.Build<AppExitCreator>(a => a.AppExitPrefab = Engine.BuildAsset(() => SceneBuilder.Build<AppExit>().gameObject));
-			SceneBuilder.Build<generatorCoins>();
+			// the bonus round's and the be-a-zombie event's offers: their buttons start them
+			SceneBuilder.Build<generatorCoins>(g => MissionParts.Button(g.master, "btn_bonus", "GetCoins", g.gameObject));
 			// the streak panel: nothing opens it, the menu holds it open and it shows itself at the start
 			SceneBuilder.Build<ui_daily_generator>(g =>
 			{
@@ -28,9 +29,10 @@ public static partial class AssetTable
 				close.transform.SetParent(g.transform, false);
 				StoreParts.ButtonOn(close, g.gameObject, "close");
 			});
-			SceneBuilder.Build<eventoBeZombieUI>();
+			SceneBuilder.Build<eventoBeZombieUI>(e => MissionParts.Button(e.master, "btn_bezombie", "PlayEvent", e.gameObject));
 			MenuParts.Panel<ReviewUI>();
-			MenuParts.Panel<newsletterUI>();
+			newsletterUI newsletter = MenuParts.Panel<newsletterUI>();
+			EditorParts.TextField(newsletter.textinput, "update_levelname", newsletter.gameObject);
 			SceneBuilder.Build<push_sample>();
 			// the Back key's handler lives on across scenes: one for the game
 			if (UnityEngine.Object.FindObjectOfType<AndroidTouchButtons>() == null) SceneBuilder.Build<AndroidTouchButtons>();
@@ -53,6 +55,7 @@ public static partial class AssetTable
 				UnityEngine.Object.DestroyImmediate(m.moneycontroller.gameObject);
 				m.moneycontroller = UnityEngine.Object.FindObjectOfType<moneycontrol>();
 				options o = SceneBuilder.Add<options>(m.ui_options);
+				MissionParts.Button(o.options_container, "btn_credits", "show_credits", o.gameObject);
 				for (int i = 0; i < 10; i++)
 					new GameObject("bar" + i, typeof(MeshRenderer)).transform.SetParent(o.sensibilidad_container, false);
 				foreach (string flag in new[] { "invertireje", "music", "soundfx", "notifications", "shadows", "fov", "blood" })

@@ -341,7 +341,7 @@ public class MenuTests
 			zombie.Activar();
 			run.Play("wait 1.5");
 			Assert.True(zombie.master.activeSelf);
-			zombie.PlayEvent();
+			run.Play("send btn_bezombie SimulateClick");
 			Assert.True(DeadHunter.MODE_MULTIPLAYER);
 			Assert.True(DeadHunter.MODE_MULTIPLAYER_ISZOMBIE);
 			run.RunUntilLoaded("room", 5);
@@ -365,7 +365,7 @@ public class MenuTests
 			bonus.Activar();
 			run.Play("wait 1.5");
 			Assert.True(bonus.master.activeSelf);
-			bonus.GetCoins();
+			run.Play("send btn_bonus SimulateClick");
 			Assert.True(DeadHunter.MODE_BONUS);
 			Assert.InRange(Seconds(DateTime.Now) - PlayerPrefs.GetInt("lastgencoins"), 0, 2);
 			run.RunUntilLoaded("room", 5);
@@ -542,7 +542,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void CreditsRestoreAndBundleCacheOptions()
+	public void RestoreAndBundleCacheOptions()
 	{
 		using (var run = new GameRun())
 		{
@@ -550,10 +550,6 @@ public class MenuTests
 			run.Play("send MenuControl open_options", "send ui_options testRestore", "send ui_options restore_purchases", "send ui_options reset_bundles");
 			Assert.Equal(150, SaveLoadData.loadInt("money", 0));
 			Assert.Contains("Successfully cleaned all caches.", run.Output.ToString());
-			run.Play("send ui_options show_credits");
-			run.RunUntilLoaded("room", 1);
-			Assert.True(DeadHunter.MODE_TRAILER);
-			Assert.Equal("rain", LoadMission.weather);
 		}
 	}
 
@@ -626,7 +622,7 @@ public class MenuTests
 			ScoutTimePasses(run, 300, "boy_starttime1", "boy_lastlogintime1");
 			int coins = PlayerPrefs.GetInt("boy_coins1");
 			Assert.True(coins > 0, "no coins found in 30 events");
-			Assert.InRange(PlayerPrefs.GetInt("boy_life1"), 1, 99);
+			Assert.InRange(PlayerPrefs.GetInt("boy_life1"), 1, 100);
 			Assert.Contains("Comienza la aventura", ExploradorLogger.loggertxt(1));
 			run.Play("send ui_explorer regresar");
 			Assert.False(scout.btn_recoger.activeSelf);

@@ -159,7 +159,7 @@ public class ModeTests
 		{
 			string[] keys = { "money", "gold", "spankys", "bullets_hollow", "radarcells", "dogs_received" };
 			int[] before = keys.Select(k => SaveLoadData.loadInt(k, 0)).ToArray();
-			run.Play("send generatorCoins GetCoins");
+			run.Play("send btn_bonus SimulateClick");
 			run.RunUntilLoaded("room", 5);
 			run.Loaded.Clear();
 			run.Play("wait 1");
@@ -169,7 +169,9 @@ public class ModeTests
 			bonus.obj_start.GetComponent<tk2dUIItem>().SimulateClick();
 			for (int shot = 0; shot < 3; shot++)
 			{
-				bonusbox crate = Object.FindObjectsOfType<bonusbox>().First(b => !b.resultobj.activeSelf && b.cajaobj.GetComponent<BoxCollider>().enabled);
+				// the crate most ahead (the sight turns only so far from ahead)
+				bonusbox crate = Object.FindObjectsOfType<bonusbox>().Where(b => !b.resultobj.activeSelf && b.cajaobj.GetComponent<BoxCollider>().enabled)
+					.OrderByDescending(b => (b.cajaobj.transform.position - player.camaraplayer.transform.position).normalized.z).First();
 				run.Aim(crate.cajaobj.transform.position);
 				Click("btn_fire");
 				run.Play("wait 1.5");
@@ -264,7 +266,7 @@ public class ModeTests
 	{
 		using (var run = AtMain(() => { }))
 		{
-			run.Play("send ui_options show_credits");
+			run.Play("send MenuControl open_options", "send btn_credits SimulateClick");
 			run.RunUntilLoaded("room", 1);
 			run.Loaded.Clear();
 			run.Play("wait 1");
@@ -413,7 +415,7 @@ public class ModeTests
 	// main → the be-a-zombie event (past the story's first missions, its wait over) → the round begun
 	static ZombieMultiplayerControl AsZombie(GameRun run)
 	{
-		run.Play("send eventoBeZombieUI PlayEvent");
+		run.Play("send btn_bezombie SimulateClick");
 		run.RunUntilLoaded("room", 5);
 		run.Loaded.Clear();
 		run.Play("wait 1");
@@ -434,19 +436,22 @@ public class ModeTests
 	}
 
 	// the stick pushed sideways turns the zombie toward the point (a frame at x beyond the dead zone
-	// of 0.2 turns it by atan((|x| - 0.2) * 0.5 / 10)), then forward until it is there (at most 40 s)
+	// of 0.2 turns it by atan((|x| - 0.2) * 0.5 / 10)), then forward for a moment, again until it is
+	// there (at most 40 s)
 	static void WalkTo(GameRun run, ZombieMultiplayerControl zombie, Vector3 point, Func<bool> there)
 	{
-		for (int i = 0; i < 200; i++)
+		for (int step = 0; step < 40 * 4 && !there(); step++)
 		{
-			Vector3 to = point - zombie.tr.position, now = zombie.tr.forward;
-			double turn = Math.IEEERemainder((Math.Atan2(to.x, to.z) - Math.Atan2(now.x, now.z)) * 180 / Math.PI, 360);
-			if (Math.Abs(turn) < 0.2) break;
-			double x = 0.2 + 20 * Math.Tan(Math.Min(Math.Abs(turn), 2.2) * Math.PI / 180);
-			run.Play(FormattableString.Invariant($"stick {Math.Sign(turn) * x:0.####} 0"));
+			for (int i = 0; i < 200; i++)
+			{
+				Vector3 to = point - zombie.tr.position, now = zombie.tr.forward;
+				double turn = Math.IEEERemainder((Math.Atan2(to.x, to.z) - Math.Atan2(now.x, now.z)) * 180 / Math.PI, 360);
+				if (Math.Abs(turn) < 0.2) break;
+				double x = 0.2 + 20 * Math.Tan(Math.Min(Math.Abs(turn), 2.2) * Math.PI / 180);
+				run.Play(FormattableString.Invariant($"stick {Math.Sign(turn) * x:0.####} 0"));
+			}
+			run.Play("stick 0 1", "wait 0.25");
 		}
-		run.Play("stick 0 1");
-		for (int i = 0; i < 40 * 20 && !there(); i++) run.Play("wait 0.05");
 		run.Play("stick 0 0");
 	}
 
