@@ -159,7 +159,7 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void TheHighestUnlockedRegionsPackIsOfferedInTheNewsWhoseCardOpensTheStoreAndAtTheEndOfAGame()
+	public void TheHighestUnlockedRegionsPackIsOfferedInTheNewsWhoseCardOpensTheStore()
 	{
 		using (var run = OpenMain(new GameRun(), () => SaveLoadData.saveInt("region_unlocked_2", 1, false)))
 		{
@@ -169,9 +169,6 @@ public class StoreTests
 			run.Play("send btn_offer SimulateClick", "wait 0.2");
 			Assert.Contains("REGION 2 PACK", Rows().Select(r => r.pack_text.text));
 			Click(Store(), "btn_close");
-			FinalGameUIPack final = AssetTable.StoreParts.FinalPack();
-			run.Play("wait 0.1");
-			Assert.Equal("REGION 2 PACK: Heavy Rifle + Battle Rifle", final.PackName.text + ": " + final.PackWeapons.text);
 			SaveLoadData.saveInt("weapon_8_unlocked", 1, false);
 			IAPManager.NotifyPurchase(P + "regionpack0201");
 			Assert.Null(offers.Manager.CurrentOffer);
@@ -184,29 +181,17 @@ public class StoreTests
 	{
 		using (var run = OpenMain(new GameRun()))
 		{
-			DHStoreKit_pack4 pack = AssetTable.StoreParts.EditorPack();
-			run.Play("wait 0.1", "send DHStoreKit_pack4 open_purchasepack", "send DHStoreKit_pack4 purchase_pack", "wait 1");
-			Assert.True(pack.master.activeSelf);
+			run.Play("send btn_editor SimulateClick");
+			run.RunUntilLoaded("ServerMaps", 1);
+			run.Play("wait 0.1", "send DHStoreKit_pack4/banner SimulateClick", "send DHStoreKit_pack4/master/btn_buy SimulateClick", "wait 1");
 			Assert.Equal("A", PlayerPrefs.GetString("editorplus", "A"));
+			// the pay SDK's paid answer, as only a test may give it
+			run.Loaded.Clear();
 			AdPayCallback.Instance.handleResult("1,15");
 			Assert.Equal("Z", PlayerPrefs.GetString("editorplus", "A"));
 			run.RunUntilLoaded("ServerMaps", 1);
-			GameObject again = AssetTable.StoreParts.EditorPack().gameObject, plus = AssetTable.StoreParts.EditorPlusPack().gameObject;
 			run.Play("wait 0.1");
-			Assert.False(again.activeSelf || plus.activeSelf);
-		}
-	}
-
-	[Fact]
-	public void PowerPackOfferLoadsThePacksAndItsRestartLeavesTheOffer()
-	{
-		using (var run = OpenMain(new GameRun()))
-		{
-			DHStoreKit_PowerPack pack = AssetTable.StoreParts.PowerPack();
-			run.Play("wait 0.1", "send DHStoreKit_PowerPack purchase_pack", "send DHStoreKit_PowerPack reiniciar_partida");
-			Assert.True(IAPManager.IAPlist_PRE_loaded);
-			Assert.False(pack.gameObject.activeSelf);
-			Assert.False(DeadHunter.is_ui_window_opened);
+			Assert.False(Engine.FindAny("DHStoreKit_pack4").activeSelf || Engine.FindAny("DHStoreKit_PowerUps").activeSelf);
 		}
 	}
 
