@@ -195,6 +195,34 @@ public class EditorTests
 	}
 
 	[Fact]
+	public void ALevelOnTheSecondMapIsMadeAndPlayedInThatMapsRoom()
+	{
+		using (var run = Returning(new GameRun()))
+		{
+			SaveLoadData.saveInt("region_unlocked_2", 1, false);
+			OpenServerMaps(run);
+			run.Play("send ServerMapsRequest create_level", "type textinput North", "send btn_map2 SimulateClick",
+				"send ui_create_level(Clone) update_show_tutorial", "send bnt_create_sprite SimulateClick");
+			run.RunUntilLoaded("editorLocal", 2);
+			Assert.Equal("room2", run.Scene);
+			run.Play("wait 1", "send btn_addzombie SimulateClick");
+			TapSpawn(run, 1);
+			TapSpawn(run, 5);
+			run.Play("send btn_savecharacter SimulateClick", "send btn_addhuman SimulateClick");
+			TapSpawn(run, 2);
+			run.Play("send btn_savecharacter SimulateClick", "send btn_savemission SimulateClick");
+			Select(OpenServerMaps(run), "001stand");
+			run.Loaded.Clear();
+			run.Play("send ServerMapsRequest share_level", "send btn_check_level SimulateClick");
+			run.RunUntilLoaded("room2", 2);
+			run.Play("wait 1", "send button_start SimulateClick", "wait 1");
+			Assert.Equal(2, DeadHunter.status_game);
+			Assert.Single(Object.FindObjectOfType<createmutantes>().zombiesPersonControl);
+			Assert.DoesNotContain("Exception", run.Output.ToString());
+		}
+	}
+
+	[Fact]
 	public void ServerMapsListsTheExamplesSelectsOneFiltersByTagAndDeletes()
 	{
 		using (var run = Returning(new GameRun()))
