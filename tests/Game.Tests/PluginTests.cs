@@ -21,14 +21,12 @@ public class PluginTests
 	[Fact]
 	public void AFingerTouchingDownRaisesOnFingerDownOnce()
 	{
-		using (new GameRun())
+		using (var run = new GameRun())
 		{
 			var detector = SceneBuilder.Build<FingerDownDetector>();
 			var events = new System.Collections.Generic.List<FingerDownEvent>();
 			detector.OnFingerDown += e => events.Add(e);
-			Input.HoldTouch(0, new Vector2(100f, 200f));
-			Engine.Step();
-			Engine.Step();
+			run.Play("tap 100 200", "wait 0.02");
 			Assert.Single(events);
 			Assert.Equal("OnFingerDown", events[0].Name);
 			Assert.Equal(new Vector2(100f, 200f), events[0].Position);
