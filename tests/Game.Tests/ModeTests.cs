@@ -43,6 +43,18 @@ public class ModeTests
 		return run;
 	}
 
+	// a returning player's new start (its saved state set on the first run), at the main menu
+	static GameRun Returning(Action saved)
+	{
+		var run = new GameRun().Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1));
+		run.RunUntilLoaded("room");
+		saved();
+		run.Restart();
+		run.RunUntilLoaded("main");
+		run.Play("wait 1.5");
+		return run;
+	}
+
 	static int HoursAgo(int hours) { return (int)ConvertTime.convert_seconds(DateTime.Now) - hours * 3600; }
 
 	[Fact]
@@ -151,7 +163,7 @@ public class ModeTests
 	[Fact]
 	public void TheBonusRoundPaysItsPrizesAndGoesBackToMain()
 	{
-		using (var run = AtMain(() =>
+		using (var run = Returning(() =>
 		{
 			PlayerPrefs.SetInt("newnewRewards", 1);
 			PlayerPrefs.SetInt("lastgencoins", HoursAgo(7));
@@ -186,6 +198,7 @@ public class ModeTests
 			run.RunUntilLoaded("main", 5);
 			for (int i = 0; i < keys.Length; i++) Assert.Equal(before[i] + won[i], SaveLoadData.loadInt(keys[i], 0));
 			Assert.False(DeadHunter.MODE_BONUS);
+			Assert.DoesNotContain("Exception", run.Output.ToString());
 		}
 	}
 
@@ -264,7 +277,7 @@ public class ModeTests
 	[Fact]
 	public void TheCreditsPlayTheTrailerInTheRoomThenMain()
 	{
-		using (var run = AtMain(() => { }))
+		using (var run = Returning(() => { }))
 		{
 			run.Play("send MenuControl open_options", "send btn_credits SimulateClick");
 			run.RunUntilLoaded("room", 1);
