@@ -25,9 +25,7 @@ public static partial class AssetTable
 				g.rec_verdes = MenuParts.Many(g, "rec_verde", 5);
 				foreach (GameObject go in g.rec_verdes) go.SetActive(false);
 				g.textoscap = MenuParts.Many<tk2dTextMesh>(g, "textocap", 5);
-				var close = new GameObject("btn_close_streak");
-				close.transform.SetParent(g.transform, false);
-				StoreParts.ButtonOn(close, g.gameObject, "close");
+				MissionParts.Button(g.gameObject, "btn_close_streak", "close", g.gameObject);
 			});
 			SceneBuilder.Build<eventoBeZombieUI>(e => MissionParts.Button(e.master, "btn_bezombie", "PlayEvent", e.gameObject));
 			MenuParts.Panel<ReviewUI>();
@@ -122,9 +120,7 @@ public static partial class AssetTable
 			t.checkdays = MenuParts.Many(t, "checkday", 5);
 			foreach (GameObject go in t.checkdays) go.SetActive(false);
 			t.rewardtext_obj.SetActive(false);
-			var close = new GameObject("btn_close_daily");
-			close.transform.SetParent(t.transform, false);
-			StoreParts.ButtonOn(close, t.gameObject, "cerrar");
+			MissionParts.Button(t.gameObject, "btn_close_daily", "cerrar", t.gameObject);
 		}).gameObject,
 		["Prefabs/ui_ticketsdailyExplorer"] = () => SceneBuilder.Build<ticketsdailyExplorer>(t =>
 		{

@@ -44,12 +44,13 @@ public sealed class Player
 			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Engine.Step(); break;
 			case "type":
 				string[] field = line.Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
-				GameObject box = GameObject.Find(field[1]) ?? Engine.FindAny(field[1]);
+				GameObject box = Named(field[1]);
 				string text = field.Length > 2 ? field[2] : "";
-				if (box == null) m_out.WriteLine("no object " + field[1]);
-				else if (box.GetComponent<tk2dUITextInput>() != null) box.GetComponent<tk2dUITextInput>().Text = text;
-				else if (box.GetComponent<UnityEngine.UI.Text>() != null) box.GetComponent<UnityEngine.UI.Text>().text = text;
-				else m_out.WriteLine(field[1] + " is not a text field");
+				tk2dUITextInput input = box?.GetComponent<tk2dUITextInput>();
+				UnityEngine.UI.Text label = box?.GetComponent<UnityEngine.UI.Text>();
+				if (input != null) input.Text = text;
+				else if (label != null) label.text = text;
+				else if (box != null) m_out.WriteLine(field[1] + " is not a text field");
 				Engine.Step();
 				break;
 			case "stick":
@@ -62,15 +63,22 @@ public sealed class Player
 			case "resume": Engine.Pause(false); Engine.Step(); break;
 			case "alert": EtceteraAndroidManager.RaiseAlertButtonClicked(line.Trim().Substring(5).Trim()); Engine.Step(); break;
 			case "send":
-				GameObject target = GameObject.Find(words[1]) ?? Engine.FindAny(words[1]);
-				if (target == null) m_out.WriteLine("no object " + words[1]);
-				else target.SendMessage(words[2], words.Length > 3 ? (object)Engine.FindAny(words[3]) ?? words[3] : null);
+				GameObject target = Named(words[1]);
+				if (target != null) target.SendMessage(words[2], words.Length > 3 ? (object)Engine.FindAny(words[3]) ?? words[3] : null);
 				Engine.Step();
 				break;
 			case "quit": Application.Quit(); break;
 			default: m_out.WriteLine("unknown command: " + words[0]); break;
 		}
 		return !Engine.HasQuit;
+	}
+
+	// the scene object of that name or path, active or not; a missing one is reported
+	GameObject Named(string name)
+	{
+		GameObject found = GameObject.Find(name) ?? Engine.FindAny(name);
+		if (found == null) m_out.WriteLine("no object " + name);
+		return found;
 	}
 
 	static Vector3 Centre { get { return new Vector3(Screen.width / 2f, Screen.height / 2f, 0f); } }

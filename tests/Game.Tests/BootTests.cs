@@ -73,11 +73,8 @@ public class BootTests
 	[Fact]
 	public void ReturningPlayerBootsIntoMain()
 	{
-		using (var run = new GameRun().Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1)))
+		using (var run = new GameRun().Returning())
 		{
-			run.RunUntilLoaded("room");
-			run.Restart();
-			run.RunUntilLoaded("main");
 			Assert.Equal(new[] { "splash", "intro0", "intro", "main" }, run.Loaded.ToArray());
 			Assert.Equal(2, PlayerPrefs.GetInt("sesiones"));
 		}

@@ -5,20 +5,10 @@ using Xunit;
 
 public class EditorTests
 {
-	// a returning player (the first run played) at the main menu
-	static GameRun Returning(GameRun run)
-	{
-		run.Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1));
-		run.RunUntilLoaded("room");
-		run.Restart();
-		run.RunUntilLoaded("main");
-		return run;
-	}
-
 	// the level list, through the main menu's editor button
 	static ServerMapsRequest OpenServerMaps(GameRun run)
 	{
-		if (run.Loaded.Count == 0) Returning(run);
+		if (run.Loaded.Count == 0) run.Returning();
 		if (run.Scene != "ServerMaps")
 		{
 			run.Loaded.Clear();
@@ -197,7 +187,7 @@ public class EditorTests
 	[Fact]
 	public void ALevelOnTheSecondMapIsMadeAndPlayedInThatMapsRoom()
 	{
-		using (var run = Returning(new GameRun()))
+		using (var run = new GameRun().Returning())
 		{
 			SaveLoadData.saveInt("region_unlocked_2", 1, false);
 			OpenServerMaps(run);
@@ -225,7 +215,7 @@ public class EditorTests
 	[Fact]
 	public void ServerMapsListsTheExamplesSelectsOneFiltersByTagAndDeletes()
 	{
-		using (var run = Returning(new GameRun()))
+		using (var run = new GameRun().Returning())
 		{
 			// a level of another player, as a download leaves it: its own name differs from the file's
 			string scenes = Path.Combine(run.DataPath, "myLocalScenes");
@@ -508,7 +498,7 @@ public class EditorTests
 		using (var first = new GameRun().WithServer())
 		{
 			string code = Upload(first, "ztemplate3");
-			using (var run = Returning(new GameRun()))
+			using (var run = new GameRun().Returning())
 			{
 				// the link's level, then the levels list as the intro loads it for a link
 				DeadHunter.downloadFromURL = true;

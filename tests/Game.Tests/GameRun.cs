@@ -65,6 +65,17 @@ public sealed class GameRun : IDisposable
 		return Start();
 	}
 
+	/// <summary>A returning player: the first run played into its mission, <paramref name="saved"/> set, then a new start to the main menu.</summary>
+	public GameRun Returning(Action saved = null)
+	{
+		Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1));
+		RunUntilLoaded("room");
+		saved?.Invoke();
+		Restart();
+		RunUntilLoaded("main");
+		return this;
+	}
+
 	public void Play(params string[] commands) { foreach (string c in commands) Player.Command(c); }
 
 	/// <summary>Runs frames until <paramref name="scene"/> is loaded, at most <paramref name="seconds"/> of game time.</summary>

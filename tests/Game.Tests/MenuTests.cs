@@ -46,11 +46,8 @@ public class MenuTests
 	[Fact]
 	public void ReturningPlayerBootsIntoTheMenuWithBothWeaponsAndSwitchesBetweenThem()
 	{
-		using (var run = new GameRun().Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1)))
+		using (var run = new GameRun().Returning())
 		{
-			run.RunUntilLoaded("room");
-			run.Restart();
-			run.RunUntilLoaded("main");
 			run.Play("wait 0.5");
 			var menu = UnityEngine.Object.FindObjectOfType<MenuControl>();
 			Assert.Equal("Prefabs/hunting_rifle_menu", menu.arma_primaria.name);

@@ -46,11 +46,7 @@ public class ModeTests
 	// a returning player's new start (its saved state set on the first run), at the main menu
 	static GameRun Returning(Action saved)
 	{
-		var run = new GameRun().Start(() => PlayerPrefs.SetInt("IS_UNLOCKED", 1));
-		run.RunUntilLoaded("room");
-		saved();
-		run.Restart();
-		run.RunUntilLoaded("main");
+		GameRun run = new GameRun().Returning(saved);
 		run.Play("wait 1.5");
 		return run;
 	}
