@@ -32,6 +32,9 @@ public static partial class AssetTable
 				var downright = new GameObject("uidownright");
 				downright.transform.SetParent(c.transform, false);
 				c.ui_character_parameters.transform.SetParent(downright.transform, false);
+				// its save and cancel buttons are the panel's (a spawn tapped shows it; a save or a cancel hides it)
+				c.btn_savecharacter.transform.SetParent(c.ui_character_parameters.transform, false);
+				c.btn_cancelsavecharacter.transform.SetParent(c.ui_character_parameters.transform, false);
 				EditorParts.Button(c.btn_addzombie, "new_zombie_line", c.gameObject);
 				EditorParts.Button(c.btn_addhuman, "new_human_line", c.gameObject);
 				EditorParts.Button(c.btn_savecharacter, "save_character_line", c.gameObject);
@@ -74,6 +77,14 @@ public static partial class AssetTable
 				c.mission_template.ui_sure_delete.SetActive(false);
 				c.ui_selected.SetActive(false);
 				EditorParts.Button(c.btn_edit, "edit_local_mission", c.gameObject);
+				// the list's buttons (a new level, a download, back to the menu) and the selected level's (play, share)
+				foreach (var (name, method, panel) in new[] { ("btn_create_level", "create_level", c.gameObject), ("btn_download_level", "download_level", c.gameObject),
+					("btn_back", "go_back", c.gameObject), ("btn_play_level", "play_external_mission", c.ui_selected), ("btn_share_level", "share_level", c.ui_selected) })
+				{
+					var button = new GameObject(name);
+					button.transform.SetParent(panel.transform, false);
+					EditorParts.Button(button, method, c.gameObject);
+				}
 			});
 		},
 	};

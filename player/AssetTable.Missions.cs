@@ -177,8 +177,11 @@ public static partial class AssetTable
 				}
 			}
 
-			// the sniper's rig is the scene's in every mode (the human modes find it by name)
-			AutoFireCS sniper = Player().GetComponent<AutoFireCS>();
+			// the sniper's rig is the scene's in the modes with a sniper (the human modes find it by name;
+			// the trailer's and the preview's warnings look through its camera): a zombie round has none,
+			// and the editors tap through their own camera
+			bool sniperless = DeadHunter.MODE_MULTIPLAYER && DeadHunter.MODE_MULTIPLAYER_ISZOMBIE || DeadHunter.MODE_LEVEL_EDITOR || DeadHunter.MODE_LEVEL_LOCAL_EDITOR;
+			AutoFireCS sniper = sniperless ? null : Player().GetComponent<AutoFireCS>();
 			AudioSource music = SceneBuilder.Build("music", typeof(AudioSource)).GetComponent<AudioSource>();
 			AudioSource ambient = SceneBuilder.Build("ambientfx", typeof(AudioSource)).GetComponent<AudioSource>();
 			SceneBuilder.Build<createmutantes>(c =>

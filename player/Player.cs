@@ -41,7 +41,13 @@ public sealed class Player
 				Engine.Step();
 				break;
 			case "drag": Drag(Number(words[1]), Number(words[2]), words.Length > 3 ? words[3] : null); break;
-			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Engine.Step(); break;
+			case "key":
+				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
+				// an open system dialog takes the Back key: it is cancelled, and the game sees no press
+				if (key == KeyCode.Escape && EtceteraAndroidManager.alertOpen) EtceteraAndroidManager.RaiseAlertCancelled();
+				else Input.PressKey(key);
+				Engine.Step();
+				break;
 			case "type":
 				string[] field = line.Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
 				GameObject box = Named(field[1]);
@@ -61,7 +67,11 @@ public sealed class Player
 				break;
 			case "pause": Engine.Pause(true); break;
 			case "resume": Engine.Pause(false); Engine.Step(); break;
-			case "alert": EtceteraAndroidManager.RaiseAlertButtonClicked(line.Trim().Substring(5).Trim()); Engine.Step(); break;
+			case "alert":
+				if (!EtceteraAndroidManager.alertOpen) m_out.WriteLine("no dialog is open");
+				else EtceteraAndroidManager.RaiseAlertButtonClicked(line.Trim().Substring(5).Trim());
+				Engine.Step();
+				break;
 			case "send":
 				GameObject target = Named(words[1]);
 				if (target != null) target.SendMessage(words[2], words.Length > 3 ? (object)Engine.FindAny(words[3]) ?? words[3] : null);

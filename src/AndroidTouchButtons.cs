@@ -60,6 +60,7 @@ public class AndroidTouchButtons : MonoBehaviour {
 			// press act.
 			if(Input.GetKey(KeyCode.Escape))
 			{ 
+				question_kill=false;
 				cancel_execute();
 				if(!execute_action)
 				{

@@ -543,7 +543,8 @@ public class AutoFireCS : MonoBehaviour {
 
 	/// <summary>
 	/// Ends the mission once, won or lost. A win counts the surviving humans and unlocks the next
-	/// mission (and the region it opens); the results open two seconds later.
+	/// mission (and the region it opens); the results open two seconds later (the bonus round and
+	/// the trailer have none).
 	/// </summary>
 	public void final (bool completed) {
 		if (finalizado) return;
@@ -564,7 +565,7 @@ public class AutoFireCS : MonoBehaviour {
 		if (mycreatemutantes) mycreatemutantes.findejuego();
 		set_buttons(false);
 		if (OnEndGame != null) OnEndGame();
-		if (!DeadHunter.MODE_BONUS) Invoke("show_results", 2f);
+		if (!DeadHunter.MODE_BONUS && !DeadHunter.MODE_TRAILER) Invoke("show_results", 2f);
 	}
 
 	// Only the newest unlocked mission of its type opens the next one; a replayed older one does not.

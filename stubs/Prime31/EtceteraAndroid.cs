@@ -1,7 +1,7 @@
 // Stand-in for the Prime31 Etcetera plug-in for Android (the members the game calls): an alert
-// prints its title, message and buttons (the host's "alert BUTTON" answers it through the
-// manager's Raise method), notifications are not scheduled, the review page does not open, and the
-// mail composer only logs.
+// prints its title, message and buttons and stays open until the host's "alert BUTTON" answers it or
+// the Back key cancels it (through the manager's Raise methods), notifications are not scheduled, the
+// review page does not open, and the mail composer only logs.
 using System;
 using UnityEngine;
 
@@ -10,6 +10,7 @@ public static class EtceteraAndroid
 	public static void showAlert(string title, string message, string positiveButton) { showAlert(title, message, positiveButton, null); }
 	public static void showAlert(string title, string message, string positiveButton, string negativeButton)
 	{
+		EtceteraAndroidManager.alertOpen = true;
 		Debug.Log("alert: " + title + ": " + message + " [" + positiveButton + "]" + (negativeButton != null ? " [" + negativeButton + "]" : ""));
 	}
 	public static void cancelAllNotifications() { }
@@ -26,7 +27,9 @@ public static class EtceteraAndroidManager
 {
 	public static event Action<string> alertButtonClickedEvent;
 	public static event Action alertCancelledEvent;
+	// a system dialog is open: it takes the Back key (which cancels it) and the answer
+	public static bool alertOpen;
 
-	public static void RaiseAlertButtonClicked(string positiveButton) { if (alertButtonClickedEvent != null) alertButtonClickedEvent(positiveButton); }
-	public static void RaiseAlertCancelled() { if (alertCancelledEvent != null) alertCancelledEvent(); }
+	public static void RaiseAlertButtonClicked(string positiveButton) { alertOpen = false; if (alertButtonClickedEvent != null) alertButtonClickedEvent(positiveButton); }
+	public static void RaiseAlertCancelled() { alertOpen = false; if (alertCancelledEvent != null) alertCancelledEvent(); }
 }

@@ -23,7 +23,7 @@ public class EditorTests
 	static ModeEditorLocal CreateLevel(GameRun run, string name, bool tutorial = false, bool helicopter = false)
 	{
 		OpenServerMaps(run);
-		run.Play("send ServerMapsRequest create_level", "type textinput " + name, "send btn_map1 SimulateClick");
+		run.Play("send btn_create_level SimulateClick", "type textinput " + name, "send btn_map1 SimulateClick");
 		if (!tutorial) run.Play("send ui_create_level(Clone) update_show_tutorial");
 		if (helicopter) run.Play("send btn_helicopter_no SimulateClick");
 		run.Play("send bnt_create_sprite SimulateClick");
@@ -50,14 +50,14 @@ public class EditorTests
 	{
 		PlayerPrefs.SetInt(path + "_tested", 1);
 		Select(OpenServerMaps(run), path);
-		run.Play("send ServerMapsRequest share_level", "send btn_upload_level SimulateClick", "wait 3");
+		run.Play("send btn_share_level SimulateClick", "send btn_upload_level SimulateClick", "wait 3");
 		return PlayerPrefs.GetString(path);
 	}
 
 	static ui_download_level OpenDownload(GameRun run)
 	{
 		OpenServerMaps(run);
-		run.Play("send ServerMapsRequest download_level", "wait 0.5");
+		run.Play("send btn_download_level SimulateClick", "wait 0.5");
 		return Object.FindObjectOfType<ui_download_level>();
 	}
 
@@ -79,7 +79,7 @@ public class EditorTests
 		{
 			// a new level: its name typed, the open map chosen (the locked one takes no click), the medium mode
 			OpenServerMaps(first);
-			first.Play("send ServerMapsRequest create_level");
+			first.Play("send btn_create_level SimulateClick");
 			var ui = Object.FindObjectOfType<ui_create_level>();
 			Assert.False(ui.colliders_button_maps[1].enabled);
 			Assert.True(ui.candados[1].activeSelf);
@@ -95,7 +95,15 @@ public class EditorTests
 			// a zombie walking from spawn 1 to 5, set on its panel, and a human at 2; the player's start and the weather
 			ModeEditorLocal editor = Object.FindObjectOfType<ModeEditorLocal>();
 			Assert.Equal(ModeEditorLocal.type_status.nuevamision, editor.status);
-			first.Play("send btn_addzombie SimulateClick");
+			// the character's save button lies in its panel, which no spawn tapped has shown yet
+			first.Play("send btn_addzombie SimulateClick", "send btn_savecharacter SimulateClick");
+			Assert.Empty(editor.uniqueIDs);
+			// a drag pans the editor's camera, and the taps go through it
+			Camera cam = Camera.main;
+			Vector3 before = cam.transform.position;
+			first.Play("drag 300 0 900 600");
+			Assert.Equal("CameraEditor", cam.name);
+			Assert.NotEqual(before, cam.transform.position);
 			TapSpawn(first, 1);
 			TapSpawn(first, 5);
 			Assert.Equal(new[] { 1, 5 }, editor.points_selected);
@@ -129,7 +137,7 @@ public class EditorTests
 
 			// an untested level can't be uploaded: its test play, won by aiming at the zombie
 			Select(c, "001stand");
-			first.Play("send ServerMapsRequest share_level", "send btn_upload_level SimulateClick", "wait 1");
+			first.Play("send btn_share_level SimulateClick", "send btn_upload_level SimulateClick", "wait 1");
 			Assert.False(PlayerPrefs.HasKey("001stand"));
 			first.Loaded.Clear();
 			first.Play("send btn_check_level SimulateClick");
@@ -153,7 +161,7 @@ public class EditorTests
 
 			// shared: uploaded, its code shown and mailed
 			Select(Object.FindObjectOfType<ServerMapsRequest>(), "001stand");
-			first.Play("send ServerMapsRequest share_level", "send btn_upload_level SimulateClick", "wait 3");
+			first.Play("send btn_share_level SimulateClick", "send btn_upload_level SimulateClick", "wait 3");
 			var share = Object.FindObjectOfType<ui_share_level>();
 			string code = PlayerPrefs.GetString("001stand");
 			Assert.Matches("^[a-z1-9]{4}$", code);
@@ -162,7 +170,7 @@ public class EditorTests
 				File.ReadAllText(Path.Combine(first.DataPath, "www", "levels", code + ".txt")));
 			first.Play("send ui_share_level(Clone) share_via_mail");
 			Assert.Contains("showEmailComposer", first.Output.ToString());
-			first.Play("send ui_share_level(Clone) cancel", "send ServerMapsRequest share_level");
+			first.Play("send ui_share_level(Clone) cancel", "send btn_share_level SimulateClick");
 			Assert.False(Object.FindObjectOfType<ui_share_level>().btn_upload_level.activeSelf);
 
 			// another player downloads it by its code (a wrong code first) and plays it
@@ -191,7 +199,7 @@ public class EditorTests
 		{
 			SaveLoadData.saveInt("region_unlocked_2", 1, false);
 			OpenServerMaps(run);
-			run.Play("send ServerMapsRequest create_level", "type textinput North", "send btn_map2 SimulateClick",
+			run.Play("send btn_create_level SimulateClick", "type textinput North", "send btn_map2 SimulateClick",
 				"send ui_create_level(Clone) update_show_tutorial", "send bnt_create_sprite SimulateClick");
 			run.RunUntilLoaded("editorLocal", 2);
 			Assert.Equal("room2", run.Scene);
@@ -203,7 +211,7 @@ public class EditorTests
 			run.Play("send btn_savecharacter SimulateClick", "send btn_savemission SimulateClick");
 			Select(OpenServerMaps(run), "001stand");
 			run.Loaded.Clear();
-			run.Play("send ServerMapsRequest share_level", "send btn_check_level SimulateClick");
+			run.Play("send btn_share_level SimulateClick", "send btn_check_level SimulateClick");
 			run.RunUntilLoaded("room2", 2);
 			run.Play("wait 1", "send button_start SimulateClick", "wait 1");
 			Assert.Equal(2, DeadHunter.status_game);
@@ -255,7 +263,7 @@ public class EditorTests
 
 			// back to the menu and in again: the examples are seeded once, a deleted one stays deleted
 			run.Loaded.Clear();
-			run.Play("send ServerMapsRequest go_back");
+			run.Play("send btn_back SimulateClick");
 			run.RunUntilLoaded("main", 1);
 			Assert.Equal(3, OpenServerMaps(run).local_mapainfos.Count);
 		}

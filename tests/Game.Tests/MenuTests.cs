@@ -676,7 +676,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void BackKeyClosesTheOpenWindowOrAsksToExitOnceAndYesQuits()
+	public void BackKeyClosesTheOpenWindowOrAsksToExitAndYesQuits()
 	{
 		using (var run = new GameRun())
 		{
@@ -686,9 +686,15 @@ public class MenuTests
 			UnityEngine.Object.FindObjectOfType<HeartsControl>().show_more_energy();
 			run.Play("key Escape", "wait 0.5");
 			Assert.False(UnityEngine.Object.FindObjectOfType<HeartsControl>().btn_more_energy.activeSelf);
-			run.Play("key Escape", "wait 0.5", "key Escape", "wait 0.5");
-			Assert.Equal(2, run.Output.ToString().Split("alert: Z Hunter: Would you like to exit? [YES] [NO]").Length);
+			const string dialog = "alert: Z Hunter: Would you like to exit? [YES] [NO]";
+			run.Play("alert YES");
 			Assert.False(Engine.HasQuit);
+			// the dialog takes the next Back press (it is cancelled); the press after asks again, and so after a NO
+			run.Play("key Escape", "wait 0.5", "key Escape", "wait 0.5");
+			Assert.Equal(2, run.Output.ToString().Split(dialog).Length);
+			run.Play("key Escape", "wait 0.5", "alert NO", "key Escape", "wait 0.5");
+			Assert.Equal(4, run.Output.ToString().Split(dialog).Length);
+			Assert.Equal("main", run.Scene);
 			run.Play("alert YES");
 			Assert.True(Engine.HasQuit);
 		}

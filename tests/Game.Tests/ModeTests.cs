@@ -284,6 +284,9 @@ public class ModeTests
 			Assert.Equal(3, Object.FindObjectOfType<createmutantes>().zombiesPersonControl.Count + Object.FindObjectOfType<createmutantes>().humanPersonControl.Count);
 			run.Play("wait 88");
 			Assert.True(trailer.finalscreen.activeSelf);
+			// the trailer is no mission: its bitten human opens no results and counts no game
+			Assert.Null(Object.FindObjectOfType<ui_resultado>());
+			Assert.Equal(0, SaveLoadData.loadInt("partidasjugadas", 0));
 			run.RunUntilLoaded("main", 10);
 			Assert.False(DeadHunter.MODE_TRAILER);
 			Assert.DoesNotContain("Exception", run.Output.ToString());
@@ -543,6 +546,9 @@ public class ModeTests
 			Assert.Equal("2 x 50", results.humans_text.text);
 			Assert.True(results.perfect_obj.activeSelf);
 			Assert.Equal(money + 2 * 50 + 100, SaveLoadData.loadInt("money"));
+			// the round has no sniper: a bitten human opens no mission results and counts no game
+			Assert.Null(Object.FindObjectOfType<ui_resultado>());
+			Assert.Equal(0, SaveLoadData.loadInt("partidasjugadas", 0));
 			results.extra_premio_obj.GetComponent<tk2dUIItem>().SimulateClick();
 			run.Play("wait 1");
 			Assert.Equal(money + 200 + 100, SaveLoadData.loadInt("money"));
