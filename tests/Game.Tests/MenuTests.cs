@@ -353,7 +353,8 @@ public class MenuTests
 			OpenMain(run, () =>
 			{
 				PlayerPrefs.SetInt("newnewRewards", 1);
-				PlayerPrefs.SetInt("lastgencoins", Seconds(DateTime.Now.AddHours(-5)));
+				// (30 s short of 5 h: the start takes a few seconds of the clock)
+				PlayerPrefs.SetInt("lastgencoins", Seconds(DateTime.Now.AddHours(-5).AddSeconds(30)));
 			});
 			var bonus = UnityEngine.Object.FindObjectOfType<generatorCoins>();
 			Assert.False(bonus.master.activeSelf);
