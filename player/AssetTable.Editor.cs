@@ -80,11 +80,7 @@ public static partial class AssetTable
 				// the list's buttons (a new level, a download, back to the menu) and the selected level's (play, share)
 				foreach (var (name, method, panel) in new[] { ("btn_create_level", "create_level", c.gameObject), ("btn_download_level", "download_level", c.gameObject),
 					("btn_back", "go_back", c.gameObject), ("btn_play_level", "play_external_mission", c.ui_selected), ("btn_share_level", "share_level", c.ui_selected) })
-				{
-					var button = new GameObject(name);
-					button.transform.SetParent(panel.transform, false);
-					EditorParts.Button(button, method, c.gameObject);
-				}
+					MissionParts.Button(panel, name, method, c.gameObject);
 			});
 		},
 	};
