@@ -333,7 +333,22 @@ public static partial class AssetTable
 				bite.gameObject.AddComponent<SphereCollider>().isTrigger = true;
 				bite.personcontrol = z;
 				bite.positionref = z.centro;
+				z.gameObject.AddComponent<ZombieOnTheGround>();
 			}).gameObject;
+		}
+
+		// The engine lays a thrown zombie's body on the ground, and DesactivaBody stands the zombie 0.25 m under its
+		// hips. The stand-in's bodies don't fall, so the hips stay at their standing height: in the frame it stands,
+		// this puts the zombie back at the height it lay at.
+		class ZombieOnTheGround : MonoBehaviour
+		{
+			float? lay;
+			void LateUpdate()
+			{
+				Rigidbody hips = GetComponent<ZombieMultiplayerControl>().centro.rigidbody;
+				if (hips && !hips.isKinematic) lay = transform.position.y;
+				else if (lay.HasValue) { transform.position = new Vector3(transform.position.x, lay.Value, transform.position.z); lay = null; }
+			}
 		}
 
 		// a human's danger marks (four levels), placed on the human by the mission

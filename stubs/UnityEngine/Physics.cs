@@ -14,7 +14,7 @@ namespace UnityEngine
 		public bool isTrigger { get; set; }
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 		internal virtual Bounds LocalBounds { get { return new Bounds(Vector3.zero, Vector3.one); } }
-		public Bounds bounds
+		public virtual Bounds bounds
 		{
 			get
 			{
@@ -40,6 +40,11 @@ namespace UnityEngine
 		public Vector3 center { get; set; }
 		public float radius { get; set; } = 0.5f;
 		internal override Bounds LocalBounds { get { return new Bounds(center, Vector3.one * (2f * radius)); } }
+		// a sphere's bounds stay the same as it turns
+		public override Bounds bounds
+		{
+			get { Vector3 s = transform.lossyScale; return new Bounds(transform.TransformPoint(center), Vector3.one * (2f * radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)))); }
+		}
 	}
 
 	public class CapsuleCollider : Collider

@@ -493,6 +493,7 @@ public class ModeTests
 		{
 			ZombieMultiplayerControl zombie = AsZombie(run);
 			beZombieMuelle spring = Object.FindObjectsOfType<beZombieMuelle>().OrderBy(m => (m.transform.position - zombie.tr.position).magnitude).First();
+			float ground = zombie.tr.position.y;
 			WalkTo(run, zombie, spring.transform.position, () => !zombie.anim.enabled);
 			Assert.True(Away(zombie, spring.transform.position) < 2.5f);
 			Assert.Equal("+10s", zombie.extraTimeText.text);
@@ -500,6 +501,12 @@ public class ModeTests
 			run.Play("wait 6.1");
 			Assert.True(zombie.anim.enabled);
 			Assert.False(zombie.isDead);
+			Assert.Equal(ground, zombie.tr.position.y, 3);
+			// it turns and walks away, not thrown again; back on the spring, it is
+			WalkTo(run, zombie, zombie.tr.position + (zombie.tr.position - spring.transform.position) * 5f, () => !zombie.anim.enabled || Away(zombie, spring.transform.position) > 3f);
+			Assert.True(zombie.anim.enabled && Away(zombie, spring.transform.position) > 3f);
+			WalkTo(run, zombie, spring.transform.position, () => !zombie.anim.enabled);
+			Assert.False(zombie.anim.enabled);
 		}
 	}
 
