@@ -36,12 +36,8 @@ public class MenuTests
 
 	static int Seconds(DateTime t) { return (int)ConvertTime.convert_seconds(t); }
 
-	// installed n game days ago: the game's day turns at 06:00, so counted from the last 06:00 passed
-	static int DaysAgo(int n)
-	{
-		DateTime six = DateTime.Today.AddHours(DeadHunter.hour_daily);
-		return Seconds((DateTime.Now < six ? six.AddDays(-1) : six).AddDays(-n));
-	}
+	// installed n game days ago: the menu counts whole days from midnight of the install day
+	static int DaysAgo(int n) { return Seconds(DateTime.Now.AddDays(-n)); }
 
 	[Fact]
 	public void ReturningPlayerBootsIntoTheMenuWithBothWeaponsAndSwitchesBetweenThem()
