@@ -53,8 +53,8 @@ public class AICar : MonoBehaviour
 		// Lowering the centre of mass keeps the car from rolling over in turns.
 		rigidbody.centerOfMass = new Vector3(0, -1.5f, 0);
 
-		// GetWaypoints indexes waypointContainers with CarPathId-1, so a CarPathId of 0 is out of
-		// range there.
+		// GetWaypoints indexes waypointContainers with CarPathId-1, and uses the first route when
+		// CarPathId is 0.
 		currentWaypoint = initialWaypoint;
 		GetWaypoints();
 	}
@@ -123,12 +123,13 @@ public class AICar : MonoBehaviour
 	void GetWaypoints()
 	{
 		//PATH
-		Transform[] potentialWaypoints = waypointContainers[LoadMission.CarPathId-1].GetComponentsInChildren<Transform>();
+		int ruta = Mathf.Max(LoadMission.CarPathId-1, 0);
+		Transform[] potentialWaypoints = waypointContainers[ruta].GetComponentsInChildren<Transform>();
 		// The array has room for the container itself too, so its last slot stays null.
 		waypoints = new Transform[potentialWaypoints.Length];
 		int i=0;
 		foreach (Transform potentialWaypoint in potentialWaypoints)
-			if (potentialWaypoint != waypointContainers[LoadMission.CarPathId-1].transform)
+			if (potentialWaypoint != waypointContainers[ruta].transform)
 			{
 				waypoints[i] = potentialWaypoint;
 				i++;
