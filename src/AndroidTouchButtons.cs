@@ -38,6 +38,7 @@ public class AndroidTouchButtons : MonoBehaviour {
 	{
 		// Runs on every frame the key is held, so execute_action is released 0.25 seconds after
 		// the last press in real time, which also holds while timeScale is 0.
+		StopAllCoroutines();
 		StartCoroutine(Pause(1));
 	}
 	IEnumerator Pause(int p){
