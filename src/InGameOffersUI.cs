@@ -181,7 +181,7 @@ public class InGameOffersUI : NewsPanelUI
 			// after it was shown.
 			StopCoroutine("hide");	
 			// Leaves the offer hidden while the upsell side is showing; the flip back restores it.
-			if(Manager.CurrentOffer && (NoAdsOffer && !NoAdsOffer.activeSelf))	{
+			if(Manager.CurrentOffer && (!NoAdsOffer || !NoAdsOffer.activeSelf))	{
                     OfferUIPanel _offer = Manager.CurrentOffer.GetComponent<OfferUIPanel>();
                     if (_offer)_offer.OnShow();
                     Manager.CurrentOffer.SetActive(true);
@@ -193,7 +193,7 @@ public class InGameOffersUI : NewsPanelUI
 	public override void OnHide(){
 		
 		if(Manager)
-			StartCoroutine(hide());
+			StartCoroutine("hide");
         isPanelVisible = false;
 	}
 	
