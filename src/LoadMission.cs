@@ -564,9 +564,8 @@ public class LoadMission : MonoBehaviour
 						Debug.Log("tipo3:zombies:"+numzombies);
 
 						int showhelicopter=0;
-						// The length test is above 12 but the read is index 13, so a row with
-						// exactly 13 fields throws.
-						if (lineData.Length>12) showhelicopter = int.Parse(lineData[13]);
+						// The helicopter field at index 13 is only read when the row has it.
+						if (lineData.Length>13) showhelicopter = int.Parse(lineData[13]);
 						Debug.Log("tipo3:showhelicopter:"+showhelicopter);
 
 						if (showhelicopter>0) recompensado=1;
@@ -821,13 +820,13 @@ public class LoadMission : MonoBehaviour
 						// Helicopter and car fields are optional so older files with only 12
 						// fields still load. helicopterTime uses TryParse and stays 0 if the cell
 						// is not a number.
-						if (lineData.Length >12)
+						if (lineData.Length >13)
 						{
 							helicopter = int.Parse(lineData[13]); //trucazo
 							Debug.Log("loadmision helicopter");
-							if (lineData.Length >14) int.TryParse( lineData[15] , out helicopterTime);
+							if (lineData.Length >15) int.TryParse( lineData[15] , out helicopterTime);
 						}
-						if (lineData.Length >16)
+						if (lineData.Length >17)
 						{
 							CarPathId = int.Parse(lineData[17]); 
 							if (CarPathId != 0)Debug.Log("loadmision car in the scene");
