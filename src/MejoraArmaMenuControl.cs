@@ -188,7 +188,7 @@ public class MejoraArmaMenuControl : MonoBehaviour {
             }
             else if (gesture.Direction == FingerGestures.SwipeDirection.Left)
             {
-                if (WeaponsManager.id_arma_selected == WeaponsManager.id_arma_primaria)
+                if (WeaponsManager.id_arma_selected == WeaponsManager.id_arma_primaria && WeaponsManager.id_arma_secundaria != 0)
                     show_secondweapon();
             }
         }
