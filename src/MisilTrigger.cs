@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -41,12 +42,18 @@ public class MisilTrigger : MonoBehaviour
         if (col.radius  >= radio_onda)
         {
             CancelInvoke("grow");
-            // The result is checked before the collider is disabled, once every trigger entry up
-            // to the final radius has been counted.
-            check_resultado();
-            col.enabled = false;
+            // The result is checked before the collider is disabled, after the next physics step
+            // has raised every trigger entry up to the final radius.
+            StartCoroutine(check_tras_fisica());
         }
 
+    }
+
+    private IEnumerator check_tras_fisica()
+    {
+        yield return new WaitForFixedUpdate();
+        check_resultado();
+        col.enabled = false;
     }
     void check_resultado()
     {
