@@ -1486,16 +1486,16 @@ public class ModeEditor : MonoBehaviour
 
 	/// <summary>
 	/// Ends the current edit. It destroys the preview character and edit line if they are still
-	/// referenced, and repaints the picked boxes in default colour. Callers that want to keep those
-	/// objects must null the fields first.
+	/// referenced and not owned by a saved slot, and repaints the picked boxes in default colour.
+	/// Callers that want to keep those objects must null the fields first.
 	/// </summary>
 	private void clean_temp()
 	{
-		if (this.zombie_character_selected != null)
+		if (this.zombie_character_selected != null && !this.character_saved.Contains(this.zombie_character_selected))
 		{
 			UnityEngine.Object.Destroy(this.zombie_character_selected);
 		}
-		if (this.lineRendererSelected != null)
+		if (this.lineRendererSelected != null && !this.lineRenderersFinal.Contains(this.lineRendererSelected.gameObject))
 		{
 			UnityEngine.Object.Destroy(this.lineRendererSelected.gameObject);
 		}
@@ -1596,16 +1596,16 @@ public class ModeEditor : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Body ids cycle 2..12 for everyone. Zombies then continue at 21..ultimo_id_superzombie before
-	/// wrapping to 2; humans wrap straight from 12 to 2.
+	/// Body ids cycle 2..11 for everyone. Zombies then continue at 21..ultimo_id_superzombie before
+	/// wrapping to 2; humans wrap straight from 11 to 2.
 	/// </summary>
 	private void change_body_up()
 	{
-		if (this.id_body_selected < 12)
+		if (this.id_body_selected < 11)
 		{
 			this.id_body_selected++;
 		}
-		else if (this.id_body_selected == 12)
+		else if (this.id_body_selected == 11)
 		{
 			if (this.iszombie)
 			{
@@ -1629,7 +1629,7 @@ public class ModeEditor : MonoBehaviour
 
 	/// <summary>
 	/// Reverse of change_body_up, except a human steps from 2 to 8 and super bodies step down from
-	/// 21 to 8, not to 12.
+	/// 21 to 8, not to 11.
 	/// </summary>
 	private void change_body_down()
 	{
@@ -2034,7 +2034,7 @@ public class ModeEditor : MonoBehaviour
 
 	/// <summary>
 	/// Loads a saved slot into the edit fields. clean_temp must run first: after this the fields
-	/// point to the slot's own character and line, and a later clean_temp would destroy them.
+	/// point to the slot's own character and line, which a later clean_temp leaves in place.
 	/// </summary>
 	public void select_character(int unique_idlist, bool iszombielist)
 	{
@@ -2050,17 +2050,17 @@ public class ModeEditor : MonoBehaviour
 		if (this.intermedio_points_1[index] != 0)
 		{
 			this.points_selected.Add(this.intermedio_points_1[index]);
-			this.box_points_selected.Add(this.spawns[this.points_selected[1]].gameObject);
+			this.box_points_selected.Add(this.spawns[this.points_selected[this.points_selected.Count - 1]].gameObject);
 		}
 		if (this.intermedio_points_2[index] != 0)
 		{
 			this.points_selected.Add(this.intermedio_points_2[index]);
-			this.box_points_selected.Add(this.spawns[this.points_selected[2]].gameObject);
+			this.box_points_selected.Add(this.spawns[this.points_selected[this.points_selected.Count - 1]].gameObject);
 		}
 		if (this.intermedio_points_3[index] != 0)
 		{
 			this.points_selected.Add(this.intermedio_points_3[index]);
-			this.box_points_selected.Add(this.spawns[this.points_selected[3]].gameObject);
+			this.box_points_selected.Add(this.spawns[this.points_selected[this.points_selected.Count - 1]].gameObject);
 		}
 		if (this.objetiveposition[index] != 0)
 		{
@@ -2142,6 +2142,7 @@ public class ModeEditor : MonoBehaviour
 		this.ui_btn_savecharacter.SetActive(false);
 		this.clean_temp();
 		this.update_list_ui_character();
+		this.update_zombies_objetive_and_humans(false);
 	}
 
 	private void update_ui_generalparameters()
