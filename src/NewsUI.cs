@@ -144,8 +144,6 @@ public class NewsUI : MonoBehaviour
 
 			if (loader)
 			{
-				loadNews();
-
 				if (!scrollArea)
 				{
 					// Without a scroll area the panels' parent is moved directly. The first
@@ -158,6 +156,7 @@ public class NewsUI : MonoBehaviour
 				else
 					scrollArea.Value = 0f;
 
+				loadNews();
 				selectCurrent();
 			}
 			else
@@ -177,7 +176,9 @@ public class NewsUI : MonoBehaviour
 			if (!DeadHunter.is_ui_window_opened)
 			{
 				// Maps the panel index back to a news index by removing newsPanelOffset.
-				Application.OpenURL(currentNews[currentNewsIdx - newsPanelOffset].URL);
+				int newsIdx = currentNewsIdx - newsPanelOffset;
+				if (newsIdx >= 0 && newsIdx < currentNews.Count)
+					Application.OpenURL(currentNews[newsIdx].URL);
 
 				if (News_OnClick != null) News_OnClick(panels[currentNewsIdx]);
 			}
@@ -387,8 +388,8 @@ public class NewsUI : MonoBehaviour
 			//Disable remaining indicators
 			for (int i = activePanels; i < indicators.Count; i++) indicators[i].gameObject.SetActive(false);
 
-			// With nothing to show, auto-advance stops and the no-news panel is aligned to the
-			// anchor.
+			// With nothing to show, auto-advance stops and, without a scroll area, the no-news
+			// panel is aligned to the anchor.
 			if (activePanels == 0) //No active panels
 			{
 				StopAllCoroutines();
@@ -397,12 +398,15 @@ public class NewsUI : MonoBehaviour
 				if (NoNewsPanel && !NoNewsPanel.activeSelf)
 				{
 					NoNewsPanel.SetActive(true);
-					Vector3 aux = NoNewsPanel.transform.localPosition;
-					Vector3 cpp_local = contentTransform.InverseTransformPoint(currentPanelPos);
-					Vector3 auxPos = cpp_local - aux;
-					Vector3 finalPos = contentTransform.TransformPoint(auxPos);
+					if (!scrollArea)
+					{
+						Vector3 aux = NoNewsPanel.transform.localPosition;
+						Vector3 cpp_local = contentTransform.InverseTransformPoint(currentPanelPos);
+						Vector3 auxPos = cpp_local - aux;
+						Vector3 finalPos = contentTransform.TransformPoint(auxPos);
 
-					updateContentPosition(finalPos);
+						updateContentPosition(finalPos);
+					}
 				}
 			}
 			else
@@ -450,12 +454,17 @@ public class NewsUI : MonoBehaviour
 			currentNewsIdx = idx;
 
 			//Update content to new pos
-			Vector3 aux = panels[currentNewsIdx].transform.localPosition;
-			Vector3 cpp_local = contentTransform.InverseTransformPoint(currentPanelPos);
-			Vector3 auxPos = cpp_local - aux;
-			Vector3 finalPos = contentTransform.TransformPoint(auxPos);
+			if (scrollArea)
+				updateScrollingArea();
+			else
+			{
+				Vector3 aux = panels[currentNewsIdx].transform.localPosition;
+				Vector3 cpp_local = contentTransform.InverseTransformPoint(currentPanelPos);
+				Vector3 auxPos = cpp_local - aux;
+				Vector3 finalPos = contentTransform.TransformPoint(auxPos);
 
-			updateContentPosition(finalPos);
+				updateContentPosition(finalPos);
+			}
 
 			selectCurrent();
 			StartCoroutine(showNewsForTime(newsTimeSeconds));
@@ -466,7 +475,22 @@ public class NewsUI : MonoBehaviour
 		private void OnLanguageChange()
 		{
 			// Reloads the news from disk so the panels pick up the new language.
+			// A running transition has already hidden the outgoing panel.
+			bool wasTransitioning = isTransitioning;
+			StopAllCoroutines();
+			isTransitioning = false;
+			if (!wasTransitioning && panels[currentNewsIdx].gameObject.activeSelf)
+				unselectCurrent();
+
 			loadNews();
+
+			// loadNews makes the first panel current; when it is active it is brought into view here.
+			if (currentNewsIdx == 0 && panels[0].gameObject.activeSelf)
+			{
+				updateScrollingArea();
+				selectCurrent();
+				StartCoroutine(showNewsForTime(newsTimeSeconds));
+			}
 		}
 		//////////////////////////////////////////////////////////////////////
 
