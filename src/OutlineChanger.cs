@@ -32,11 +32,11 @@ public class OutlineChanger : MonoBehaviour
         }
         else if (colorNumKey >= 256f && colorNumKey < 512f)
         {
-            color = new Color(1f - (256f - colorNumKey)/255f, 256f - colorNumKey, 0f);
+            color = new Color(1f, (colorNumKey - 256f)/255f, 0f);
         }
         else if (colorNumKey >= 512f && colorNumKey < 768f)
         {
-            color = new Color(1f, 1f, 768f - colorNumKey);
+            color = new Color(1f, 1f, (colorNumKey - 512f)/255f);
         }
         else
         {
