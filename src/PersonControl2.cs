@@ -973,7 +973,7 @@ public class PersonControl2 : MonoBehaviour {
 	private float timeStarttoUpWhenFreeze = 0f;
 	public void freeze_animation(){
 		if(anim){
-			if(start_to_walk_done == false) timeStartFreezeAnimation = Time.time;
+			if(start_to_walk_done == false || start_to_up_done == false) timeStartFreezeAnimation = Time.time;
 			old_anim_speed = anim.speed;
 			anim.speed = 0f;
 			isfreezeAnimation = true;
@@ -1179,6 +1179,7 @@ public class PersonControl2 : MonoBehaviour {
 			// not removed here.
 			CancelInvoke("desactivaBody");
 			isRigidbodyActivated = false;
+			isdead = false;
 			rayYaxis();
 			anim.rootPosition = pecho.position;
 			tr.position = pecho.position;
