@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 public class ServerMaps : MonoBehaviour
@@ -339,7 +340,7 @@ public class ServerMaps : MonoBehaviour
                         LoadMission.mission_reward = 0;
                         // The header's difficulty value at [9] becomes the recommended power. The
                         // same number is shown through modefrommission.
-                        LoadMission.mission_recomended_power = float.Parse (dataarray[9]);
+                        LoadMission.mission_recomended_power = parseFloatAnyCulture (dataarray[9]);
                         LoadMission.mission_recomended_stability = 0;
                         LoadMission.mission_recomended_zoom = 0;
                         LoadMission.mission_recomended_capacity = 0;
@@ -367,8 +368,8 @@ public class ServerMaps : MonoBehaviour
                        break;
                        
                      case 1:
-                        LoadMission.initialposXoffset = float.Parse( dataarray[1]);
-                        LoadMission.initialrotation = new Vector3( float.Parse( dataarray[3]), float.Parse( dataarray[4]), float.Parse( dataarray[5]));
+                        LoadMission.initialposXoffset = parseFloatAnyCulture( dataarray[1]);
+                        LoadMission.initialrotation = new Vector3( parseFloatAnyCulture( dataarray[3]), parseFloatAnyCulture( dataarray[4]), parseFloatAnyCulture( dataarray[5]));
                         LoadMission.SpawnPlayerID= int.Parse( dataarray[7]);
                         LoadMission.helicopter = int.Parse( dataarray[9]);
                         LoadMission.helicopterTime = int.Parse( dataarray[11]);
@@ -385,17 +386,17 @@ public class ServerMaps : MonoBehaviour
                         LoadMission.waypoint_intermedio_1.Add (int.Parse (dataarray[5]));    
                         LoadMission.waypoint_intermedio_2.Add (int.Parse (dataarray[6]));    
                         LoadMission.waypoint_intermedio_3.Add (int.Parse (dataarray[7]));    
-                        LoadMission.person_initial_rotation.Add (float.Parse (dataarray[9]));
+                        LoadMission.person_initial_rotation.Add (parseFloatAnyCulture (dataarray[9]));
                         LoadMission.person_type_human.Add (int.Parse (dataarray[11]));
                         LoadMission.is_objetive.Add (int.Parse(dataarray[13]));
                         LoadMission.person_initial_animation_id.Add (int.Parse (dataarray[15]));
                         LoadMission.person_cuerpo.Add (int.Parse (dataarray[17]));
-                        LoadMission.initial_speed.Add(float.Parse ( dataarray[19]));
-                        LoadMission.start_to_up.Add(float.Parse ( dataarray[21]));
-                        LoadMission.start_to_walk.Add(float.Parse ( dataarray[23]));
-                        LoadMission.waittimes0.Add(float.Parse ( dataarray[25]));
-                        LoadMission.waittimes1.Add(float.Parse ( dataarray[26]));
-                        LoadMission.waittimes2.Add(float.Parse ( dataarray[27]));                        
+                        LoadMission.initial_speed.Add(parseFloatAnyCulture ( dataarray[19]));
+                        LoadMission.start_to_up.Add(parseFloatAnyCulture ( dataarray[21]));
+                        LoadMission.start_to_walk.Add(parseFloatAnyCulture ( dataarray[23]));
+                        LoadMission.waittimes0.Add(parseFloatAnyCulture ( dataarray[25]));
+                        LoadMission.waittimes1.Add(parseFloatAnyCulture ( dataarray[26]));
+                        LoadMission.waittimes2.Add(parseFloatAnyCulture ( dataarray[27]));                        
                         
                         break;
 
@@ -763,6 +764,14 @@ public class ServerMaps : MonoBehaviour
 	    
 	}
 	
+	
+	// Accepts dot decimals in any locale, and otherwise falls back to the device's own format.
+	private static float parseFloatAnyCulture(string s)
+	{
+	    float v;
+	    if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out v)) return v;
+	    return float.Parse(s);
+	}
 	
 	// Leer ficheros para personalizar:
 
