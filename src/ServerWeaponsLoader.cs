@@ -257,7 +257,7 @@ public class ServerWeaponsLoader : MonoBehaviour {
 				if ((int)cw.result == 1) {
 					Debug.Log("[ServerWeaponsLoader] New version from server");	
 					
-					SaveLoadData.saveInt(url, serverVersion);
+					SaveLoadData.saveInt(useLocalServer ? VERSION_LOCAL_SERVER_URL : VERSION_REMOTE_SERVER_URL, serverVersion);
 				}
 				
 			}
@@ -294,7 +294,7 @@ public class ServerWeaponsLoader : MonoBehaviour {
 				if ((int)cw.result == 1) {
 					Debug.Log("[ServerWeaponsLoader] New version from server. Sync next time");	
 					
-					SaveLoadData.saveInt(url, serverVersion);
+					SaveLoadData.saveInt(useLocalServer ? VERSION_LOCAL_SERVER_URL : VERSION_REMOTE_SERVER_URL, serverVersion);
 					sync = true;
 				}
 

@@ -45,7 +45,7 @@ public class BootPartsTests
 		{
 			run.RunUntilLoaded("room");
 			Assert.NotNull(AssetBundleLoaderManager.getAssetBundle(ServerWeaponsLoader.BUNDLE_NAME));
-			Assert.Equal(2, SaveLoadData.loadInt(ServerWeaponsLoader.BUNDLE_NAME, 1));
+			Assert.Equal(2, new GameObject().AddComponent<ServerWeaponsLoader>().GetCurrentLocalVersion());
 			Assert.Contains("Load_armas, CACHE ASSET BUNDLE", run.Output.ToString());
 		}
 	}
