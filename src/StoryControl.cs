@@ -281,6 +281,7 @@ public class StoryControl : MonoBehaviour
 
         // Throws if loadingTips is empty. The tips list needs at least one entry.
         loadingTips_Text.text = loadingTips[_curTipIndex];
+        ResetList();
         var randomLoad = GetData();
         if (randomLoad != null)
         {
