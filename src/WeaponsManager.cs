@@ -130,9 +130,10 @@ public class WeaponsManager : MonoBehaviour {
 				if (objdata && objdata.text.Length > 0) {
 						// Only the second semicolon-separated field is checked; a bundle file
 						// whose first row does not have "primary" there is ignored and the
-						// built-in table is used instead. A text with no semicolon throws here,
-						// outside the rollback handler.
-						string firstLine = objdata.text.Split (';') [1];
+						// built-in table is used instead. A text with no semicolon is ignored
+						// the same way.
+						string[] firstFields = objdata.text.Split (';');
+						string firstLine = firstFields.Length > 1 ? firstFields [1] : "";
 						if (firstLine == "primary") {
 						Debug.Log ("Load_armas, CACHE ASSET BUNDLE:" + armfilename);	
 						data = objdata as TextAsset;
