@@ -209,8 +209,8 @@ public class btn_missionbox : MonoBehaviour {
                 btn_box_highlighted_sprite.spriteId = btn_box_sprite.GetSpriteIdByName(sprite_name);
                 zombienametext.text = ZombiesNames.NombreDelZombie(LoadMission.special_zombies_ID[number_mission-1]);
                 zombienametext.Commit();
-            }else{
-                // This reads element 0, which throws if the special zombie list is empty.
+            }else if (LoadMission.special_zombies_ID.Count > 0){
+                // This reads element 0, so it runs only when the special zombie list has entries.
                 string sprite_name = "btn_missions_z_"+LoadMission.special_zombies_ID[0];
                 btn_box_sprite.spriteId = btn_box_sprite.GetSpriteIdByName(sprite_name);
                 btn_box_highlighted_sprite.spriteId = btn_box_sprite.GetSpriteIdByName(sprite_name);
