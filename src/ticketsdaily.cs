@@ -66,8 +66,8 @@ public class ticketsdaily : MonoBehaviour {
 		// only counts days.
 		if(PlayerPrefs.GetInt("nuevoDaysLogged",0) == 1)
 		{
-			// Compares the current day with the streak count rather than with lastdaylogged.
-			if(actualday > dayslogged)
+			// Compares the current day with lastdaylogged.
+			if(actualday > lastdaylogged)
 			{
 				int diaantes = actualday - lastdaylogged;
 				Debug.Log("diaantes: "+diaantes);
