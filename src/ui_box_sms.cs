@@ -22,6 +22,7 @@ public class ui_box_sms : MonoBehaviour {
 	/// </summary>
 	void press_close()
 	{
+		DeadHunter.is_ui_window_opened = false;
 		Destroy(gameObject);
 	}
 	
