@@ -146,7 +146,7 @@ public class ui_create_level : MonoBehaviour
 		}
 		else{
 			bnt_create_sprite.color=new Color(0xff/255.0f,0xff/255.0f,0xff/255.0f,0xff/255.0f);
-			bnt_create_sprite.gameObject.collider.enabled=true;
+			bnt_create_sprite.gameObject.collider.enabled=map_ID_selected>-1;
 		}
 	}
 
