@@ -39,10 +39,7 @@ public class ui_popup_request : IComparable<ui_popup_request> {
     /// </summary>
     public int CompareTo(ui_popup_request other)
     {
-        if (this.Priority > other.Priority)
-            return -1;
-
-        return 1;
+        return other.Priority.CompareTo(this.Priority);
     }
     #endregion
 
