@@ -9,7 +9,7 @@ public class videoPlayer : MonoBehaviour
 	private void playVideo()
 	{
 		UnityEngine.Debug.Log(string.Concat("+++ Play Video, :", Application.streamingAssetsPath));
-		Handheld.PlayFullScreenMovie(string.Concat(Application.streamingAssetsPath, "/scene_intro.mp4"), Color.black, FullScreenMovieControlMode.Full, FullScreenMovieScalingMode.AspectFit);
+		Handheld.PlayFullScreenMovie("scene_intro.mp4", Color.black, FullScreenMovieControlMode.Full, FullScreenMovieScalingMode.AspectFit);
 	}
 
 	private void Start()
