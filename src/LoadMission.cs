@@ -799,13 +799,13 @@ public class LoadMission : MonoBehaviour
 								mission_reward = Mathf.CeilToInt(mission_reward*0.5f); //el dinero dmiitad
 						}
 						
-							mission_recomended_power= float.Parse(lineData[9]);
-							mission_recomended_stability= float.Parse(lineData[11]);
-							mission_recomended_zoom= float.Parse(lineData[13]);
+							mission_recomended_power= ServerMaps.parseFloatAnyCulture(lineData[9]);
+							mission_recomended_stability= ServerMaps.parseFloatAnyCulture(lineData[11]);
+							mission_recomended_zoom= ServerMaps.parseFloatAnyCulture(lineData[13]);
 							mission_recomended_capacity= int.Parse(lineData[15]);
-							mission_recomended_infrared= float.Parse(lineData[17]);
+							mission_recomended_infrared= ServerMaps.parseFloatAnyCulture(lineData[17]);
 
-							aumento_rank= float.Parse(lineData[19]) * DeadHunter.multiplicador_rank;
+							aumento_rank= ServerMaps.parseFloatAnyCulture(lineData[19]) * DeadHunter.multiplicador_rank;
 
 							mission_recomended_obligatorio= int.Parse(lineData[21]);
 
@@ -834,8 +834,8 @@ public class LoadMission : MonoBehaviour
 
 						break;
 						case 2:
-							initialposXoffset		= float.Parse(lineData[1]);
-							initialrotation = new Vector3(float.Parse(lineData[3]),float.Parse(lineData[4]),float.Parse(lineData[5]));
+							initialposXoffset		= ServerMaps.parseFloatAnyCulture(lineData[1]);
+							initialrotation = new Vector3(ServerMaps.parseFloatAnyCulture(lineData[3]),ServerMaps.parseFloatAnyCulture(lineData[4]),ServerMaps.parseFloatAnyCulture(lineData[5]));
 							SpawnPlayerID		= int.Parse(lineData[7]);
 						if (lineData.Length > 9)
 						{
@@ -860,7 +860,7 @@ public class LoadMission : MonoBehaviour
 							waypoint_intermedio_2.Add(int.Parse(lineData[6]));
 							waypoint_intermedio_3.Add(int.Parse(lineData[7]));
 						
-							person_initial_rotation.Add(float.Parse(lineData[9]));
+							person_initial_rotation.Add(ServerMaps.parseFloatAnyCulture(lineData[9]));
 							person_type_human.Add(int.Parse(lineData[11]));
 							is_objetive.Add(int.Parse(lineData[13]));
 							person_initial_animation_id.Add(int.Parse(lineData[15]));
@@ -879,13 +879,13 @@ public class LoadMission : MonoBehaviour
 						}
 						
 						
-						initial_speed.Add(float.Parse(lineData[19]));
-						start_to_up.Add(float.Parse(lineData[21]));
-						start_to_walk.Add(float.Parse(lineData[23]));
-						waittimes0.Add(float.Parse(lineData[25]));
+						initial_speed.Add(ServerMaps.parseFloatAnyCulture(lineData[19]));
+						start_to_up.Add(ServerMaps.parseFloatAnyCulture(lineData[21]));
+						start_to_walk.Add(ServerMaps.parseFloatAnyCulture(lineData[23]));
+						waittimes0.Add(ServerMaps.parseFloatAnyCulture(lineData[25]));
 						
-						waittimes1.Add(float.Parse(lineData[26]));
-						waittimes2.Add(float.Parse(lineData[27]));
+						waittimes1.Add(ServerMaps.parseFloatAnyCulture(lineData[26]));
+						waittimes2.Add(ServerMaps.parseFloatAnyCulture(lineData[27]));
 
 						break;
 				

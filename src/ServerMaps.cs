@@ -766,7 +766,7 @@ public class ServerMaps : MonoBehaviour
 	
 	
 	// Accepts dot decimals in any locale, and otherwise falls back to the device's own format.
-	private static float parseFloatAnyCulture(string s)
+	public static float parseFloatAnyCulture(string s)
 	{
 	    float v;
 	    if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out v)) return v;
