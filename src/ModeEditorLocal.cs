@@ -1455,8 +1455,8 @@ public class ModeEditorLocal: MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Ends editing: hides spawn boxes, destroys any body and line still held as working objects,
-	/// and resets the route and values to defaults.
+	/// Ends editing: hides spawn boxes, destroys any body and line still held as working objects
+	/// that no saved character owns, and resets the route and values to defaults.
 	/// </summary>
 	void clean_temp()
 	{
@@ -1464,10 +1464,10 @@ public class ModeEditorLocal: MonoBehaviour
 
 		activate_collider_boxplayers();
 
-		if(zombie_character_selected!=null)
+		if(zombie_character_selected!=null && !character_saved.Contains(zombie_character_selected))
 			Destroy(zombie_character_selected);
 		
-		if(lineRendererSelected!=null)
+		if(lineRendererSelected!=null && !lineRenderersFinal.Contains(lineRendererSelected.gameObject))
 			Destroy(lineRendererSelected.gameObject);
 		
 		if(box_points_selected.Count>0){
@@ -2050,15 +2050,15 @@ public class ModeEditorLocal: MonoBehaviour
 		box_points_selected.Add(spawns[points_selected[0]].gameObject);
 		if(intermedio_points_1[idinarray]!=0){
 			points_selected.Add(intermedio_points_1[idinarray]);
-			box_points_selected.Add(spawns[points_selected[1]].gameObject);
+			box_points_selected.Add(spawns[points_selected[points_selected.Count-1]].gameObject);
 		}
 		if(intermedio_points_2[idinarray]!=0){
 			points_selected.Add(intermedio_points_2[idinarray]);
-			box_points_selected.Add(spawns[points_selected[2]].gameObject);
+			box_points_selected.Add(spawns[points_selected[points_selected.Count-1]].gameObject);
 		}
 		if(intermedio_points_3[idinarray]!=0){
 			points_selected.Add(intermedio_points_3[idinarray]);
-			box_points_selected.Add(spawns[points_selected[3]].gameObject);
+			box_points_selected.Add(spawns[points_selected[points_selected.Count-1]].gameObject);
 		}
 		if(objetiveposition[idinarray]!=0){
 			points_selected.Add(objetiveposition[idinarray]);
@@ -2191,6 +2191,7 @@ public class ModeEditorLocal: MonoBehaviour
 
 		clean_temp();
 		update_list_ui_character();
+		update_zombies_objetive_and_humans(false);
 	}
 	
 	
