@@ -347,6 +347,23 @@ public class EditorTests
 	}
 
 	[Fact]
+	public void ARouteThroughTheFirstBoxIsSelectedWithoutItAndSelectingItAgainKeepsTheCharacter()
+	{
+		using (var run = new GameRun())
+		{
+			ModeEditorLocal editor = CreateLevel(run, "Route");
+			run.Play("send btn_addzombie SimulateClick");
+			foreach (int box in new[] { 1, 0, 3, 4 }) TapSpawn(run, box);
+			run.Play("send btn_savecharacter SimulateClick");
+			// box 0 is saved as no point
+			for (int i = 0; i < 2; i++) editor.ui_characters_created[0].SendMessage("select_this_character");
+			run.Play("wait 0.1");
+			Assert.Equal(new[] { 1, 3, 4 }, editor.points_selected);
+			Assert.True(editor.character_saved[0]);
+		}
+	}
+
+	[Fact]
 	public void TheEditorTutorialLeadsThroughAHumanAndAZombieRoute()
 	{
 		using (var run = new GameRun())
