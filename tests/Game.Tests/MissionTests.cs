@@ -291,21 +291,42 @@ public class MissionTests
 		}
 	}
 
+	// the first tile played with a weapon short of its recommendation, made obligatory
+	static void PlayShortOfAnObligatoryRecommendation(GameRun run)
+	{
+		WeaponsManager.id_arma_selected = 12;
+		Click(run, "btn_mission_1");
+		LoadMission.mission_recomended_obligatorio = 1;
+		Click(run, "btn_play");
+		run.Play("wait 0.1");
+	}
+
 	[Fact]
 	public void AnObligatoryRecommendationSendsToImproveTheWeaponInsteadOfPlaying()
 	{
 		using (var run = AtMissions())
 		{
-			WeaponsManager.id_arma_selected = 12;
-			Click(run, "btn_mission_1");
-			LoadMission.mission_recomended_obligatorio = 1;
-			Click(run, "btn_play");
-			run.Play("wait 0.1");
+			PlayShortOfAnObligatoryRecommendation(run);
 			Assert.Null(Object.FindObjectOfType<ui_box_aceptarmision>());
 			Assert.NotNull(Object.FindObjectOfType<ui_box_sms>());
 			Click(run, "btn_improve");
 			run.RunUntilLoaded("improveweapon", 1);
 			Assert.DoesNotContain("room", run.Loaded);
+		}
+	}
+
+	[Fact]
+	public void TheImproveBoxClosedLeavesTheMissionsBackButtonWorking()
+	{
+		using (var run = AtMissions())
+		{
+			PlayShortOfAnObligatoryRecommendation(run);
+			Click(run, "btn_close");
+			run.Play("wait 0.1");
+			Assert.Null(Object.FindObjectOfType<ui_box_sms>());
+			run.Loaded.Clear();
+			Click(run, "btn_back");
+			run.RunUntilLoaded("main", 1);
 		}
 	}
 
