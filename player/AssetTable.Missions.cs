@@ -1,4 +1,4 @@
-// The player's table: missions, the mission scenes and their modes (issues: missions, modes).
+// The player's table: missions, the mission scenes and their modes.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
