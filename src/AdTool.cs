@@ -212,9 +212,9 @@ public sealed class AdTool : MonoBehaviour
 		if (goldController != null) {
 			goldController.sumacoins (goldCount, true);
 		} else {
-			int gld = SaveLoadData.loadInt ("money", 0);
+			int gld = SaveLoadData.loadInt ("gold", 0);
 			gld = gld + goldCount;
-			SaveLoadData.saveInt ("money", gld, true);
+			SaveLoadData.saveInt ("gold", gld, true);
 		}
 	}
 
