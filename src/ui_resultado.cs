@@ -789,8 +789,8 @@ public class ui_resultado : MonoBehaviour
     public void X5RewardCallback()
     {
         HideX5PopUp();
-        mymoneycontrol.sumacoins(extra_coins * 4, false);
-        AdTool.Instance.showRewardMessage("YOU GOT " + (extra_coins * 5) + " TOTAL THIS LEVEL");
+        mymoneycontrol.sumacoins(totalmoney * 4, false);
+        AdTool.Instance.showRewardMessage("YOU GOT " + (totalmoney * 5) + " TOTAL THIS LEVEL");
         extra_premio_title_text.text = LoadLanguage.gettext("EXTRA REWARD!");
         extra_premio_title_text.Commit();
         extra_premio_obj.SetActive(false);

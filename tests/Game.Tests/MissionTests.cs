@@ -460,6 +460,7 @@ public class MissionTests
 			SaveLoadData.saveInt("last_special_day_unblocked_1", 1);
 			SaveLoadData.saveInt("last_daily_day_unblocked_1", 1);
 			SaveLoadData.saveInt("partidasjugadas_1", DeadHunter.partidas_multiplo_daily_weapons);
+			PlayerPrefs.SetInt("HAS_PASS_LEVEL_3", 1);
 		}))
 		{
 			Assert.Equal("SPEEDY ZOMBIE", Engine.FindAny("btn_mission_3").GetComponent<btn_missionbox>().text_description.text);
@@ -469,8 +470,20 @@ public class MissionTests
 			Assert.Equal(0, SaveLoadData.loadInt("couldplay_daily_1"));
 			Assert.Equal(4, LoadMission.mission_type);
 			Assert.Equal(8, WeaponsManager.id_arma_selected);
+			int money = SaveLoadData.loadInt("money");
 			Shoot(run, player, Object.FindObjectOfType<createmutantes>().zombiesPersonControl[0]);
 			Assert.True(DeadHunter.iscompleted);
+
+			// its results show no extra-coins video; the times-five box pays four times the coins they counted
+			run.Play("wait 5");
+			var results = Object.FindObjectOfType<ui_resultado>();
+			int counted = SaveLoadData.loadInt("money") - money;
+			Assert.True(counted > 0);
+			// the box shows 4 times in 10: the game's roll is made again until it does
+			while (!results.popupObj.activeSelf) run.Play("send ui_resultado(Clone) ShowX5Popup");
+			Click(run, "btn_video_x5");
+			run.Play("wait 2");
+			Assert.Equal(money + counted * 5, SaveLoadData.loadInt("money"));
 		}
 	}
 
