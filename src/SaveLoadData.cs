@@ -226,11 +226,15 @@ public class SaveLoadData : MonoBehaviour {
             string fileContents = _StreamReader.ReadToEnd();
             if (fileContents.Length > 0)
             {
-                // Datos is replaced only when the backup has content; an empty backup leaves Datos
-                // and fileloaded unchanged.
-                Datos = new Dictionary<string, string>();
-
+                // Datos is replaced only when the backup has content that decrypts; an empty or
+                // undecryptable backup leaves Datos and fileloaded unchanged.
                 fileContents = Decrypt(fileContents);
+				if(ErrorFile)
+				{
+					_StreamReader.Close();
+					return;
+				}
+                Datos = new Dictionary<string, string>();
 
                 string[] MisLineas = fileContents.Split(new char[] { '=' });
                 foreach (string line in MisLineas)
