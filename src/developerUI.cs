@@ -64,17 +64,19 @@ public class developerUI : MonoBehaviour {
 	void add10minutes_explorer()
 	{
 	    //cambiamos el tiempo al reloj de exploradore
-	    int startTime = PlayerPrefs.GetInt("boy_starttime1",(int)ConvertTime.convert_seconds(DateTime.Now));
-	    // Moving the stored start time back by 600 seconds makes the timer look 10 minutes older.
-	    // For example, a start of 1,000,000 becomes 999,400. If the key is missing, the base is
-	    // the current time in seconds, so the timer still advances.
-	    startTime -= 600;
-	    PlayerPrefs.SetInt("boy_starttime1",startTime);
-	    // The last-login time is shifted too, so that the elapsed time since the last login grows
-	    // in step with the timer.
-	    int lastlogintime = PlayerPrefs.GetInt("boy_lastlogintime1",(int)ConvertTime.convert_seconds(DateTime.Now));
-	    lastlogintime -= 600;
-	    PlayerPrefs.SetInt("boy_lastlogintime1",lastlogintime);
+	    for(int i=1; i<4; i++){
+		    int startTime = PlayerPrefs.GetInt("boy_starttime"+i,(int)ConvertTime.convert_seconds(DateTime.Now));
+		    // Moving the stored start time back by 600 seconds makes the timer look 10 minutes older.
+		    // For example, a start of 1,000,000 becomes 999,400. If the key is missing, the base is
+		    // the current time in seconds, so the timer still advances.
+		    startTime -= 600;
+		    PlayerPrefs.SetInt("boy_starttime"+i,startTime);
+		    // The last-login time is shifted too, so that the elapsed time since the last login grows
+		    // in step with the timer.
+		    int lastlogintime = PlayerPrefs.GetInt("boy_lastlogintime"+i,(int)ConvertTime.convert_seconds(DateTime.Now));
+		    lastlogintime -= 600;
+		    PlayerPrefs.SetInt("boy_lastlogintime"+i,lastlogintime);
+	    }
 	    //forzamos que llame a exploradorscript para que ajuste a la actualidad el tiempo de los relojes
 	    ExploradorScript explorer = FindObjectOfType<ExploradorScript>();
 		// hack_Clock is sent only when an ExploradorScript exists in the scene. Otherwise only the
@@ -88,13 +90,15 @@ public class developerUI : MonoBehaviour {
 	void add60minutes_explorer()
 	{
 	    //cambiamos el tiempo al reloj de exploradore
-	    int startTime = PlayerPrefs.GetInt("boy_starttime1",(int)ConvertTime.convert_seconds(DateTime.Now));
-	    // 3600 seconds is one hour.
-	    startTime -= 3600;
-	    PlayerPrefs.SetInt("boy_starttime1",startTime);
-	    int lastlogintime = PlayerPrefs.GetInt("boy_lastlogintime1",(int)ConvertTime.convert_seconds(DateTime.Now));
-	    lastlogintime -= 3600;
-	    PlayerPrefs.SetInt("boy_lastlogintime1",lastlogintime);
+	    for(int i=1; i<4; i++){
+		    int startTime = PlayerPrefs.GetInt("boy_starttime"+i,(int)ConvertTime.convert_seconds(DateTime.Now));
+		    // 3600 seconds is one hour.
+		    startTime -= 3600;
+		    PlayerPrefs.SetInt("boy_starttime"+i,startTime);
+		    int lastlogintime = PlayerPrefs.GetInt("boy_lastlogintime"+i,(int)ConvertTime.convert_seconds(DateTime.Now));
+		    lastlogintime -= 3600;
+		    PlayerPrefs.SetInt("boy_lastlogintime"+i,lastlogintime);
+	    }
 	    //forzamos que llame a exploradorscript para que ajuste a la actualidad el tiempo de los relojes
 	    ExploradorScript explorer = FindObjectOfType<ExploradorScript>();
 		if(explorer) explorer.SendMessage("hack_Clock");
@@ -106,13 +110,15 @@ public class developerUI : MonoBehaviour {
 	void add24horas_explorer()
 	{
 	    //cambiamos el tiempo al reloj de exploradore
-	    int startTime = PlayerPrefs.GetInt("boy_starttime1",(int)ConvertTime.convert_seconds(DateTime.Now));
-	    // 86400 seconds is 24 hours.
-	    startTime -= 86400;
-	    PlayerPrefs.SetInt("boy_starttime1",startTime);
-	    int lastlogintime = PlayerPrefs.GetInt("boy_lastlogintime1",(int)ConvertTime.convert_seconds(DateTime.Now));
-	    lastlogintime -= 86400;
-	    PlayerPrefs.SetInt("boy_lastlogintime1",lastlogintime);
+	    for(int i=1; i<4; i++){
+		    int startTime = PlayerPrefs.GetInt("boy_starttime"+i,(int)ConvertTime.convert_seconds(DateTime.Now));
+		    // 86400 seconds is 24 hours.
+		    startTime -= 86400;
+		    PlayerPrefs.SetInt("boy_starttime"+i,startTime);
+		    int lastlogintime = PlayerPrefs.GetInt("boy_lastlogintime"+i,(int)ConvertTime.convert_seconds(DateTime.Now));
+		    lastlogintime -= 86400;
+		    PlayerPrefs.SetInt("boy_lastlogintime"+i,lastlogintime);
+	    }
 	    //forzamos que llame a exploradorscript para que ajuste a la actualidad el tiempo de los relojes
 	    ExploradorScript explorer = FindObjectOfType<ExploradorScript>();
 		if(explorer) explorer.SendMessage("hack_Clock");

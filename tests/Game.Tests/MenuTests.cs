@@ -722,6 +722,10 @@ public class MenuTests
 			run.Play("wait 0.2", "send MenuControl open_options", "wait 0.1", "send developerUI(Clone) subir_logger", "send developerUI(Clone) ver_logger");
 			Assert.Equal(1, PlayerPrefs.GetInt("activoToSend"));
 			Assert.Contains("MENU PRINCIPAL", ScreenCapture.loggertxt());
+
+			PlayerPrefs.SetInt("boy_starttime2", 1000000);
+			run.Play("send MenuControl open_options", "wait 0.1", "send developerUI(Clone) add10minutes_explorer");
+			Assert.Equal(999400, PlayerPrefs.GetInt("boy_starttime2"));
 		}
 	}
 
