@@ -11,11 +11,11 @@ public class ServerWeaponsLoader : MonoBehaviour {
 	
 	// URLs del archivo de versión. Se accede mediante HTTP GET y contiene solo la versión numérica.
 	private const string VERSION_REMOTE_SERVER_URL = "http://downloads.example/zhunter/AssetBundles/weapons/android/version.txt";
-	private const string VERSION_LOCAL_SERVER_URL = "127.0.0.1/android/weapons/{0}/version.txt";
+	private static readonly string VERSION_LOCAL_SERVER_URL = string.Format("127.0.0.1/android/weapons/{0}/version.txt", getCountry());
 	
 	// URLs del bundle. Valor por defecto.
 	private const string BUNDLE_REMOTE_SERVER_URL  = "http://downloads.example/zhunter/AssetBundles/weapons/android/WeaponsBundle.unity3d";
-	private const string BUNDLE_LOCAL_SERVER_URL 	 = "127.0.0.1/android/weapons/{0}/WeaponsBundle.unity3d";
+	private static readonly string BUNDLE_LOCAL_SERVER_URL 	 = string.Format("127.0.0.1/android/weapons/{0}/WeaponsBundle.unity3d", getCountry());
 	
 	[SerializeField] private bool useLocalServer = true;
 	[SerializeField] private bool checkForUpdatesAutomatically = true;
