@@ -480,7 +480,8 @@ public class MissionTests
 			int counted = SaveLoadData.loadInt("money") - money;
 			Assert.True(counted > 0);
 			// the box shows 4 times in 10: the game's roll is made again until it does
-			while (!results.popupObj.activeSelf) run.Play("send ui_resultado(Clone) ShowX5Popup");
+			for (int roll = 0; roll < 100 && !results.popupObj.activeSelf; roll++) run.Play("send ui_resultado(Clone) ShowX5Popup");
+			Assert.True(results.popupObj.activeSelf);
 			Click(run, "btn_video_x5");
 			run.Play("wait 2");
 			Assert.Equal(money + counted * 5, SaveLoadData.loadInt("money"));
